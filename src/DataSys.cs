@@ -1116,3 +1116,21 @@ print("文件位置99:"+br.BaseStream.Position);
 
 
 }
+
+[System.Serializable]
+public class shopParam {
+	public int[] materialID;
+	public int[] materialKazu;
+}
+
+[System.Serializable]
+public class bossParam {
+	public string bossName;
+	public int nowBodyID, zokusei, getitem, hp, mp, at, df, speed;
+	public int[] equipWaza;
+}
+
+[System.Serializable]
+public class clearbossParam {
+	public int hp, at, df, speed;
+}

@@ -253,12 +253,21 @@ public partial class GameMain : MonoBehaviour
 			{
 				this.owner = self_;
 			}
+
+			internal IEnumerator body;
+
+			// The body is ResetData; each wait it yields is handed on.
+			public override bool MoveNext()
+			{
+				if (body == null) body = owner.ResetData();
+				return body.MoveNext() && Yield(1, body.Current as WaitForSeconds);
+			}
 		}
 	}
 
 	public virtual IEnumerator btnItemBack_Click()
 	{
-		return new CancelMenuRoutine(this).GetEnumerator();
+		return new CoroutineGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator ParamOutput()

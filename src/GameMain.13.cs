@@ -3,10 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using DFR;
-
-using BIPOBALANCE;
-
 public partial class GameMain : MonoBehaviour
 {
 	IEnumerator ReStart()

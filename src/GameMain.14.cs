@@ -19,7 +19,7 @@ public partial class GameMain : MonoBehaviour {
 		// and restarts from line 0. For example, with 10 lines and messageCount 9, storyFlg 5
 		// becomes 4 and the count becomes 0.
 		if ( setText.Length - 1 <= owner.messageCount  ){
-			(data as Data).storyFlg = ((data as Data).storyFlg - 1);
+			data.storyFlg = (data.storyFlg - 1);
 			owner.messageCount = 0;
 			print ( "剧本FLAG错误：自我修复中" ) ;
 		}
@@ -41,7 +41,7 @@ public partial class GameMain : MonoBehaviour {
 		
 		// setMode 0 uses the home portrait and any other mode uses the event portrait. Every
 		// portrait tag below writes to whichever one is chosen here.
-		if ((data as Data).setMode == 0){
+		if (data.setMode == 0){
 			texture = owner.objCharCGHome;
 			
 		}else{	
@@ -68,7 +68,7 @@ public partial class GameMain : MonoBehaviour {
 					textureName = spriteNames[ frameIndex ];
 					// Matching on storyFlg blanks the portrait, shows the window, stops tapping
 					// and steps onto the block's first line.
-					if ( (data as Data).storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
+					if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
 						texture.material = owner.faceIcon [ 20 ];
 						texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/null" , typeof ( Texture2D ) ) ;
 						UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -126,7 +126,7 @@ public partial class GameMain : MonoBehaviour {
 			for ( frameIndex = 0; frameIndex < spriteNames.Length; frameIndex += 1) { 
 				textureName = spriteNames[ frameIndex ];
 
-				if ( (data as Data).storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
+				if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
 					owner.messageCount += 1; 
 					yield break;
 				}else{
@@ -189,12 +189,12 @@ public partial class GameMain : MonoBehaviour {
 			yield break;
 			
 		}else if ( spriteName.IndexOf("[loveFlg++]") != -1 ) {
-			(data as Data).loveFlg = ((data as Data).loveFlg + 1);
+			data.loveFlg = (data.loveFlg + 1);
 			owner.messageCount += 1; 
 			yield break;
 			
 		}else if ( spriteName.IndexOf("[storyFlg++]") != -1 ) {
-			(data as Data).storyFlg = ((data as Data).storyFlg + 1);
+			data.storyFlg = (data.storyFlg + 1);
 			owner.messageCount += 1; 
 			yield break;
 			
@@ -205,9 +205,9 @@ public partial class GameMain : MonoBehaviour {
 			
 			// storyFlg is only raised here, never lowered. For example, [storyFlg:5] leaves a flag
 			// of 8 unchanged and raises a flag of 3 to 5.
-			if ( (data as Data).storyFlg <= UnityScript.Lang.UnityBuiltins.parseInt(textureName) ) {
+			if ( data.storyFlg <= UnityScript.Lang.UnityBuiltins.parseInt(textureName) ) {
 				
-				( data as Data ).storyFlg = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
+				data.storyFlg = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
 			}
 			owner.messageCount += 1; 
 			yield break;
@@ -759,17 +759,17 @@ public partial class GameMain : MonoBehaviour {
 			
 		}else if ( spriteName.IndexOf("[battle:") != -1 ) {
 			spriteNames = spriteName.Split(":"[0]);
-			(data as Data).mon_ID = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ;
-			if ( (data as Data).mon_ID >=400 ){
-				owner.MonsterDataSet ( (data as Data).mon_ID - 400 ) ;
-			}else if ( (data as Data).mon_ID >=300 ){
-				owner.MonsterDataSet ( (data as Data).mon_ID - 300 ) ;
-			}else if ( (data as Data).mon_ID >=200 ){
-				owner.MonsterDataSet ( (data as Data).mon_ID - 200 ) ;
-			}else if ( (data as Data).mon_ID >=100 ){
-				owner.MonsterDataSet ( (data as Data).mon_ID - 100 ) ;
+			data.mon_ID = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ;
+			if ( data.mon_ID >=400 ){
+				owner.MonsterDataSet ( data.mon_ID - 400 ) ;
+			}else if ( data.mon_ID >=300 ){
+				owner.MonsterDataSet ( data.mon_ID - 300 ) ;
+			}else if ( data.mon_ID >=200 ){
+				owner.MonsterDataSet ( data.mon_ID - 200 ) ;
+			}else if ( data.mon_ID >=100 ){
+				owner.MonsterDataSet ( data.mon_ID - 100 ) ;
 			}else{
-				owner.MonsterDataSet ( (data as Data).mon_ID ) ;
+				owner.MonsterDataSet ( data.mon_ID ) ;
 			}
 			// The event camera is turned off and tapping is re-enabled before the battle coroutine
 			// starts.
@@ -929,10 +929,10 @@ public partial class GameMain : MonoBehaviour {
 			// The parsed number indexes clearboss and is parsed again for each field. The player's
 			// hpMax, at, df and speed are copied in as that entry's stats.
 			spriteNames = spriteName.Split(":"[0]);
-			(data as Data).clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].hp = (data as Data).hpMax;
-			(data as Data).clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].at = (data as Data).at;
-			(data as Data).clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].df = (data as Data).df;
-			(data as Data).clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].speed = (data as Data).speed;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].hp = data.hpMax;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].at = data.at;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].df = data.df;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].speed = data.speed;
 			owner.messageCount += 1; 
 			yield break;
 			
@@ -995,25 +995,25 @@ public partial class GameMain : MonoBehaviour {
 		}else if ( spriteName.IndexOf("[sex=") != -1 ) {
 			
 			spriteNames = spriteName.Split("="[0]);
-			(data as Data).sex = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1));
+			data.sex = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1));
 			owner.messageCount += 1; 
 			
 		}else if ( spriteName.IndexOf("[yourName=") != -1 ) {
 			
 			spriteNames = spriteName.Split("="[0]);
-			(data as Data).yourName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			data.yourName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			owner.messageCount += 1; 
 			
 		}else if ( spriteName.IndexOf("[dragonName=") != -1 ) {
 			
 			spriteNames = spriteName.Split("="[0]);
-			(data as Data).dragonName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			data.dragonName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			owner.messageCount += 1; 
 			
 		}else if ( spriteName.IndexOf("[word=") != -1 ) {
 			
 			spriteNames = spriteName.Split("="[0]);
-			(data as Data).word = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			data.word = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			owner.messageCount += 1; 
 			
 		}else if ( spriteName.IndexOf("[infoWindow:false") != -1 ) {
@@ -1055,7 +1055,7 @@ public partial class GameMain : MonoBehaviour {
 			frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
 			owner.GetItem ( frameIndex , 1 ) ;
 			owner.objMainInfo.SetActive(true);
-			owner.LblMainInfo.text = (data as Data).itemName[frameIndex]+"到手了！";
+			owner.LblMainInfo.text = data.itemName[frameIndex]+"到手了！";
 			SoundEffect = (AudioClip) Resources.Load ( "Sound/ironGet" , typeof ( AudioClip ) ) ;//提示音
 			owner.StartCoroutine_Auto (owner.PlayAudioClip (SoundEffect, null, owner.transform.position, 1, false, true));
 			scaleTween = owner.objMainInfo.GetComponent < TweenScale > ();
@@ -1118,7 +1118,7 @@ public partial class GameMain : MonoBehaviour {
 					}
 					// Splices by position. For example "Hi my!" has "my" at index 3, so it becomes
 					// "Hi " + sexName[sex] + "!". The tail length is Length minus (index + 2).
-					spriteName = spriteName.Substring(0,(int)frameIndex)+(data as Data).sexName[(data as Data).sex]+spriteName.Substring(frameIndex+2,(int)spriteName.Length-(frameIndex+2));
+					spriteName = spriteName.Substring(0,(int)frameIndex)+data.sexName[data.sex]+spriteName.Substring(frameIndex+2,(int)spriteName.Length-(frameIndex+2));
 				}
 			}
 			if  ( spriteName.IndexOf("word") != -1 ){
@@ -1127,7 +1127,7 @@ public partial class GameMain : MonoBehaviour {
 					if  ( frameIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+(data as Data).word+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
+					spriteName = spriteName.Substring(0,(int)frameIndex)+data.word+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
 				}
 			}
 			if  ( spriteName.IndexOf("you") != -1 ){
@@ -1136,7 +1136,7 @@ public partial class GameMain : MonoBehaviour {
 					if  ( frameIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+(data as Data).yourName+spriteName.Substring(frameIndex+3,(int)spriteName.Length-(frameIndex+3));
+					spriteName = spriteName.Substring(0,(int)frameIndex)+data.yourName+spriteName.Substring(frameIndex+3,(int)spriteName.Length-(frameIndex+3));
 				}
 			}
 			if  ( spriteName.IndexOf("dragonName") != -1 ){
@@ -1145,7 +1145,7 @@ public partial class GameMain : MonoBehaviour {
 					if  ( frameIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+(data as Data).dragonName+spriteName.Substring(frameIndex+10,(int)spriteName.Length-(frameIndex+10));
+					spriteName = spriteName.Substring(0,(int)frameIndex)+data.dragonName+spriteName.Substring(frameIndex+10,(int)spriteName.Length-(frameIndex+10));
 				}
 			}
 			if  ( spriteName.IndexOf("yobi") != -1 ){
@@ -1154,7 +1154,7 @@ public partial class GameMain : MonoBehaviour {
 					if  ( frameIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+(data as Data).sexYobi[(data as Data).sex]+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
+					spriteName = spriteName.Substring(0,(int)frameIndex)+data.sexYobi[data.sex]+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
 				}
 			}
 			

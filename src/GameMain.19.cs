@@ -602,6 +602,12 @@ public partial class GameMain : MonoBehaviour{
             public BattleIntroEnumerator(GameMain self_){
                 Owner=self_;
             }
+            internal IEnumerator Body;
+            // The body is btnBattle_click; each wait it yields is handed on.
+            public override bool MoveNext(){
+                if (Body == null) Body = Owner.btnBattle_click();
+                return Body.MoveNext() && Yield(1, Body.Current as WaitForSeconds);
+            }
         }
     }
 }

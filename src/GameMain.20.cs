@@ -439,12 +439,12 @@ public partial class GameMain : MonoBehaviour
 		
 		number=3-number;
 		
-		pos_x=145-number*72.2f;
+		float pos_x=145-number*72.2f;
 		
 		// The step scales with deltaTime, so one pass takes about 100 frames at 60 fps. The frame
 		// rate does not change the duration.
 		for(float ii = 0; ii < 1.0f; ii += speedd * 60 * Time.deltaTime){
-			t = ii;
+			float t = ii;
 	
 			objCard.transform.localPosition=new Vector3((1.0f-t)*(145-(number*72.2f)),objCard.transform.localPosition.y,-10.0f);
 			// 640 degrees covers almost two turns. The final lines snap to exactly 0 because t

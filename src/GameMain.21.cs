@@ -3,7 +3,22 @@ using System.Collections;
 
 
     public partial class GameMain : MonoBehaviour {
-        internal sealed partial class BattleCardEnumerator {
+        [System.Serializable]
+        internal sealed partial class BattleCardEnumerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+            internal int CardIndex;
+
+            internal GameObject CardObject;
+
+            internal GameMain Owner;
+
+            public BattleCardEnumerator(int num , GameObject objCard , GameMain self_ )  {
+                CardIndex = num;
+                CardObject = objCard;
+                Owner = self_;
+            }
+            public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
+                return new CardFlipEnumerator(CardIndex , CardObject , Owner);
+            }
             [System.Serializable]
             internal sealed class CardFlipEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal GameObject CurrentCard;

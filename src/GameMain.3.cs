@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using System.Text;	//Stringと言ったclass。文字列。Stringクラス。
 using System.Text.RegularExpressions;	//使わないのでいらないかも
+using UnityScript.Lang;
 using Random = UnityEngine.Random;
 
 public partial class GameMain : MonoBehaviour {
@@ -526,7 +527,7 @@ public partial class GameMain : MonoBehaviour {
 		
 			//ここでテキスト描写開始！
 			msgFlg = true;
-            StopFlg = msgType.SetText(setText[messageCount]);	//オブジェクトにテキスト表示指示
+            msgType.refreshText(setText[messageCount]);	//オブジェクトにテキスト表示指示
 		}
 		
 		// The counter moves ahead even on an event-wait pass. The markers below are read from the
@@ -565,7 +566,7 @@ public partial class GameMain : MonoBehaviour {
 
     			sprite.spriteName = null;
     			sprite.spriteName = setText[messageCount].Substring(0, check);
-    			sprite.transform.localPosition = new Vector3(data.GetInt(setText[messageCount].Substring(check+1, 2))*150,0,0);		//位置調整
+    			sprite.transform.localPosition = new Vector3(UnityBuiltins.parseInt(setText[messageCount].Substring(check+1, 2))*150,0,0);		//位置調整
     			sprite.transform.localScale = new Vector3(1, 1, 1);     //拡大修正
     			
     			//名前だけ抽出
@@ -594,7 +595,6 @@ public partial class GameMain : MonoBehaviour {
                 spriteBG = (UISprite)GameObject.Find("CharCG").GetComponent(typeof(UISprite));      //BGオブジェクト取ってくる
                 spriteBG.spriteName = null;
                 spriteBG.spriteName = "00_110_BG";      //同じスプライトでマテリアル差し替え
-                spriteBG.SetSprite("00_110_BG");
             } else {
     			sprite = (UISprite) GameObject.Find("name").GetComponent(typeof(UISprite));
     			sprite.spriteName = null;
@@ -608,7 +608,6 @@ public partial class GameMain : MonoBehaviour {
                 spriteBG = (UISprite) GameObject.Find("CharCG").GetComponent(typeof (UISprite));	//BGオブジェクト取ってくる
     			spriteBG.spriteName = null;
     			spriteBG.spriteName = setText[messageCount].Substring(0, check);      //同じスプライトでマテリアル差し替え
-    			spriteBG.SetSprite(setText[messageCount].Substring(0, check));
             }
 
             sprite = (UISprite)GameObject.Find("Chara").GetComponent(typeof(UISprite));
@@ -617,7 +616,7 @@ public partial class GameMain : MonoBehaviour {
 
 			if(setText[messageCount].IndexOf("<") != -1){		//小さく表示するパターン
 				sprite.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
-				sprite.transform.localPosition = new Vector3(data.GetInt(setText[messageCount].Substring(check+1, 2))*160,-40,0);		//位置調整
+				sprite.transform.localPosition = new Vector3(UnityBuiltins.parseInt(setText[messageCount].Substring(check+1, 2))*160,-40,0);		//位置調整
 			}
             
             //background指示の場合は背景画像も読み込む
@@ -625,7 +624,6 @@ public partial class GameMain : MonoBehaviour {
                 spriteBG = (UISprite) GameObject.Find("CharCG").GetComponent(typeof (UISprite));	//BGオブジェクト取ってくる
     			spriteBG.spriteName = null;
     			spriteBG.spriteName = setText[messageCount].Substring(check+1, setText[messageCount].Length-(check+1));      //同じスプライトでマテリアル差し替え
-    			spriteBG.SetSprite(setText[messageCount].Substring(check+1, setText[messageCount].Length-(check+1)));
             }
 			sprite = null;
 		} else if(setText[messageCount].IndexOf("n|") != -1){	//消去窓
@@ -701,7 +699,7 @@ public partial class GameMain : MonoBehaviour {
 		}
 
 		label = (UILabel) GameObject.Find("textLabel").GetComponent(typeof(UILabel));		//テキストオブジェクト取ってくる
-		label.width = 500;		//はみ出るので直す２個目
+		label.lineWidth = 500;		//はみ出るので直す２個目
 		
 		
         if(StopFlg){

@@ -299,7 +299,7 @@ public partial class GameMain : MonoBehaviour
 					// data.hp here.
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Attack", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -338,7 +338,7 @@ public partial class GameMain : MonoBehaviour
 				{
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Attack", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -429,7 +429,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Fire", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -463,7 +463,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Water", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -497,7 +497,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Water2", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -533,7 +533,7 @@ public partial class GameMain : MonoBehaviour
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Wood", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}
 			}
@@ -565,7 +565,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Wood2", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -594,7 +594,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Hawly", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -617,7 +617,7 @@ public partial class GameMain : MonoBehaviour
 					dam = data.mon_at + data.mon_addAt;
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Kamu", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -662,7 +662,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/FireSparks", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.burnCnt = dam;
 				}
@@ -684,7 +684,7 @@ public partial class GameMain : MonoBehaviour
 					else
 					{
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/VolcanoVoice", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						data.atImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
@@ -725,7 +725,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Breath_Lava", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -775,7 +775,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/At_Up", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					// The attack gain is 6..11, because the upper bound is excluded. It stacks
 					// onto addAt with no cap here.
@@ -832,7 +832,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/sleep", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.sleepCnt = dam;
 				}
@@ -842,7 +842,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Icewall", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					// The defence gain is 5..9 and stacks with no cap here.
 					dam = UnityEngine.Random.Range(5, 10);
@@ -881,7 +881,7 @@ public partial class GameMain : MonoBehaviour
 					else
 					{
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/tuta", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						dam = (data.df + data.addDf) / 3 + UnityEngine.Random.Range(0, 6);
 						if (dam < 0)
@@ -904,7 +904,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Rasen", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					// This sets the caster's own reflection flag to 3, so the opponent's claw,
 					// weak attack and strongest hit bounce while it is nonzero.
@@ -1020,7 +1020,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Ryugarami", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -1066,7 +1066,7 @@ public partial class GameMain : MonoBehaviour
 					else
 					{
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/DragonVoice", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						dam = data.hp / 2;
 						data.hp -= dam;
@@ -1100,7 +1100,7 @@ public partial class GameMain : MonoBehaviour
 					data.illusionCnt = 0;
 					data.poisonCnt = 0;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/DragonLight", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}
 				else
@@ -1125,7 +1125,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/HealWind", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					// Sets a heal-over-time counter of 3. The healing itself is applied elsewhere.
 					data.hpCnt = 3;
@@ -1199,7 +1199,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Gensyo", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -1214,7 +1214,7 @@ public partial class GameMain : MonoBehaviour
 					dam = (data.speed + data.addSpeed) * 2;
 					data.hp += dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal2", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					if (data.hpMax + data.addHpMax < data.hp)
 					{
@@ -1259,7 +1259,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/PoisonFang", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -1317,7 +1317,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/PoisonFog", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -1375,7 +1375,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/SmokeScreen", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.illusionCnt = dam;
 				}
@@ -1441,7 +1441,7 @@ public partial class GameMain : MonoBehaviour
 						else
 						{
 							ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Attack", typeof(GameObject)));
-							((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+							((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 							ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 							data.hp -= dam;
 							if (data.hp < 0)
@@ -1483,7 +1483,7 @@ public partial class GameMain : MonoBehaviour
 						data.mon_hp -= dam;
 						data.hp += dam;
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						if (data.hp > data.hpMax + data.addHpMax)
 						{
@@ -1495,7 +1495,7 @@ public partial class GameMain : MonoBehaviour
 					else
 					{
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/eat", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						data.hp -= dam;
 						data.mon_hp += dam;
@@ -1528,7 +1528,7 @@ public partial class GameMain : MonoBehaviour
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/nikukyu", typeof(GameObject)));
 						ef.transform.localPosition = ((Component)(object)insSubDragon.GetComponent(typeof(Transform))).transform.localPosition + new Vector3(0f, 0.3f, -0.3f);
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						data.mon_hp -= dam;
 						data.hp += dam;
@@ -1542,7 +1542,7 @@ public partial class GameMain : MonoBehaviour
 					else
 					{
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/nikukyu", typeof(GameObject)));
-						((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+						((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal", typeof(GameObject)));
 						ef.transform.localPosition = ((Component)(object)insSubDragon.GetComponent(typeof(Transform))).transform.localPosition + new Vector3(0f, 0.3f, -0.3f);
@@ -1591,7 +1591,7 @@ public partial class GameMain : MonoBehaviour
 					dam = (int)((float)dam * wazaLow);
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/tail", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -1602,7 +1602,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/RyuHisyou", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					// Flight lasts 2. Until then the flier and the opponent are limited to skills
 					// by the checks at the top.
@@ -1635,7 +1635,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Ryuseigun", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					dam = data.mon_speed + data.mon_addSpeed;
 					if (dam <= 0)
@@ -1663,7 +1663,7 @@ public partial class GameMain : MonoBehaviour
 					dam = data.mon_at + data.mon_addAt;
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/EndofEyes", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -1683,7 +1683,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/DragonVoice", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					dam = data.hp / 2;
 					data.hp -= dam;
@@ -1712,7 +1712,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/AttackSP", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					dam = data.mon_speed + data.mon_addSpeed;
 					if (dam <= 0)
@@ -1746,7 +1746,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(data.dragonName, "回复了"), dam), "点" + '\n'));
 				ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal", typeof(GameObject)));
-				((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+				((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 				ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 				Battle_kaifuku_Play(dam);
 			}
@@ -1876,7 +1876,7 @@ public partial class GameMain : MonoBehaviour
 				{
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/AttackMin", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -1913,7 +1913,7 @@ public partial class GameMain : MonoBehaviour
 				{
 					data.hp -= dam;
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/AttackMin", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					Battle_Dam_Play(dam);
 				}
@@ -1979,7 +1979,7 @@ public partial class GameMain : MonoBehaviour
 				if (user)
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/AttackSP", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
@@ -2005,7 +2005,7 @@ public partial class GameMain : MonoBehaviour
 				else
 				{
 					ef = (GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/AttackSP", typeof(GameObject)));
-					((Component)(object)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
+					((Transform)ef.GetComponent(typeof(Transform))).parent = objMyEffectPosition.transform;
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 					data.hp -= dam;
 					Battle_Dam_Play(dam);
