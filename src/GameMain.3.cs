@@ -155,7 +155,7 @@ public partial class GameMain : MonoBehaviour {
 				// Messages and unko spawning run only on the home screen. StartMain clears
 				// mainSceneflg.
 				if(!mainSceneflg){
-					StartCoroutine(MsgReding());	//文字の更新。キャラの表情はセリフが終わるまで変えない。
+					StartCoroutine(MessageReader());	//文字の更新。キャラの表情はセリフが終わるまで変えない。
 	                Home_UnkoMake();		//移動中は見てない
 				}
 				
@@ -198,7 +198,7 @@ public partial class GameMain : MonoBehaviour {
 				break;			
 				
 			case 6:		//サイコロいじり中
-               StartCoroutine(MsgReding());	//文字の更新。キャラの表情はセリフが終わるまで変えない。
+               StartCoroutine(MessageReader());	//文字の更新。キャラの表情はセリフが終わるまで変えない。
 				break;			
 				
 			default:

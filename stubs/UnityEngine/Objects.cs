@@ -135,6 +135,14 @@ namespace UnityEngine
 			return g;
 		}
 
+		/// <summary>A blank prefab (an asset, not in the scene) with the engine components prefabs carry.</summary>
+		public static GameObject BlankPrefab(string name)
+		{
+			GameObject g = Blank(name, false);
+			g.AddComponent<Animation>(); g.AddComponent<AudioSource>(); g.AddComponent<Collider>(); g.AddComponent<Rigidbody>();
+			return g;
+		}
+
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy
 		{
@@ -147,7 +155,7 @@ namespace UnityEngine
 			if (self == value) return;
 			var before = Hierarchy().Where(g => g.activeInHierarchy).ToList();
 			self = value;
-			if (!inScene) return;
+			if (!inScene || PlayerLoop.Loading) return;
 			if (value) Activate(false);
 			else foreach (GameObject g in before) g.Deactivated();
 		}
@@ -161,7 +169,7 @@ namespace UnityEngine
 
 		internal void Activate(bool all)
 		{
-			if (!inScene) return;
+			if (!inScene || PlayerLoop.Loading) return;
 			foreach (GameObject g in Hierarchy().ToList())
 			{
 				if (!g.activeInHierarchy) continue;
@@ -185,10 +193,12 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponents(r.type).Length == 0) AddComponent(r.type);
 			var c = (Component)Activator.CreateInstance(type);
 			Serializer.Fill(c);
 			Attach(c);
-			if (inScene && activeInHierarchy && c is Behaviour b) b.Woken();
+			if (inScene && activeInHierarchy && !PlayerLoop.Loading && c is Behaviour b) b.Woken();
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -338,7 +348,7 @@ namespace UnityEngine
 			{
 				if (enabledRaw == value) return;
 				enabledRaw = value;
-				if (gameObject == null || !gameObject.inScene || !gameObject.activeInHierarchy) return;
+				if (gameObject == null || !gameObject.inScene || !gameObject.activeInHierarchy || PlayerLoop.Loading) return;
 				if (value) Woken(); else Slept();
 			}
 		}
@@ -412,7 +422,6 @@ namespace UnityEngine
 				if (next == null && t.gameObject.blank)
 				{
 					GameObject g = GameObject.Blank(part, t.gameObject.inScene);
-					if (!t.gameObject.inScene) g.inScene = false;
 					g.transform.SetParentRaw(t);
 					next = g.transform;
 				}

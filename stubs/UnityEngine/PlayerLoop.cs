@@ -112,6 +112,15 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> SceneObjects { get { return Objects.ToList(); } }
 
+		/// <summary>While a scene loads, Awake and OnEnable wait until the whole scene is there, as in Unity.</summary>
+		public static bool Loading { get; private set; }
+		public static void BeginLoad() { Loading = true; }
+		public static void EndLoad()
+		{
+			Loading = false;
+			foreach (GameObject g in Objects.Where(o => o.transform.parent == null).ToList()) g.Activate(true);
+		}
+
 		/// <summary>Clears the scene, the clock and the input, as a fresh start of the player.</summary>
 		public static void Reset()
 		{
@@ -135,7 +144,9 @@ namespace UnityEngine
 		public static void LoadLevelNow(string name)
 		{
 			ClearScene();
-			SceneBuilder?.Invoke(name);
+			BeginLoad();
+			try { SceneBuilder?.Invoke(name); }
+			finally { EndLoad(); }
 		}
 
 		internal static void Add(GameObject g)
@@ -303,5 +314,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	public sealed class RequireComponent : Attribute
+	{
+		internal readonly Type type;
+		public RequireComponent(Type t) { type = t; }
+	}
 }

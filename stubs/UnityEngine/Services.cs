@@ -114,12 +114,7 @@ namespace UnityEngine
 			}
 			if (o == null)
 			{
-				if (type == typeof(GameObject) || type == typeof(Object))
-				{
-					GameObject g = GameObject.Blank(name, false);
-					g.AddComponent<Animation>(); g.AddComponent<AudioSource>(); g.AddComponent<Collider>(); g.AddComponent<Rigidbody>();
-					o = g;
-				}
+				if (type == typeof(GameObject) || type == typeof(Object)) o = GameObject.BlankPrefab(name);
 				else
 				{
 					o = (Object)Activator.CreateInstance(type);
