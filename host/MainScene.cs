@@ -48,6 +48,18 @@ public static class MainScene
 		Rows(main.objBattleCamera, "BattleCard", 16);
 	}
 
+	/// <summary>The host's add: a new blank object with the script, its inspector values and placeholders set before its Awake, as the scene's scripts get theirs.</summary>
+	public static Component Add(string script)
+	{
+		GameObject g = GameObject.Blank(script);
+		g.SetActive(false);
+		Component c = g.AddComponent(script);
+		var inactive = new HashSet<string>();
+		if (c != null) { Apply(new List<Component> { c }, inactive); Fill(c, inactive, 0); }
+		g.SetActive(true);
+		return c;
+	}
+
 	/// <summary>The tagged rows the scripts search for, each with an ItemList numbered by its index.</summary>
 	static void Rows(GameObject parent, string tag, int count)
 	{
@@ -98,7 +110,7 @@ public static class MainScene
 	/// <summary>
 	/// Reads inspector.txt: "Type.field = value", "Type.field[i].member = value",
 	/// "Type.field.Length = n" (an array's size), and "inactive = name | name" (placeholders the
-	/// scene holds inactive). Array values are split on '|'; "@name" is a blank prefab of that name,
+	/// scene holds inactive); lines of scripts not given are skipped. Array values are split on '|'; "@name" is a blank prefab of that name,
 	/// "@name(Script,Script)" one carrying those scripts; for an object field, a plain name is the
 	/// scene object of that name.
 	/// </summary>
@@ -114,7 +126,8 @@ public static class MainScene
 			string path = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 			if (path == "inactive") { inactive.UnionWith(Split(value)); continue; }
 			string[] parts = path.Split('.');
-			object target = scripts.First(c => c.GetType().Name == parts[0]);
+			object target = scripts.FirstOrDefault(c => c.GetType().Name == parts[0]);
+			if (target == null) continue;
 			try { Set(target, parts.Skip(1).ToArray(), value); }
 			catch (Exception e) { throw new InvalidDataException("inspector.txt line " + n + ": " + e.Message, e); }
 		}

@@ -33,7 +33,7 @@ public class GameHost
 			case "tap": Tap(rest); break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
 			case "gui": GUI.Click(rest); break;
-			case "add": new GameObject(rest).AddComponent(rest); break;
+			case "add": if (MainScene.Add(rest) == null) Print("? no script named " + rest); break;
 			case "pause": PlayerLoop.Broadcast("OnApplicationPause", rest != "false"); break;
 			case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); Report(); return;
 			case "look": Look(); return;
