@@ -187,11 +187,14 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>No particles: a system plays until it is stopped.</summary>
+	/// <summary>No particles: a system plays from its creation for its duration (Unity's default 5 s), or until it is stopped.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; } = true;
-		public void Stop() { isPlaying = false; }
+		readonly float start = Time.time;
+		bool stopped;
+		const float Duration = 5;
+		public bool isPlaying { get { return !stopped && Time.time - start < Duration; } }
+		public void Stop() { stopped = true; }
 	}
 
 	public static class RenderSettings
@@ -294,7 +297,7 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 	}
 
-	/// <summary>No physics: a ray hits the object the host's tap names, if it is active and has a collider.</summary>
+	/// <summary>No physics: a ray hits the object the host's tap names, if it is active and has a collider (a blank placeholder has one).</summary>
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit)
@@ -302,7 +305,7 @@ namespace UnityEngine
 			hit = new RaycastHit();
 			GameObject g = Input.tapTarget;
 			if (g == null || !g.activeInHierarchy) return false;
-			Collider c = g.components.OfType<Collider>().FirstOrDefault();
+			Collider c = g.GetComponent<Collider>();
 			if (c == null || !c.enabled) return false;
 			hit.collider = c;
 			hit.point = g.transform.position;
