@@ -97,6 +97,7 @@ public static class MainScene
 
 	/// <summary>
 	/// Reads inspector.txt: "Type.field = value", "Type.field[i].member = value",
+	/// "Type.field[i].Script.member = value" (a script on a prefab the field holds),
 	/// "Type.field.Length = n" (an array's size), and "inactive = name | name" (placeholders the
 	/// scene holds inactive). Array values are split on '|'; "@name" is a blank prefab of that name,
 	/// "@name(Script,Script)" one carrying those scripts; for an object field, a plain name is the
@@ -124,6 +125,7 @@ public static class MainScene
 	{
 		for (int i = 0; ; i++)
 		{
+			if (target is GameObject prefab) { target = prefab.GetComponent(path[i]); continue; }
 			string member = path[i];
 			int index = -1;
 			int bracket = member.IndexOf('[');

@@ -93,7 +93,7 @@ public class GameHost
 		UILabel.Changed.Clear();
 	}
 
-	/// <summary>What is on the screen now: the open windows and cameras, the labels, the droppings.</summary>
+	/// <summary>What is on the screen now: the open windows and cameras, the labels, the moles up, the droppings.</summary>
 	public void Look()
 	{
 		var objects = PlayerLoop.SceneObjects.Where(g => g.activeInHierarchy).ToList();
@@ -103,6 +103,8 @@ public class GameHost
 		Print("buttons on: " + string.Join(", ", main.objMainButton.Where(b => b.collider.enabled).Select(b => b.name)));
 		foreach (UILabel l in objects.SelectMany(g => g.GetComponents(typeof(UILabel))).Cast<UILabel>())
 			if (l.text.Length > 0) Print("[" + l.name + "] " + l.text);
+		var moles = objects.Where(g => g.transform.parent != null && g.transform.parent.gameObject.CompareTag("Hole") && g.transform.localScale.x > 0.01f).ToList();
+		if (moles.Count > 0) Print("moles: " + string.Join(", ", moles.Select(g => g.name + " in " + g.transform.parent.name)));
 		int plain = objects.Count(g => g.name == "unko(Clone)"), gold = objects.Count(g => g.name == "unko_Gold(Clone)");
 		Print("droppings: " + plain + " plain, " + gold + " golden");
 		UILabel.Changed.Clear();
