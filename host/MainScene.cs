@@ -35,6 +35,9 @@ public static class MainScene
 		charCG.AddComponent<UISprite>();
 		GameObject.Blank("icon-Speaker").AddComponent<UISprite>();
 		GameObject.Blank("Lbl_coin").AddComponent<UILabel>();
+		// The dragon's two touch areas, which TapUnko tells apart by name (RyuTap, RyuTap2).
+		GameObject.Blank("Unkoryu").AddComponent<Collider>();
+		GameObject.Blank("hibu").AddComponent<Collider>();
 
 		var inactive = new HashSet<string>();
 		Apply(scripts, inactive);
