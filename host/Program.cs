@@ -31,6 +31,8 @@ public class GameHost
 		{
 			case "send": Send(w.Skip(1).ToArray()); break;
 			case "tap": Tap(rest); break;
+			case "drag": Controller.SendMessage("OnDrag", new Vector2(Num(w[1]), w.Length > 2 ? Num(w[2]) : 0)); break;
+			case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
 			case "gui": GUI.Click(rest); break;
 			case "add": new GameObject(rest).AddComponent(rest); break;
@@ -38,7 +40,7 @@ public class GameHost
 			case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); Report(); return;
 			case "look": Look(); return;
 			case "quit": Quit(); return;
-			default: Print("? unknown command: " + w[0] + " (send, tap, key, gui, add, pause, wait, look, quit)"); return;
+			default: Print("? unknown command: " + w[0] + " (send, tap, drag, type, key, gui, add, pause, wait, look, quit)"); return;
 		}
 		Wait(Settle);
 		Report();
@@ -68,6 +70,16 @@ public class GameHost
 		Frames(1);
 		Input.SetTapTarget(null);
 	}
+
+	/// <summary>What the on-screen keyboard hands the input field (NGUI's UIInput) when typing ends.</summary>
+	void Type(string name, string text)
+	{
+		GameObject g = Find(name);
+		if (g == null) { Print("? nothing named " + name + " is on the screen"); return; }
+		g.GetComponent<UIInput>().text = text;
+	}
+
+	static float Num(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
 
 	static GameObject Find(string name)
 	{
