@@ -498,6 +498,7 @@ public partial class GameMain : MonoBehaviour
     {
         GameMain.SoundEffect = (AudioClip)Resources.Load("Sound/A_Cancel", typeof(AudioClip));
         StartCoroutine(PlayAudioClip(GameMain.SoundEffect, null, this.transform.position, 1, false, true));
+        (this.gameObject.GetComponent(typeof(TapUnko)) as TapUnko).enabled = true;
         this.objAchievementWindow.SetActive(false);
     }
 
