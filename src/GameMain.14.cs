@@ -908,11 +908,12 @@ public partial class GameMain : MonoBehaviour {
 			
 			// A non-zero systemTextFlg means a system text was swapped in over the main script.
 			// Closing restores orignalText and resumes at mainMsgCnt, replacing the counter value
-			// set just above.
+			// set just above, with the main script's blocks open to be read again.
 			if ( systemTextFlg != 0 ) {
 				setText = orignalText;
 				systemTextFlg = 0;
 				owner.iventWait = true;
+				owner.storyStopflg = false;
 				owner.messageCount = owner.mainMsgCnt;
 			}
 			
