@@ -302,8 +302,8 @@ public partial class GameMain : MonoBehaviour
 		} else {
 			// Capture is a coroutine. Starting it returns right away, and the file is written only
 			// at the end of this frame.
-			StartCoroutine(Capture(Application.persistentDataPath+ "graphics.png") );
-			SocialConnector.Share (tweetText, "http://www.studio.example/kazauta/", Application.persistentDataPath+ "graphics.png" );
+			StartCoroutine(Capture(Application.persistentDataPath+ "/graphics.png") );
+			SocialConnector.Share (tweetText, "http://www.studio.example/kazauta/", Application.persistentDataPath+ "/graphics.png" );
 		}
 	}
 
