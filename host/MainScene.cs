@@ -45,7 +45,7 @@ public static class MainScene
 		Rows(main.objItemCameraBG, "ItemList", data.itemListMax);
 		Rows(main.objShopCamera, "ShopList", data.shop.Length);
 		Rows(main.objMoguraCamera, "Hole", 9);
-		Rows(main.objBattleCamera, "BattleCard", 16);
+		Rows(main.objBattleCard, "BattleCard", data.card.Length);
 	}
 
 	/// <summary>The tagged rows the scripts search for, each with an ItemList numbered by its index.</summary>
