@@ -48,7 +48,7 @@ public static class MainScene
 		Rows(main.objItemCameraBG, "ItemList", data.itemListMax);
 		Rows(main.objShopCamera, "ShopList", data.shop.Length);
 		Rows(main.objMoguraCamera, "Hole", 9);
-		Rows(main.objBattleCamera, "BattleCard", 16);
+		Rows(main.objBattleCard, "BattleCard", data.card.Length);
 	}
 
 	/// <summary>The host's add: a new blank object with the script, its inspector values and placeholders set before its Awake, as the scene's scripts get theirs.</summary>
