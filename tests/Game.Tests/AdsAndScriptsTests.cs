@@ -8,10 +8,8 @@ namespace Game.Tests
 {
 	public class AdsAndScriptsTests : TestScene
 	{
-		static DataSys data { get { return GameMain.data; } }
 		static UILabel AdsMessage { get { return GameObject.Find("printAds").GetComponent<printAds>().msgText; } }
 		static T Added<T>() where T : Component { return (T)PlayerLoop.SceneObjects.First(g => g.name == typeof(T).Name).GetComponent(typeof(T)); }
-		static int Count(string name) { return PlayerLoop.SceneObjects.Count(g => g.name == name && g.activeInHierarchy); }
 
 		[Fact]
 		public void TheAdButtonSaysItCannotPlayWhileNoAdIsReady()

@@ -7,23 +7,11 @@ namespace Game.Tests
 {
 	public class BattleTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static DataSys data { get { return GameMain.data; } }
 
 		/// <summary>A save at story step 2 with the dragon's stats; then the place's script up to its choice.</summary>
 		static GameHost AtPlace(string mapButton, int at, int df, int speed, int hp, int mode = 0)
 		{
-			new GameHost().Quit();
-			PlayerPrefs.SetInt("StoryFlg", 2);
-			PlayerPrefs.SetInt("At", at);
-			PlayerPrefs.SetInt("Df", df);
-			PlayerPrefs.SetInt("Speed", speed);
-			PlayerPrefs.SetInt("Hp", hp);
-			PlayerPrefs.SetInt("HpMax", hp);
-			PlayerPrefs.SetInt("Mode", mode);
-			PlayerPrefs.Save();
-			var host = new GameHost();
-			host.Wait(2.5f);
+			var host = Saved(("StoryFlg", 2), ("At", at), ("Df", df), ("Speed", speed), ("Hp", hp), ("HpMax", hp), ("Mode", mode));
 			if (mapButton == null) return host;
 			host.Do("send Map_Click");
 			host.Wait(1);

@@ -9,10 +9,7 @@ namespace Game.Tests
 	/// <summary>Issue 4: the home screen's jobs (dragon, time away, achievements, help and names, sound, sharing, save slots, new game, quit).</summary>
 	public class HomeScreenTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static DataSys data { get { return GameMain.data; } }
 		static bool TapOn { get { return GameHost.Controller.GetComponent<TapUnko>().enabled; } }
-		static int Count(string name) { return PlayerLoop.SceneObjects.Count(g => g.name == name && g.activeInHierarchy); }
 
 		/// <summary>A saved game on the home screen (past the tutorial), last played `away` ago, with the given keys.</summary>
 		static GameHost Home(TimeSpan away, params (string key, int value)[] keys)

@@ -5,20 +5,9 @@ namespace Game.Tests
 {
 	public class MapTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static DataSys data { get { return GameMain.data; } }
 
 		/// <summary>A save past the first pickup (home buttons on) at the given story step and mode.</summary>
-		static GameHost Launch(int storyFlg, int mode = 0)
-		{
-			new GameHost().Quit();
-			PlayerPrefs.SetInt("StoryFlg", storyFlg);
-			PlayerPrefs.SetInt("Mode", mode);
-			PlayerPrefs.Save();
-			var host = new GameHost();
-			host.Wait(2.5f);
-			return host;
-		}
+		static GameHost Launch(int storyFlg, int mode = 0) { return Saved(("StoryFlg", storyFlg), ("Mode", mode)); }
 
 		[Fact]
 		public void TheMapOpensShowsTwoPlacesPlaysThePortThroughAChoiceAndGoesBackHome()

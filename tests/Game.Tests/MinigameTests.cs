@@ -6,18 +6,11 @@ namespace Game.Tests
 {
 	public class MinigameTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static DataSys data { get { return GameMain.data; } }
 
 		/// <summary>A saved game past the first story step with this gold, on the minigame screen.</summary>
 		static GameHost OpenMinigame(int gold)
 		{
-			new GameHost().Quit();
-			PlayerPrefs.SetInt("StoryFlg", 2);
-			PlayerPrefs.SetInt("Gold", gold);
-			PlayerPrefs.Save();
-			var host = new GameHost();
-			host.Wait(2.5f);
+			var host = Saved(("StoryFlg", 2), ("Gold", gold));
 			host.Do("send btnMogura_Click");
 			host.Wait(1);
 			return host;

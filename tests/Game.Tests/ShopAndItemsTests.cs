@@ -5,24 +5,13 @@ namespace Game.Tests
 {
 	public class ShopAndItemsTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static DataSys data { get { return GameMain.data; } }
 
 		/// <summary>A saved game past the first story step with this gold and these (item id, count) slots.</summary>
 		static GameHost Start(int gold, params int[] items)
 		{
-			new GameHost().Quit();
-			PlayerPrefs.SetInt("StoryFlg", 2);
-			PlayerPrefs.SetInt("Gold", gold);
-			for (int i = 0; i < items.Length / 2; i++)
-			{
-				PlayerPrefs.SetInt("Item" + i, items[2 * i]);
-				PlayerPrefs.SetInt("ItemKazu" + i, items[2 * i + 1]);
-			}
-			PlayerPrefs.Save();
-			var host = new GameHost();
-			host.Wait(2.5f);
-			return host;
+			var keys = new System.Collections.Generic.List<(string, int)> { ("StoryFlg", 2), ("Gold", gold) };
+			for (int i = 0; i < items.Length / 2; i++) { keys.Add(("Item" + i, items[2 * i])); keys.Add(("ItemKazu" + i, items[2 * i + 1])); }
+			return Saved(keys.ToArray());
 		}
 
 		[Fact]

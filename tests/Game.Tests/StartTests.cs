@@ -6,8 +6,6 @@ namespace Game.Tests
 {
 	public class StartTests : TestScene
 	{
-		static GameMain Main { get { return GameHost.Controller.GetComponent<GameMain>(); } }
-		static int Count(string name) { return PlayerLoop.SceneObjects.Count(g => g.name == name && g.activeInHierarchy); }
 
 		[Fact]
 		public void LaunchOnAnEmptySaveShowsTheHomeScreenWithItsGold()
@@ -21,7 +19,6 @@ namespace Game.Tests
 			Assert.Equal(0, data.setMode);
 		}
 
-		static DataSys data { get { return GameMain.data; } }
 
 		[Fact]
 		public void FirstPickupGivesGoldPlaysTheStoryAndTurnsTheHomeButtonsOn()
