@@ -103,6 +103,7 @@ public partial class GameMain : MonoBehaviour {
 							lblMoguraResultKazu[rnd].text = RuntimeServices.op_Addition("x ", DataSys.moguCnt[rnd]);
 						}
 						lblMoguraResultKazu[5].text = RuntimeServices.op_Addition("x ", 0);
+						DataSys.moguCnt[5] = 0;
 					} else {
 						SoundEffect = (AudioClip)(object)Resources.Load("Sound/up", typeof(AudioClip));
 						StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, transform.position, 1, false, true));
@@ -113,9 +114,9 @@ public partial class GameMain : MonoBehaviour {
 						lblMoguraResultKazu[rnd].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[44ff55]x ", DataSys.moguCnt[rnd]), "[-]");
 						lblMoguraResultKazu[5].text = "[44ff55]得到奖励![-]";
 					}
-					// Every slot, including slot 5, is passed to GetItem before it is zeroed. The
-					// counts must be turned into items before they are cleared, so this order
-					// matters.
+					// Every slot is passed to GetItem before it is zeroed; the miss slot 5 is
+					// already 0 here, so misses pay nothing. The counts must be turned into items
+					// before they are cleared, so this order matters.
 					for (i = 0; i < data.musiMax; i += 1) {
 						GetItem(i, DataSys.moguCnt[i]);
 						DataSys.moguCnt[i] = 0;

@@ -78,6 +78,8 @@ namespace Game.Tests
 			data.DataSave();
 			host.Wait(12);
 			Assert.Equal(bugsPaid, Enumerable.Range(0, 5).Sum(Main.CheakItem));
+			// Misses are taken back, never paid as item 5.
+			Assert.Equal(0, Main.CheakItem(5));
 			Assert.All(DataSys.moguCnt, n => Assert.Equal(0, n));
 		}
 	}
