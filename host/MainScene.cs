@@ -13,6 +13,8 @@ using Object = UnityEngine.Object;
 public static class MainScene
 {
 	public static string InspectorFile = Path.Combine(AppContext.BaseDirectory, "inspector.txt");
+	/// <summary>The scene's buttons and the message each sends; the covers and what each lies over.</summary>
+	public static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>(), Covers = new Dictionary<string, string>();
 
 	/// <summary>Builds the scene; Application.LoadLevel calls this again through PlayerLoop.SceneBuilder.</summary>
 	public static void Build(string level)
@@ -40,7 +42,8 @@ public static class MainScene
 		GameObject.Blank("hibu").AddComponent<Collider>();
 
 		var inactive = new HashSet<string>();
-		Apply(scripts, inactive);
+		var layout = new List<string[]>();
+		Apply(scripts, inactive, layout);
 		foreach (Component c in scripts) Fill(c, inactive, 0);
 
 		var main = (GameMain)scripts[0];
@@ -49,6 +52,15 @@ public static class MainScene
 		Rows(main.objShopCamera, "ShopList", data.shop.Length);
 		Rows(main.objMoguraCamera, "Hole", 9);
 		Rows(main.objBattleCard, "BattleCard", data.card.Length);
+		Buttons.Clear();
+		Covers.Clear();
+		foreach (string[] line in layout)
+		{
+			if (line[0] == "button") Buttons[line[1]] = line[2];
+			else if (line[0] == "cover") Covers[line[1]] = line[2];
+			else foreach (string child in Split(line[2]))
+				(PlayerLoop.SceneObjects.FirstOrDefault(g => g.name == child && g.transform.parent == null) ?? GameObject.Blank(child)).transform.parent = PlayerLoop.SceneObjects.First(g => g.name == line[1]).transform;
+		}
 	}
 
 	/// <summary>The host's add: a new blank object with the script, its inspector values and placeholders set before its Awake, as the scene's scripts get theirs.</summary>
@@ -113,12 +125,13 @@ public static class MainScene
 	/// <summary>
 	/// Reads inspector.txt: "Type.field = value", "Type.field[i].member = value",
 	/// "Type.field[i].Script.member = value" (a script on a prefab the field holds),
-	/// "Type.field.Length = n" (an array's size), and "inactive = name | name" (placeholders the
-	/// scene holds inactive); lines of scripts not given are skipped. Array values are split on '|'; "@name" is a blank prefab of that name,
+	/// "Type.field.Length = n" (an array's size), "inactive = name | name" (placeholders the
+	/// scene holds inactive) and the layout's "under", "button" and "cover" lines; lines of
+	/// scripts not given are skipped. Array values are split on '|'; "@name" is a blank prefab of that name,
 	/// "@name(Script,Script)" one carrying those scripts; for an object field, a plain name is the
 	/// scene object of that name.
 	/// </summary>
-	static void Apply(List<Component> scripts, HashSet<string> inactive)
+	static void Apply(List<Component> scripts, HashSet<string> inactive, List<string[]> layout = null)
 	{
 		int n = 0;
 		foreach (string raw in File.ReadAllLines(InspectorFile))
@@ -129,6 +142,7 @@ public static class MainScene
 			int eq = line.IndexOf('=');
 			string path = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 			if (path == "inactive") { inactive.UnionWith(Split(value)); continue; }
+			if (path.Contains(' ')) { layout?.Add(path.Split(' ').Append(value).ToArray()); continue; }
 			string[] parts = path.Split('.');
 			object target = scripts.FirstOrDefault(c => c.GetType().Name == parts[0]);
 			if (target == null) continue;
@@ -182,6 +196,7 @@ public static class MainScene
 		if (t == typeof(bool)) return bool.Parse(value);
 		if (t == typeof(GameObject) && value.StartsWith("@")) return Prefab(value.Substring(1));
 		if (t == typeof(GameObject)) return PlayerLoop.SceneObjects.First(g => g.name == value);
+		if (typeof(Component).IsAssignableFrom(t)) return PlayerLoop.SceneObjects.First(g => g.name == value).GetComponent(t);
 		throw new InvalidDataException("cannot set a " + t.Name + " from '" + value + "'");
 	}
 

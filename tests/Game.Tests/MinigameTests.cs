@@ -7,10 +7,10 @@ namespace Game.Tests
 	public class MinigameTests : TestScene
 	{
 
-		/// <summary>A saved game past the first story step with this gold, on the minigame screen.</summary>
+		/// <summary>A saved game past the first story step with this gold, at home, then on the minigame screen.</summary>
 		static GameHost OpenMinigame(int gold)
 		{
-			var host = Saved(("StoryFlg", 2), ("Gold", gold));
+			var host = Saved(("StoryFlg", 2), ("Gold", gold), ("Mode", 0));
 			host.Do("send btnMogura_Click");
 			host.Wait(1);
 			return host;
