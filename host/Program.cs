@@ -87,12 +87,17 @@ public class GameHost
 	{
 		GameObject g = Find(name);
 		if (g == null) { Print("? nothing named " + name + " is on the screen"); return; }
-		// Touches hit colliders that are on, and a cover that is up takes the touches of what lies under it.
+		// A cover that is up takes the touches of what lies under it; else the touch hits what the raycast hits.
 		string cover = MainScene.Covers.Where(c => Find(c.Key) != null && Under(g, c.Value)).Select(c => c.Key).FirstOrDefault();
 		if (cover != null) { Print("? " + cover + " lies over " + name + " and takes the touch"); return; }
-		if (g.collider == null || !g.collider.enabled) { Print("? " + name + "'s collider is off: the touch passes it by"); return; }
 		Vector2 at = g.transform.position;
 		Input.SetTapTarget(g);
+		if (!Physics.Raycast(new Ray(at, Vector3.forward), out RaycastHit _))
+		{
+			Input.SetTapTarget(null);
+			Print("? " + name + "'s collider is off: the touch passes it by");
+			return;
+		}
 		Input.SetTouch(at, TouchPhase.Began);
 		FingerGestures.RaiseFingerDown(0, at);
 		if (g) g.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
