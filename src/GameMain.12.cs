@@ -530,6 +530,9 @@ public partial class GameMain : MonoBehaviour
 		if (this.efObj)
 		{
 			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			// Destroy takes effect at the end of the frame, so efObj is let go here for the new
+			// overlay below.
+			this.efObj = null;
 		}
 		if (!this.efObj)
 		{
@@ -630,6 +633,7 @@ public partial class GameMain : MonoBehaviour
 		if (this.efObj)
 		{
 			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			this.efObj = null;
 		}
 		if (!this.efObj)
 		{
@@ -831,8 +835,8 @@ public partial class GameMain : MonoBehaviour
 				{
 					audios[1].Stop();
 				}
+				this.fadeMusicflg = false;
 			}
-			this.fadeMusicflg = false;
 		}
 	}
 
@@ -947,8 +951,8 @@ public partial class GameMain : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Greys the sprite, fades the label to alpha 0.2 and disables the collider, so the button
-	/// cannot be clicked.
+	/// Greys the sprite, fades the label (if one exists) to alpha 0.2 and disables the collider,
+	/// so the button cannot be clicked.
 	/// </summary>
 	public virtual void BtnOFF(GameObject btn)
 	{
@@ -962,7 +966,10 @@ public partial class GameMain : MonoBehaviour
 		{
 			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UISprite))).gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f, (float)1));
 		}
-		TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UILabel))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, 0.2f));
+		if (btn.GetComponentInChildren(typeof(UILabel)))
+		{
+			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UILabel))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, 0.2f));
+		}
 		btn.collider.enabled = false;
 	}
 }

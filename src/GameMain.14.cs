@@ -1110,7 +1110,8 @@ public partial class GameMain : MonoBehaviour {
 			
 			// Placeholders are replaced in order: my, word, you, dragonName, yobi. Text inserted
 			// by an earlier token is scanned by the later ones, and ordinary words containing
-			// these letters are replaced too.
+			// these letters are replaced too. A name or word is not searched again for its own
+			// token, so a value holding it (for example "youko" for you) is inserted once.
 			if  ( spriteName.IndexOf("my") != -1 ){
 				while ( true ){
 					frameIndex = spriteName.IndexOf("my");
@@ -1123,30 +1124,36 @@ public partial class GameMain : MonoBehaviour {
 				}
 			}
 			if  ( spriteName.IndexOf("word") != -1 ){
+				frameIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("word");
+					frameIndex = spriteName.IndexOf("word", frameIndex);
 					if  ( frameIndex == -1 ){
 						break ;
 					}
 					spriteName = spriteName.Substring(0,(int)frameIndex)+data.word+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
+					frameIndex += data.word.Length;
 				}
 			}
 			if  ( spriteName.IndexOf("you") != -1 ){
+				frameIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("you");
+					frameIndex = spriteName.IndexOf("you", frameIndex);
 					if  ( frameIndex == -1 ){
 						break ;
 					}
 					spriteName = spriteName.Substring(0,(int)frameIndex)+data.yourName+spriteName.Substring(frameIndex+3,(int)spriteName.Length-(frameIndex+3));
+					frameIndex += data.yourName.Length;
 				}
 			}
 			if  ( spriteName.IndexOf("dragonName") != -1 ){
+				frameIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("dragonName");
+					frameIndex = spriteName.IndexOf("dragonName", frameIndex);
 					if  ( frameIndex == -1 ){
 						break ;
 					}
 					spriteName = spriteName.Substring(0,(int)frameIndex)+data.dragonName+spriteName.Substring(frameIndex+10,(int)spriteName.Length-(frameIndex+10));
+					frameIndex += data.dragonName.Length;
 				}
 			}
 			if  ( spriteName.IndexOf("yobi") != -1 ){

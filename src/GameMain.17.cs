@@ -391,7 +391,7 @@ public partial class GameMain : MonoBehaviour
                         {
                             if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
                             {
-                                FirstInt = (int)(FirstInt * Owner.wazaMid);
+                                FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
                             }
                             else if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)

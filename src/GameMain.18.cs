@@ -457,6 +457,10 @@ public partial class GameMain : MonoBehaviour
 							this.owner.messageCount = this.owner.mainMsgCnt;
 							this.owner.iventWait = this.owner.mainIventWait;
 						}
+						if (GameMain.eventBG)
+						{
+							UnityEngine.Object.Destroy(GameMain.eventBG);
+						}
 						this.owner.StartCoroutine_Auto(this.owner.Map_Init());
 						this.owner.StartCoroutine_Auto(this.owner.FadeOut(1f));
 						// Returning false here ends the routine without going through Finish.

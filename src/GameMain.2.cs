@@ -629,8 +629,8 @@ public partial class GameMain : MonoBehaviour
         // the switch is abandoned.
         this.fileNoBk = GameMain.data.fileNo;
         GameMain.data.fileNo = fil;
-        // A file found in neither mainPaht nor persistentDataPath opens the data-select window.
-        // From there the player picks which location to recover from.
+        // FileFind is true for a missing file, so a file found in both mainPaht and
+        // persistentDataPath opens the data-select window, where the player picks which to load.
         if( !GameMain.data.FileFind(mainPaht + "/DragonData" + GameMain.data.fileNo)
             && !GameMain.data.FileFind(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo))
         {

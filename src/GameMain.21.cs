@@ -319,6 +319,7 @@ using System.Collections;
                             Index++;
                         }
                         Owner.lblMoguraResultKazu[5].text = "x " + 0;
+                        DataSys.moguCnt[5] = 0;
                     } else {
                         GameMain.SoundEffect = (AudioClip)Resources.Load("Sound/up" , typeof(AudioClip));
                         Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect , null , Owner.transform.position , 1 , false , true));

@@ -512,7 +512,8 @@ public partial class GameMain : MonoBehaviour {
 		if(messageCount == 0){
 			yield return new WaitForSeconds(0.5f);
 		}
-        if(fadeStopflg){
+        // A stop|, end| or top| marker sets storyStopflg below; reading waits until it is cleared.
+        if(fadeStopflg || storyStopflg){
             yield break;
         }
         //セリフ終わってたら帰る

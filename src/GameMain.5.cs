@@ -194,6 +194,14 @@ public partial class GameMain : MonoBehaviour {
 
 		storyStopflg = false;
 
+		// Opened from the map (setMode 5), the home line and wait state are saved before they are
+		// reset below, unless a system message holds the text, so the way back home resumes the
+		// home dialogue. After a battle, messageCount is the event's, and the map's save stays.
+		if (systemTextFlg == 0 && data.setMode == 5) {
+			mainMsgCnt = messageCount;
+			mainIventWait = iventWait;
+		}
+
 		systemTextFlg = 0;
 		messageCount = 0;
 		iventWait = false;
@@ -225,13 +233,6 @@ public partial class GameMain : MonoBehaviour {
 			new Vector3 (0.001f, 0.001f, 0.001f);
 
 		btnSoundEffects ();
-
-		// systemTextFlg was set to 0 above, so this always runs and saves the freshly reset count
-		// and wait state as the main-scene values restored on return.
-		if (systemTextFlg == 0) {
-			mainMsgCnt = messageCount;
-			mainIventWait = iventWait;
-		}
 
 		switch (data.count) {
 		case 0:

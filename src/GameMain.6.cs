@@ -439,7 +439,7 @@ public partial class GameMain : MonoBehaviour
 			{
 				if (id == 0 || id == 10 || id == 20)
 				{
-					dam = (int)((float)dam * wazaMid);
+					dam = (int)((float)dam * wazaMidSP);
 					plusMsg = "效果拔群！！ ";
 				}
 				else if (id == 2 || id == 12 || id == 22)

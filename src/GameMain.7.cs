@@ -283,6 +283,9 @@ public partial class GameMain : MonoBehaviour {
 						messageCount = mainMsgCnt;
 						iventWait = mainIventWait;
 					}
+					if (eventBG) {
+						Destroy (eventBG);
+					}
 					StartCoroutine (Map_Init ());
 					StartCoroutine (FadeOut ((float)1));
 					yield break;

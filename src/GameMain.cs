@@ -271,8 +271,14 @@ public partial class GameMain : MonoBehaviour
 		FrameBackground.parent = posHomePanel;
 		
 			
-		if(string.IsNullOrEmpty(data.unkTime)){
+		// A time saved under another date format can't be read here; it counts as now, as an
+		// empty one does.
+		System.DateTime savedTime;
+		if(string.IsNullOrEmpty(data.unkTime) || !System.DateTime.TryParse(data.unkTime, out savedTime)){
 			data.unkTime = System.DateTime.Now.ToString();
+		}
+		if(!System.DateTime.TryParse(data.tripTime, out savedTime)){
+			data.tripTime = System.DateTime.Now.ToString();
 		}
 
 			
@@ -280,8 +286,7 @@ public partial class GameMain : MonoBehaviour
 	
 		System.DateTime time = System.DateTime.Now;
 		// Seconds away since unkTime. For example, 3600 s away with unkMakeTime 300 adds 12 to
-		// unkCnt. Parse uses the current culture, so a string saved under a different date format
-		// can throw here.
+		// unkCnt. Parse uses the current culture, which is why unkTime was checked above.
 		int ta = Mathf.FloorToInt((float)((time) - System.DateTime.Parse(data.unkTime)).TotalSeconds);
 		// A clock set backwards or no time away gives zero or less; it becomes 1, so the count
 		// never goes down. unkMakeTime must not be 0, or the division below throws.

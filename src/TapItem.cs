@@ -22,9 +22,11 @@ public class TapItem : MonoBehaviour {
 		if(isTouching){
 			Vector2 position = touch.position;
 			RaycastHit hit;
-			Ray ray = Camera.main.ScreenPointToRay( position );
+			Ray ray;
 			if (Camera.main == null) {
 				ray = Camera.current.ScreenPointToRay( position );
+			} else {
+				ray = Camera.main.ScreenPointToRay( position );
 			}
 			if (Physics.Raycast(ray, out hit))	{
 				// Drives OnMouseDrag on whatever object is hit, not only this one.

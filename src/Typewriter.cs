@@ -56,10 +56,10 @@ public class Typewriter : MonoBehaviour
 			// Reveals one more character per step; mOffset counts the characters shown.
 			mLabel.text = text.Substring( 0, ++mOffset );
 		}else if (mOffset == text.Length){
+			if( objMsgSnd ){
+				Destroy ( objMsgSnd );
+			}
 			if(showNextIcon) {
-				if( objMsgSnd ){
-					Destroy ( objMsgSnd );
-				}
 				nextIcon.transform.localScale = new Vector3(19f,27f,0);
 			}
 		}		
@@ -109,7 +109,7 @@ public class Typewriter : MonoBehaviour
 		objMsgSnd = new GameObject("One shot audio"); 
 		source = (AudioSource)objMsgSnd.AddComponent( typeof( AudioSource ) );
 		source.clip =  ( AudioClip )Resources.Load( "Sound/msg" , typeof( AudioClip ) );
-		// The sound loops until the text completes; Update only changes its volume.
+		// The sound loops until the text completes, when Update destroys it.
 		source.loop = true;
 		source.Play ();
 	}

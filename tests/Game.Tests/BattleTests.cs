@@ -170,6 +170,37 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AWaterSkillOnAFireDragonIsSuperEffectiveAndDoesMore()
+		{
+			var host = AtPlace("btnMap4_Click", 1010, 100, 100, 500);
+			host.Do("send Res1_Click");
+			host.Wait(2.5f);
+			data.equipWaza[0] = 30;
+			data.mon_df = 10;
+			data.mon_setWaza = 0;
+			data.mon_Zokusei = 0;
+			data.mon_hp = data.mon_hpMax = 10000;
+			Main.StartCoroutine(Main.Battle_Logic(true, 2, 0));
+			Assert.Contains("效果拔群", Main.Lbl_BattleMsg.text);
+			Assert.InRange(10000 - data.mon_hp, 2000, 2218);	// (1010 - 10 + 0..109) x wazaMidSP 2
+		}
+
+		[Fact]
+		public void AFadeStartedWhileAnOverlayIsStillHeldShowsItsOwn()
+		{
+			var host = AtPlace(null, 5, 5, 5, 5);
+			foreach (var fade in new Func<float, System.Collections.IEnumerator>[] { Main.FadeIn, Main.WhiteIn })
+			{
+				Main.StartCoroutine(fade(1));
+				host.Wait(1.5f);
+				Main.StartCoroutine(fade(1));
+				host.Wait(0.5f);
+				Assert.True(Main.efObj);
+				Assert.InRange(Main.efObj.renderer.sharedMaterial.color.a, 0.2f, 0.8f);
+			}
+		}
+
 		/// <summary>Plays turns with the given pair (or misses) until the battle ends.</summary>
 		static void Fight(GameHost host, int value)
 		{

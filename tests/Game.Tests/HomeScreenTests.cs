@@ -128,6 +128,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public async System.Threading.Tasks.Task ANameOrWordHoldingItsOwnPlaceholderIsShownOnce()
+		{
+			var host = Home();
+			data.yourName = "youko";
+			data.word = "password";
+			data.dragonName = "dragonNameless";
+			GameMain.setText = new[] { "you, word, dragonName", "[close]" };
+			Main.messageCount = 0;
+			Main.iventWait = Main.storyStopflg = false;
+			await System.Threading.Tasks.Task.Run(() => host.Wait(1)).WaitAsync(TimeSpan.FromSeconds(5));
+			Assert.Equal("youko, password, dragonNameless", GameMain.msgType.text);
+		}
+
+		[Fact]
 		public void TheSoundButtonFlipsTheVolumeAndTheSpeakerIconButNotWhileInputIsLocked()
 		{
 			PlayerPrefs.SetInt("VolumeFlg", 1);

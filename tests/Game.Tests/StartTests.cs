@@ -34,6 +34,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(Main.objMainButton, b => b.collider.enabled);
 
 			host.Wait(2);
+			Assert.False(Typewriter.objMsgSnd);	// the typing sound stops with the line
 			host.Do("send NextMsgBtn_Click");
 			host.Wait(1);
 			Assert.All(Main.objMainButton, b => Assert.True(b.collider.enabled));
@@ -58,6 +59,21 @@ namespace Game.Tests
 			// as Start leaves unkTime as it was.
 			Assert.Equal(16, data.unkCnt);
 			Assert.Equal(16, Count("unko(Clone)") + Count("unko_Gold(Clone)"));
+		}
+
+		[Fact]
+		public void TimesSavedUnderAnotherDateFormatDoNotStopTheStart()
+		{
+			new GameHost().Quit();
+			PlayerPrefs.SetString("UnkTime", "2026/12/31 下午 11:59:59");
+			PlayerPrefs.SetString("TripTime", "2026/12/31 下午 11:59:59");
+			PlayerPrefs.Save();
+
+			var host = new GameHost();
+			host.Wait(2.5f);
+			Assert.Equal("10", Main.lblGold.text);
+			host.Do("tap unko(Clone)");
+			Assert.Equal(12, data.Gold);
 		}
 
 		[Fact]
