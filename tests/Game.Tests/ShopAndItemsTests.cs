@@ -15,6 +15,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AButtonWithNoLabelIsStillTurnedOff()
+		{
+			Start(500);
+			var button = new GameObject("btnNoLabel");
+			button.AddComponent<UISprite>();
+			button.AddComponent<Collider>();
+			Main.BtnOFF(button);
+			Assert.False(button.collider.enabled);
+		}
+
+		[Fact]
 		public void ShopBuysOneThenAllUntilTheMaterialsRunOutAndGoesHome()
 		{
 			var host = Start(500, 0, 5);
