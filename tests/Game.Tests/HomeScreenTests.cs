@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Issue 4: the home screen's jobs (dragon, time away, achievements, help and names, sound, sharing, save slots, new game, quit).</summary>
+	/// <summary>The home screen's jobs (dragon, time away, achievements, help and names, sound, sharing, save slots, new game, quit).</summary>
 	public class HomeScreenTests : TestScene
 	{
 		static bool TapOn { get { return GameHost.Controller.GetComponent<TapUnko>().enabled; } }
