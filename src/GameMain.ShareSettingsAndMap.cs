@@ -18,206 +18,206 @@ public partial class GameMain : MonoBehaviour
 		// Picks one line per band of ten friendship points, so love 237 gives band 23. Bands 0 to
 		// 99 cover love up to 999; anything that reaches none of them falls to the final else
 		// line.
-		float num2 = Mathf.Floor(data.love/10);
-		if(num2 == 0)
+		float loveBand = Mathf.Floor(data.love/10);
+		if(loveBand == 0)
 			{ mes = "请多关照啦～"; }
-		else if(num2 == 1)
+		else if(loveBand == 1)
 			{ mes = "请多多地摸摸"+dragon+"。舒服的时候就会冒出心来哦～"; }
-		else if(num2 == 2)
+		else if(loveBand == 2)
 			{ mes = dragon +"和"+player+"已经成为朋友了！你是我的第一个人类朋友哦！"; }
-		else if(num2 == 3)
+		else if(loveBand == 3)
 			{ mes = "啾～什么是小龙的风诗呀？"; }
-		else if(num2 == 4)
+		else if(loveBand == 4)
 			{ mes = "啾？怎么了？"; }
-		else if(num2 == 5)
+		else if(loveBand == 5)
 			{ mes = "哇！？突然抖动了一下！"; }
-		else if(num2 == 6)
+		else if(loveBand == 6)
 			{ mes = "有没有团子虫～"; }
-		else if(num2 == 7)
+		else if(loveBand == 7)
 			{ mes = "啊，是团子虫。"; }
-		else if(num2 == 8)
+		else if(loveBand == 8)
 			{ mes = "肚子饿了～"; }
-		else if(num2 == 9)
+		else if(loveBand == 9)
 			{ mes = "谢谢你给我虫子吃！"; }
-		else if(num2 == 10)
+		else if(loveBand == 10)
 			{ mes = "啾啾～今天要玩什么～？"; }
-		else if(num2 == 11)
+		else if(loveBand == 11)
 			{ mes = dragon + "今天想吃好多的虫子！"; }
-		else if(num2 == 12)
+		else if(loveBand == 12)
 			{ mes = "啾啾，嘿呀～"; }
-		else if(num2 == 13)
+		else if(loveBand == 13)
 			{ mes = player + "喜欢下雨吗？"; }
-		else if(num2 == 14)
+		else if(loveBand == 14)
 			{ mes = player + "长得什么样呢～？"; }
-		else if(num2 == 15)
+		else if(loveBand == 15)
 			{ mes = "啾！通信器好方便哦！可以见到" + player + "呢～♪"; }
-		else if(num2 == 16)
+		else if(loveBand == 16)
 			{ mes = "生命团子好好吃哦♪还想多吃点～♪"; }
-		else if(num2 == 17)
+		else if(loveBand == 17)
 			{ mes = "通信器是谁做的呢～？好不可思议。"; }
-		else if(num2 == 18)
+		else if(loveBand == 18)
 			{ mes = "在草丛中走，鼻子里就进了虫子～"; }
-		else if(num2 == 19)
+		else if(loveBand == 19)
 			{ mes = "啾啾，今天看到了奇怪的草！"; }
-		else if(num2 == 20)
+		else if(loveBand == 20)
 			{ mes = dragon + "今天要吃好多虫子！"; }
-		else if(num2 == 21)
+		else if(loveBand == 21)
 			{ mes = "谢谢你帮我清理便便♪啾♪"; }
-		else if(num2 == 22)
+		else if(loveBand == 22)
 			{ mes = player + "喜欢热天吗？"+dragon+"喜欢～♪"; }
-		else if(num2 == 23)
+		else if(loveBand == 23)
 			{ mes = dragon + "的尾巴是不是卷卷的？啾？"; }
-		else if(num2 == 24)
+		else if(loveBand == 24)
 			{ mes = dragon + "的眼睛今天也亮晶晶！啾！"; }
-		else if(num2 == 25)
+		else if(loveBand == 25)
 			{ mes = player+"你冷吗？"+dragon+"不喜欢热天。"; }
-		else if(num2 == 26)
+		else if(loveBand == 26)
 			{ mes = dragon + "都不挑食的。小玉姐姐可吃惊了。"; }
-		else if(num2 == 27)
+		else if(loveBand == 27)
 			{ mes = "长寿面其实不是直接吃的，而是要煮着吃的哦。" + player + "你知道吗？"; }
-		else if(num2 == 28)
+		else if(loveBand == 28)
 			{ mes = dragon+"呀，"+dragon+"呀，连石头也吃得下！虽然有点硬，不过还嚼得动♪"; }
-		else if(num2 == 29)
+		else if(loveBand == 29)
 			{ mes = "啾～今天玩什么～？"; }
-		else if(num2 == 30)
+		else if(loveBand == 30)
 			{ mes = player + "！"+player+"！和"+dragon+"玩嘛！"; }
-		else if(num2 == 31)
+		else if(loveBand == 31)
 			{ mes = "啾啾♪人类好有趣。"; }
-		else if(num2 == 32)
+		else if(loveBand == 32)
 			{ mes = player + "来了，我就好安心～"; }
-		else if(num2 == 33)
+		else if(loveBand == 33)
 			{ mes = player + "，最喜欢你了♪"; }
-		else if(num2 == 34)
+		else if(loveBand == 34)
 			{ mes = "啾？有蜗牛。"; }
-		else if(num2 == 35)
+		else if(loveBand == 35)
 			{ mes = "防守仙贝好硬哦～好像比石头更硬呢♪"; }
-		else if(num2 == 36)
+		else if(loveBand == 36)
 			{ mes = "啾～感觉不错♪"; }
-		else if(num2 == 37)
+		else if(loveBand == 37)
 			{ mes = "做梦会梦见什么呢～？希望是" + player + "有出场的梦！"; }
-		else if(num2 == 38)
+		else if(loveBand == 38)
 			{ mes = "啾！啾啾～"; }
-		else if(num2 == 39)
+		else if(loveBand == 39)
 			{ mes = player + "的妈妈是什么样的呢？"; }
-		else if(num2 == 40)
+		else if(loveBand == 40)
 			{ mes = dragon + "的妈妈可吓人了！"; }
-		else if(num2 == 41)
+		else if(loveBand == 41)
 			{ mes = "龙族什么都能吃哦～放马过来！"; }
-		else if(num2 == 42)
+		else if(loveBand == 42)
 			{ mes = "人类为什么要穿衣服呢？好奇怪哦。"; }
-		else if(num2 == 43)
+		else if(loveBand == 43)
 			{ mes = "虚无碎片黑漆漆的～力量好像会被吸走呢？好可怕。"; }
-		else if(num2 == 44)
+		else if(loveBand == 44)
 			{ mes = "啾啾～好开心♪"; }
-		else if(num2 == 45)
+		else if(loveBand == 45)
 			{ mes = player + "平时都在做什么呢？"; }
-		else if(num2 == 46)
+		else if(loveBand == 46)
 			{ mes = "这个通信器好像在地球上叫做风诗呢！"; }
-		else if(num2 == 47)
+		else if(loveBand == 47)
 			{ mes = "衣服刷拉拉的好粗糙～"; }
-		else if(num2 == 48)
+		else if(loveBand == 48)
 			{ mes = "虫子嗡嗡嗡地叫！"; }
-		else if(num2 == 49)
+		else if(loveBand == 49)
 			{ mes = "和" + player + "好像越来越亲近了！"; }
-		else if(num2 == 50)
+		else if(loveBand == 50)
 			{ mes = player + "和" +dragon + "是～好朋友哦♪～"; }
-		else if(num2 == 51)
+		else if(loveBand == 51)
 			{ mes = "啾～"+word+"、"+word+"。我不会忘记的～♪"; }
-		else if(num2 == 52)
+		else if(loveBand == 52)
 			{ mes = "朋友～朋友～"; }
-		else if(num2 == 53)
+		else if(loveBand == 53)
 			{ mes = word+"～是我们的秘密口令哦～"; }
-		else if(num2 == 54)
+		else if(loveBand == 54)
 			{ mes = "力量年糕可以拉得好长好长～！"+dragon+"展开双手都还能拉得更长～♪"; }
-		else if(num2 == 55)
+		else if(loveBand == 55)
 			{ mes = "啾♪啾啾～啾～♪龙族开心的时候都会唱歌～"; }
-		else if(num2 == 56)
+		else if(loveBand == 56)
 			{ mes = "复活之玉好像有很强的力量～所以我是被吓得醒来了吗？"; }
-		else if(num2 == 57)
+		else if(loveBand == 57)
 			{ mes = "明天我想做个更开心的梦。"; }
-		else if(num2 == 58)
+		else if(loveBand == 58)
 			{ mes = "啾～……呼呼～"; }
-		else if(num2 == 59)
+		else if(loveBand == 59)
 			{ mes = "啾！ "+dragon+"最喜欢"+player+"了！"; }
-		else if(num2 == 60)
+		else if(loveBand == 60)
 			{ mes = "害羞的话真的好难以启齿哦。"; }
-		else if(num2 == 61)
+		else if(loveBand == 61)
 			{ mes = "一边摇头晃脑一边走路好开心。啾～"; }
-		else if(num2 == 62)
+		else if(loveBand == 62)
 			{ mes = player + "呀～"; }
-		else if(num2 == 63)
+		else if(loveBand == 63)
 			{ mes = "阿空是"+dragon+"的朋友。可是"+player+"你是"+dragon+"的第一个人类朋友！"; }
-		else if(num2 == 64)
+		else if(loveBand == 64)
 			{ mes = player + "，我希望大家都能认识你，了解你。"; }
-		else if(num2 == 65)
+		else if(loveBand == 65)
 			{ mes = word+ "真是个不错的口令呀！"; }
-		else if(num2 == 66)
+		else if(loveBand == 66)
 			{ mes = "有人类和龙族结合的故事吗？"; }
-		else if(num2 == 67)
+		else if(loveBand == 67)
 			{ mes = dragon +"要是变成人，会是什么样子呢？好在意！"; }
-		else if(num2 == 68)
+		else if(loveBand == 68)
 			{ mes = "我们的口令是"+word+"～呀！"; }
-		else if(num2 == 69)
+		else if(loveBand == 69)
 			{ mes = "人类不吃虫吗～？"; }
-		else if(num2 == 70)
+		else if(loveBand == 70)
 			{ mes = "哎嘿嘿，"+player+"真的好棒哦～！"; }
-		else if(num2 == 71)
+		else if(loveBand == 71)
 			{ mes = "接吻好像是好东西哦！是鱼的名字吗？"; }
-		else if(num2 == 72)
+		else if(loveBand == 72)
 			{ mes = player + "没长尾巴？啾～"; }
-		else if(num2 == 73)
+		else if(loveBand == 73)
 			{ mes = "啾～"+dragon+"住的世界和地球到底有多远呢？"; }
-		else if(num2 == 74)
+		else if(loveBand == 74)
 			{ mes = "希望大家都能获得和平！"; }
-		else if(num2 == 75)
+		else if(loveBand == 75)
 			{ mes = "星之海听起来很美。一定可以潜下去玩！"; }
-		else if(num2 == 76)
+		else if(loveBand == 76)
 			{ mes = "最近心里一团乱～一团乱～"; }
-		else if(num2 == 77)
+		else if(loveBand == 77)
 			{ mes = player + "今天也好努力哦。好厉害！"; }
-		else if(num2 == 78)
+		else if(loveBand == 78)
 			{ mes = dragon + "最近关系暧昧，心跳加速～"; }
-		else if(num2 == 79)
+		else if(loveBand == 79)
 			{ mes = player+"好厉害哦～每天都好帅气哦♪"; }
-		else if(num2 == 80)
+		else if(loveBand == 80)
 			{ mes = "今天我心情特别好～！真想把好心情分享给"+player+"！"; }
-		else if(num2 == 81)
+		else if(loveBand == 81)
 			{ mes = "啾～"+dragon + "好尊敬"+player+"哦！都等不及了！"; }
-		else if(num2 == 82)
+		else if(loveBand == 82)
 			{ mes = "啾～啾啾～好烦恼～好困扰～"; }
-		else if(num2 == 83)
+		else if(loveBand == 83)
 			{ mes = dragon+"的脑袋坏掉了吗～？好奇怪哦～"; }
-		else if(num2 == 84)
+		else if(loveBand == 84)
 			{ mes = dragon+"的脑袋坏掉了，龙医大夫能给我治好吗？啾～"; }
-		else if(num2 == 85)
+		else if(loveBand == 85)
 			{ mes = word+"！哎嘿嘿，这是"+player+"和"+dragon+"的秘密口令！"; }
-		else if(num2 == 86)
+		else if(loveBand == 86)
 			{ mes = "通信器好奇怪哦。我想把各种各样的东西传达给"+ player+"！"; }
-		else if(num2 == 87)
+		else if(loveBand == 87)
 			{ mes = player+"也在用通信器。肯定比"+dragon+"的这个要厉害得多。"; }
-		else if(num2 == 88)
+		else if(loveBand == 88)
 			{ mes = player+"好努力哦。"+dragon+"也得努力。"; }
-		else if(num2 == 89)
+		else if(loveBand == 89)
 			{ mes = "地球是什么样子的？有很多龙族和虫子吗？"; }
-		else if(num2 == 90)
+		else if(loveBand == 90)
 			{ mes = "秘密口令，"+dragon+"想和"+player+"直接面对面说出来……"; }
-		else if(num2 == 91)
+		else if(loveBand == 91)
 			{ mes = player+"，要是为了你，我什么都愿意做，包在我身上！"; }
-		else if(num2 == 92)
+		else if(loveBand == 92)
 			{ mes = "呼、呼。呼……为了"+player+"，我要锻炼身体～"; }
-		else if(num2 == 93)
+		else if(loveBand == 93)
 			{ mes = dragon+"也会长成大龙吗？啾～"; }
-		else if(num2 == 94)
+		else if(loveBand == 94)
 			{ mes = "哎嘿嘿，今天也见到你了，好开心！"; }
-		else if(num2 == 95)
+		else if(loveBand == 95)
 			{ mes = word+"～今天也要一起努力哦！"; }
-		else if(num2 == 96)
+		else if(loveBand == 96)
 			{ mes = dragon+"长大了，要保护"+player+"～"; }
-		else if(num2 == 97)
+		else if(loveBand == 97)
 			{ mes = "我听说龙族的利爪与牙齿是为了守护重要的人。我想用来守护"+player+"！"; }
-		else if(num2 == 98)
+		else if(loveBand == 98)
 			{ mes = dragon+"…想和"+player+"一直在一起！"; }
-		else if(num2 == 99)
+		else if(loveBand == 99)
 			{ mes = word+"！"+dragon+"和"+player+"一直在一起～哎嘿，约好了！"; }
 		else
 			{ mes = "啾～好开心呀～"; }
@@ -228,8 +228,8 @@ public partial class GameMain : MonoBehaviour
 			// Level is the four stats of clearboss[20] summed and divided by 15, for example
 			// 120+90+60+30 = 300 gives level 20. clearboss must hold at least 21 entries once this
 			// branch runs.
-			int mea = (int)Mathf.Ceil((data.clearboss[20].hp + data.clearboss[20].at + data.clearboss[20].df + data.clearboss[20].speed) / 15);
-			shareText = "友好度"+data.love + "　　舒适的抚摸:"+data.tapCnt+"次！拉基尔Lv:" + mea +" \n"+data.dragonName +"「"+mes+"」" + "\n育龙游戏「小龙的风诗」";
+			int level = (int)Mathf.Ceil((data.clearboss[20].hp + data.clearboss[20].at + data.clearboss[20].df + data.clearboss[20].speed) / 15);
+			shareText = "友好度"+data.love + "　　舒适的抚摸:"+data.tapCnt+"次！拉基尔Lv:" + level +" \n"+data.dragonName +"「"+mes+"」" + "\n育龙游戏「小龙的风诗」";
 		} else {
 			shareText = "友好度"+data.love + "　　舒适的抚摸:"+data.tapCnt+"回！\n"+data.dragonName +"「"+mes+"」" + "\n养龙游戏「小龙的风诗」";
 		}
