@@ -25,16 +25,14 @@ public class _TextConv : MonoBehaviour
 		string str;
 		string str2;
 		TextAsset setText;
-		string[] text;
-		string[] text2;
+		string[] pieces;
 		string[] splitfile;
 		setText = (TextAsset)Instantiate((TextAsset)Resources.Load("Document/"+masterfile, typeof(TextAsset)));
-		text = setText.text.Split(new System.Char[] {';'});
-		text2 = text;
+		pieces = setText.text.Split(new System.Char[] {';'});
 		output = string.Empty;
 		output2 = string.Empty;
-		for (i = 0; text2.Length>i; i++) {
-			str = text2[i];
+		for (i = 0; pieces.Length>i; i++) {
+			str = pieces[i];
 			// A speaker tag keeps the tag in output and copies the following pieces into output2
 			// until one contains no ';'. After Split no piece does, so exactly one more piece is
 			// copied.
@@ -46,7 +44,7 @@ public class _TextConv : MonoBehaviour
 								i++;
 								// Reads past the tag; a speaker tag in the last piece throws
 								// IndexOutOfRange.
-								str = text2[i];
+								str = pieces[i];
 								output2 += str;
 					if (str.IndexOf(";") == -1) {
 						break;
@@ -87,56 +85,52 @@ public class _TextConv : MonoBehaviour
 		string str2;
 		string part;
 		TextAsset setText;
-		string[] text;
-		string[] text2;
+		string[] pieces;
 		TextAsset setText2;
-		string[] text3;
-		string[] text4;
+		string[] plusPieces;
 		string[] splitfile;
 		setText = (TextAsset)Instantiate((TextAsset)Resources.Load("Document/OtherLanguages/"+input, typeof(TextAsset)));
-		text = setText.text.Split(new System.Char[] {';'});
-		text2 = text;
+		pieces = setText.text.Split(new System.Char[] {';'});
 		setText2 = (TextAsset)Instantiate((TextAsset)Resources.Load("Document/OtherLanguages/"+input+"Plus", typeof(TextAsset)));
-		text3 = setText2.text.Split(new System.Char[] {';'});
-		text4 = text3;
+		plusPieces = setText2.text.Split(new System.Char[] {';'});
 		output = string.Empty;
 		output2 = string.Empty;
-		for (i = 0; text2.Length>i; i++) {
-			str = text2[i];
+		for (i = 0; pieces.Length>i; i++) {
+			str = pieces[i];
 			if (str.IndexOf("[code") !=-1) {
 				splitfile = str.Split(new System.Char[] {":"[0]});
 				str2 = splitfile[1].Substring( 0, splitfile[1].Length -1);
 				// Linear search of the Plus pieces for every marker, so the cost is markers times
 				// pieces.
-				for (j = 0; text4.Length>j; j++) {
-					str = text4[j];
+				for (j = 0; plusPieces.Length>j; j++) {
+					str = plusPieces[j];
 					if (str.IndexOf("[code") !=-1) {
 						splitfile = str.Split(new System.Char[] {":"[0]});
 						part = splitfile[1].Substring( 0, splitfile[1].Length -1);
 						if (str2 == part) {
-							print("文字コード一致:"+str2+" setText2.length:"+text3.Length);
-							while (text3.Length>j+1) {
-								if (text3[j].IndexOf("[code1") !=-1) {
+							print("文字コード一致:"+str2+" setText2.length:"+plusPieces.Length);
+							while (plusPieces.Length>j+1) {
+								if (plusPieces[j].IndexOf("[code1") !=-1) {
 									j++;
 									// Substring(2, Length-4) drops two characters at each end, the
 									// newlines Conv wrapped around the opMsg text; a piece shorter
 									// than 4 characters throws.
-									output += "\n[opMsg1:"+ text3[j].Substring(2, text3[j].Length-4)  +"];";
+									output += "\n[opMsg1:"+ plusPieces[j].Substring(2, plusPieces[j].Length-4)  +"];";
 									break;
 								}
-								else if (text3[j].IndexOf("[code2") !=-1) {
+								else if (plusPieces[j].IndexOf("[code2") !=-1) {
 									j++;
-									output += "\n[opMsg2:"+ text3[j].Substring(2, text3[j].Length-4)  +"];";
+									output += "\n[opMsg2:"+ plusPieces[j].Substring(2, plusPieces[j].Length-4)  +"];";
 									break;
 								}
 								else {
 									j++;
 									// Stops copying at the next marker, so one marker gets every
 									// translated piece up to the next one.
-									if (text3[j].IndexOf("[code") !=-1) {
+									if (plusPieces[j].IndexOf("[code") !=-1) {
 										break;
 									}
-									output += text3[j];
+									output += plusPieces[j];
 									output +=  ";";
 								}
 							}
