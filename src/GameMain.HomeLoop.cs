@@ -112,11 +112,11 @@ public partial class GameMain : MonoBehaviour {
 				// In mode 2, saved data is reloaded, but count and Gold are kept, so progress from
 				// the mini game is dropped while its earnings stay.
 				if(data.setMode == 2){
-					int saveTemp1 = data.count;
-					int saveTemp2 = data.Gold;
+					int keptCount = data.count;
+					int keptGold = data.Gold;
 			        data.DataLoad();		//ロールバックする。ダメか
-					data.count = saveTemp1;
-					data.Gold = saveTemp2;
+					data.count = keptCount;
+					data.Gold = keptGold;
 				}
 	
 				TapUnko enb = (TapUnko) gameObject.GetComponent(typeof(TapUnko)); 
@@ -127,11 +127,11 @@ public partial class GameMain : MonoBehaviour {
 				return;
 			} else if(Input.GetKey(KeyCode.Home)){
 					if(data.setMode == 2){
-					int saveTemp1 = data.count;
-					int saveTemp2 = data.Gold;
+					int keptCount = data.count;
+					int keptGold = data.Gold;
 			        data.DataLoad();		//ロールバックする。ダメか
-					data.count = saveTemp1;
-					data.Gold = saveTemp2;
+					data.count = keptCount;
+					data.Gold = keptGold;
 				}
 			
 		        // Leaving to the home screen saves at once, because the app may be killed while it
@@ -644,7 +644,7 @@ public partial class GameMain : MonoBehaviour {
 
 			sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
 			sprite.material = faceIcon[21];		//顔差し替え
-			((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+			sprite.renderer.material.mainTexture = charCG;     //画像差し替え
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
 		}
@@ -653,7 +653,7 @@ public partial class GameMain : MonoBehaviour {
             charCG = (Texture2D) Resources.Load("EventArt/" + setText[messageCount].Substring(check+3, setText[messageCount].Length-(check+3)), typeof (Texture2D));	    //Resourcesフォルダにある画像読み込み
 
             sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
-            ((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+            sprite.renderer.material.mainTexture = charCG;     //画像差し替え
             ((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
             ((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
             sprite.material = faceIcon[17];		//顔差し替え
@@ -663,7 +663,7 @@ public partial class GameMain : MonoBehaviour {
 			charCG = (Texture2D) Resources.Load("EventArt/" + setText[messageCount].Substring(check+3, setText[messageCount].Length-(check+3)), typeof (Texture2D));	    //Resourcesフォルダにある画像読み込み
 
 			sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
-			((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+			sprite.renderer.material.mainTexture = charCG;     //画像差し替え
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
 			sprite.material = faceIcon[16];		//顔差し替え
@@ -673,7 +673,7 @@ public partial class GameMain : MonoBehaviour {
 			charCG = (Texture2D) Resources.Load("EventArt/" + setText[messageCount].Substring(check+3, setText[messageCount].Length-(check+3)), typeof (Texture2D));	    //Resourcesフォルダにある画像読み込み
 
 			sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
-			((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+			sprite.renderer.material.mainTexture = charCG;     //画像差し替え
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
 			sprite.material = faceIcon[3];		//顔差し替え
@@ -683,7 +683,7 @@ public partial class GameMain : MonoBehaviour {
 			charCG = (Texture2D) Resources.Load("EventArt/" + setText[messageCount].Substring(check+3, setText[messageCount].Length-(check+3)), typeof (Texture2D));	    //Resourcesフォルダにある画像読み込み
 
 			sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
-			((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+			sprite.renderer.material.mainTexture = charCG;     //画像差し替え
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
 			sprite.material = faceIcon[8];		//顔差し替え
@@ -693,7 +693,7 @@ public partial class GameMain : MonoBehaviour {
 			charCG = (Texture2D) Resources.Load("EventArt/" + setText[messageCount].Substring(check+3, setText[messageCount].Length-(check+3)), typeof (Texture2D));	    //Resourcesフォルダにある画像読み込み
 
 			sprite = (UISprite) GameObject.Find("CharCG").GetComponent(typeof(UISprite));	//メイン画像オブジェクト取ってくる
-			((UnityEngine.Renderer) sprite.renderer).material.mainTexture = charCG;     //画像差し替え
+			sprite.renderer.material.mainTexture = charCG;     //画像差し替え
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnDisable");
 			((UIPanel.Find(sprite.transform)).gameObject).SendMessage("OnEnable");
             sprite.material = faceIcon[23];		//顔差し替え
@@ -807,10 +807,10 @@ public partial class GameMain : MonoBehaviour {
 	//時間差用テキスト読み込み
 	public virtual void Etc_massage(int num) {
 		//セリフ読み込み(ツイート)
-		TextAsset data = (TextAsset)Instantiate(Resources.Load("Document/system", typeof(TextAsset)));
+		TextAsset systemDoc = (TextAsset)Instantiate(Resources.Load("Document/system", typeof(TextAsset)));
         // Each ';' separates one message block. systemTextFlg is set above 10000 to mark system
         // text, and OnApplicationPause only restores the main text when it is 0.
-        setText = data.text.Split(new Char[] { ';' });	//セミコロンで１テキストブロック（別ウィンドウ）にする
+        setText = systemDoc.text.Split(new Char[] { ';' });	//セミコロンで１テキストブロック（別ウィンドウ）にする
         messageCount = 0;
 		iventWait = false;
 		systemTextFlg = 10000 + num;
