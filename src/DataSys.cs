@@ -898,16 +898,13 @@ public class DataSys : MonoBehaviour {
 	}
 
 	public virtual bool OtherFileDel(string fileName) {
-		int returnInt = 0;
 		// This returns true when there is no file to delete and false after a delete. The ".dat"
 		// suffix is added here, so callers pass the name without it.
 		if (File.Exists(fileName + ".dat") == false) {
-			returnInt = 1;
-			return returnInt != 0;
+			return true;
 		}
 		File.Delete(fileName + ".dat");
-		returnInt = 0;
-		return returnInt != 0;
+		return false;
 	}
 
 	public virtual bool FileFind(string fileName) {
@@ -921,12 +918,10 @@ public class DataSys : MonoBehaviour {
 	
 	public virtual bool OtherLoadFile(string fileName) {
 		int i = 0;
-		int returnInt = 0;
 		// A missing file returns true and leaves every field untouched. Any load that completes
 		// returns false.
 		if (File.Exists(fileName + ".dat") == false) {
-			returnInt = 1;
-			return returnInt != 0;
+			return true;
 		}
 		// The existence check above runs first, so OpenOrCreate opens the existing file here.
 		FileStream fs = new FileStream(fileName + ".dat", FileMode.OpenOrCreate, FileAccess.Read);
