@@ -28,8 +28,6 @@ public class MogClick : MonoBehaviour {
 	/// </summary>
 	public IEnumerator Mog_Click(int musi) {
 		DataSys data = null;
-		GameObject go = null;
-		AudioSource source = null;
 		
 		data = GetComponent( typeof(DataSys) ) as DataSys;
 		data.DataLoad();

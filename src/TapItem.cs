@@ -41,7 +41,6 @@ public class TapItem : MonoBehaviour {
 
 	
 	public void OnMouseDrag (){
-		Vector3 temp = Camera.main.WorldToScreenPoint(transform.position);
 		// Places the item 2 units in front of the camera at the pointer position.
 		Vector3 scPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2);
 		transform.position = Camera.main.ScreenToWorldPoint(scPoint);

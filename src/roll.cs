@@ -12,8 +12,8 @@ public class roll : MonoBehaviour
 		// once.
 		if (time > 0.1f ) {
 						time = 0;
-						GameObject a = (GameObject)Instantiate(obj, transform.position, transform.rotation);  
-			Destroy(a, 1);
+						GameObject copy = (GameObject)Instantiate(obj, transform.position, transform.rotation);  
+			Destroy(copy, 1);
 				}
 	}
 	public virtual void Main ()
