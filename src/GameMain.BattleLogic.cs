@@ -156,8 +156,7 @@ public partial class GameMain : MonoBehaviour
 		{
 			bougyo = 2;
 		}
-		int num = com;
-		if (num == 1)
+		if (com == 1)
 		{
 			if (user)
 			{
@@ -349,7 +348,7 @@ public partial class GameMain : MonoBehaviour
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "没有被命中…" + '\n'));
 			}
 		}
-		else if (num == 2)
+		else if (com == 2)
 		{
 			if (user)
 			{
@@ -399,8 +398,7 @@ public partial class GameMain : MonoBehaviour
 			ef2 = (TweenAlpha)(object)objwazaName.GetComponent(typeof(TweenAlpha));
 			ef2.Reset();
 			ef2.Play(true);
-			int num2 = select;
-			if (num2 == 0 || num2 == 10)
+			if (select == 0 || select == 10)
 			{
 				if (id == 2 || id == 12 || id == 22)
 				{
@@ -435,7 +433,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 30 || num2 == 40)
+			else if (select == 30 || select == 40)
 			{
 				if (id == 0 || id == 10 || id == 20)
 				{
@@ -469,7 +467,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 50)
+			else if (select == 50)
 			{
 				if (id == 0 || id == 10 || id == 20)
 				{
@@ -503,7 +501,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 60 || num2 == 70)
+			else if (select == 60 || select == 70)
 			{
 				if (id == 1 || id == 11 || id == 21)
 				{
@@ -537,7 +535,7 @@ public partial class GameMain : MonoBehaviour
 					ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}
 			}
-			else if (num2 == 80)
+			else if (select == 80)
 			{
 				if (id == 1 || id == 11 || id == 21)
 				{
@@ -571,7 +569,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 101)
+			else if (select == 101)
 			{
 				if (id == 4 || id == 14 || id == 24)
 				{
@@ -600,7 +598,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 150 || num2 == 160)
+			else if (select == 150 || select == 160)
 			{
 				// Codes 150 and 160 deal the attacker's full attack, ignoring defence, element,
 				// guard and the random bonus already added to dam.
@@ -623,7 +621,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "受到了"), dam), "点伤害"));
 			}
-			else if (num2 == 1)
+			else if (select == 1)
 			{
 				// Burn chance is 90%. The burn length depends on the defender's element.
 				if (rnd < 9)
@@ -667,7 +665,7 @@ public partial class GameMain : MonoBehaviour
 					data.burnCnt = dam;
 				}
 			}
-			else if (num2 == 11)
+			else if (select == 11)
 			{
 				// The attack seal has a 10% chance (roll 9 of 0..9) and lasts 3. The sound is "up"
 				// when the dragon seals and "down" when the dragon is sealed.
@@ -679,7 +677,7 @@ public partial class GameMain : MonoBehaviour
 						ef.transform.localPosition = ((Component)(object)insSubDragon.GetComponent(typeof(Transform))).transform.localPosition + new Vector3(0f, 0.3f, -0.3f);
 						data.mon_atImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					else
 					{
@@ -688,7 +686,7 @@ public partial class GameMain : MonoBehaviour
 						ef.transform.localPosition = new Vector3(0f, 0f, 0f);
 						data.atImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "的攻击被封住了" + '\n'));
 				}
@@ -697,7 +695,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("可是没能封印 ", enamyName), "点攻击" + '\n'));
 				}
 			}
-			else if (num2 == 20)
+			else if (select == 20)
 			{
 				if (id == 2 || id == 12 || id == 22)
 				{
@@ -770,7 +768,7 @@ public partial class GameMain : MonoBehaviour
 					}
 				}
 			}
-			else if (num2 == 21)
+			else if (select == 21)
 			{
 				if (user)
 				{
@@ -790,10 +788,10 @@ public partial class GameMain : MonoBehaviour
 					data.mon_addAt += dam;
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myName, "的攻击力提升了"), dam), "点" + '\n'));
 			}
-			else if (num2 == 31)
+			else if (select == 31)
 			{
 				// The sleep chance is 80%. Element 0-family defenders sleep 5, the 2-family sleeps
 				// 1, and others sleep 2 or 3. A resist writes 0 and wakes the target.
@@ -815,7 +813,7 @@ public partial class GameMain : MonoBehaviour
 						dam = UnityEngine.Random.Range(2, 4);
 					}
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/A5_01008", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				}
 				else
 				{
@@ -837,7 +835,7 @@ public partial class GameMain : MonoBehaviour
 					data.sleepCnt = dam;
 				}
 			}
-			else if (num2 == 51)
+			else if (select == 51)
 			{
 				if (user)
 				{
@@ -856,10 +854,10 @@ public partial class GameMain : MonoBehaviour
 					data.mon_addDf += dam;
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myName, "的防御提升了"), dam), "点" + '\n'));
 			}
-			else if (num2 == 61)
+			else if (select == 61)
 			{
 				// A roll of 0..8 out of 0..9 gives a 90% chance.
 				if (UnityEngine.Random.Range(0, 10) <= 8)
@@ -891,7 +889,7 @@ public partial class GameMain : MonoBehaviour
 						data.addDf -= dam;
 					}
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "的防守降低了"), dam), "点" + '\n'));
 				}
 				else
@@ -899,7 +897,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("可是 ", enamyName), "耐住了" + '\n'));
 				}
 			}
-			else if (num2 == 41)
+			else if (select == 41)
 			{
 				if (user)
 				{
@@ -917,10 +915,10 @@ public partial class GameMain : MonoBehaviour
 					data.mon_atRetFlg = 3;
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(myName, "摆出了反射攻击的体势" + '\n'));
 			}
-			else if (num2 == 52)
+			else if (select == 52)
 			{
 				// Range(0, 5) > 2 succeeds on 3 or 4, which is 40%. The seal lasts 3.
 				if (UnityEngine.Random.Range(0, 5) > 2)
@@ -929,13 +927,13 @@ public partial class GameMain : MonoBehaviour
 					{
 						data.mon_magicImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					else
 					{
 						data.magicImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "的特技被封印了" + '\n'));
 				}
@@ -944,7 +942,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("可是没能封印 ", enamyName), "的特技" + '\n'));
 				}
 			}
-			else if (num2 == 42)
+			else if (select == 42)
 			{
 				// The stun chance is 60% and the stun length is 3. A resist writes 0 and clears an
 				// existing stun.
@@ -968,7 +966,7 @@ public partial class GameMain : MonoBehaviour
 					data.stanCnt = dam;
 				}
 			}
-			else if (num2 == 62)
+			else if (select == 62)
 			{
 				if (UnityEngine.Random.Range(0, 5) > 2)
 				{
@@ -976,13 +974,13 @@ public partial class GameMain : MonoBehaviour
 					{
 						data.mon_gardImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/up", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					else
 					{
 						data.gardImp = 3;
 						SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-						StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+						StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 					}
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "的防御被封印了" + '\n'));
 				}
@@ -991,7 +989,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("可是没能封印 ", enamyName), "的防御" + '\n'));
 				}
 			}
-			else if (num2 == 71)
+			else if (select == 71)
 			{
 				if (id == 1 || id == 11 || id == 21)
 				{
@@ -1049,7 +1047,7 @@ public partial class GameMain : MonoBehaviour
 					}
 				}
 			}
-			else if (num2 == 81)
+			else if (select == 81)
 			{
 				// 70% chance to remove half of the target's current HP, using integer halving. At
 				// 1 HP this deals 0, so the move can never finish a target.
@@ -1086,7 +1084,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, plusMsg));
 				}
 			}
-			else if (num2 == 91)
+			else if (select == 91)
 			{
 				// This clears only the caster's own ailments. Stat boosts and reflection are kept.
 				if (user)
@@ -1117,10 +1115,10 @@ public partial class GameMain : MonoBehaviour
 					ef.transform.localPosition = ((Component)(object)insSubDragon.GetComponent(typeof(Transform))).transform.localPosition + new Vector3(0f, 0.3f, -0.3f);
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/kaifuku", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(myName, "的异常状态恢复了" + '\n'));
 			}
-			else if (num2 == 90)
+			else if (select == 90)
 			{
 				if (user)
 				{
@@ -1130,7 +1128,7 @@ public partial class GameMain : MonoBehaviour
 					// Sets a heal-over-time counter of 3. The healing itself is applied elsewhere.
 					data.hpCnt = 3;
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/kaifuku", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				}
 				else
 				{
@@ -1138,11 +1136,11 @@ public partial class GameMain : MonoBehaviour
 					ef.transform.localPosition = ((Component)(object)insSubDragon.GetComponent(typeof(Transform))).transform.localPosition + new Vector3(0f, 0.3f, -0.3f);
 					data.mon_hpCnt = 3;
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/kaifuku", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(myName, "的治愈能力提高了" + '\n'));
 			}
-			else if (num2 == 110)
+			else if (select == 110)
 			{
 				// Strips the defender's bonuses, flight and reflection. addHpMax is zeroed before
 				// the HP check, so the clamp compares against the base maximum.
@@ -1175,7 +1173,7 @@ public partial class GameMain : MonoBehaviour
 					}
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "的特殊效果被打消了" + '\n'));
 				// The damage part uses the dam already built above, after the stats were reset.
 				if (id == 4 || id == 14 || id == 24)
@@ -1205,7 +1203,7 @@ public partial class GameMain : MonoBehaviour
 					Battle_Dam_Play(dam);
 				}
 			}
-			else if (num2 == 111)
+			else if (select == 111)
 			{
 				if (user)
 				{
@@ -1236,7 +1234,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myName, "的HP回复了"), dam), "点 "));
 			}
-			else if (num2 == 120 || num2 == 130)
+			else if (select == 120 || select == 130)
 			{
 				if (id == 3 || id == 13 || id == 23)
 				{
@@ -1294,7 +1292,7 @@ public partial class GameMain : MonoBehaviour
 					}
 				}
 			}
-			else if (num2 == 140)
+			else if (select == 140)
 			{
 				if (id == 3 || id == 13 || id == 23)
 				{
@@ -1351,7 +1349,7 @@ public partial class GameMain : MonoBehaviour
 					}
 				}
 			}
-			else if (num2 == 121)
+			else if (select == 121)
 			{
 				// Illusion is 80% for length 5. While set, it forces the victim's own hit range to
 				// 1.
@@ -1380,9 +1378,9 @@ public partial class GameMain : MonoBehaviour
 					data.illusionCnt = dam;
 				}
 				SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/down", typeof(AudioClip));
-				StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+				StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 			}
-			else if (num2 == 131)
+			else if (select == 131)
 			{
 				// Hits up to three times: lop counts 0, 1, 2, and the break comes after the third
 				// hit. It stops early when BattleEnd reports an end.
@@ -1469,7 +1467,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				while (true);
 			}
-			else if (num2 == 141)
+			else if (select == 141)
 			{
 				// Drain succeeds 90% of the time. The target loses the full dam even if that
 				// exceeds its HP. Only the caster's healing is capped at max HP plus bonus.
@@ -1510,14 +1508,14 @@ public partial class GameMain : MonoBehaviour
 					}
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myName, "的HP回复了"), dam), "点 "));
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/kaifuku", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				}
 				else
 				{
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "忍住了！" + '\n'));
 				}
 			}
-			else if (num2 == 100)
+			else if (select == 100)
 			{
 				// Same drain rule as 141, with a different effect prefab.
 				if (rnd < 9)
@@ -1557,14 +1555,14 @@ public partial class GameMain : MonoBehaviour
 					}
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myName, "的HP回复了"), dam), "点 "));
 					SoundEffect = (AudioClip)UnityEngine.Resources.Load("Sound/kaifuku", typeof(AudioClip));
-					StartCoroutine(PlayAudioClip(SoundEffect, null, ((Component)(object)this).transform.position, 1f, false, true));
+					StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 				}
 				else
 				{
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "忍住了！" + '\n'));
 				}
 			}
-			else if (num2 == 151)
+			else if (select == 151)
 			{
 				if (user)
 				{
@@ -1597,7 +1595,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "受到了"), dam), "点伤害"));
 			}
-			else if (num2 == 161 || num2 == 170)
+			else if (select == 161 || select == 170)
 			{
 				if (user)
 				{
@@ -1616,7 +1614,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(myName, "飞上了高空" + '\n'));
 			}
-			else if (num2 == 171)
+			else if (select == 171)
 			{
 				if (user)
 				{
@@ -1647,7 +1645,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "受到了"), dam), "点伤害"));
 			}
-			else if (num2 == 190)
+			else if (select == 190)
 			{
 				if (user)
 				{
@@ -1669,7 +1667,7 @@ public partial class GameMain : MonoBehaviour
 				}
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "受到了"), dam), "点伤害"));
 			}
-			else if (num2 == 191)
+			else if (select == 191)
 			{
 				if (user)
 				{
@@ -1695,7 +1693,7 @@ public partial class GameMain : MonoBehaviour
 					Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, plusMsg));
 				}
 			}
-			else if (num2 == 200)
+			else if (select == 200)
 			{
 				if (user)
 				{
@@ -1725,7 +1723,7 @@ public partial class GameMain : MonoBehaviour
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(enamyName, "受到了"), dam), "点伤害"));
 			}
 		}
-		else if (num == 3)
+		else if (com == 3)
 		{
 			objwazaName.SetActive(true);
 			((UILabel)(object)objwazaName.GetComponent(typeof(UILabel))).text = "-防御-";
@@ -1768,7 +1766,7 @@ public partial class GameMain : MonoBehaviour
 				Battle_kaifuku_Mon_Play(dam);
 			}
 		}
-		else if (num == 4)
+		else if (com == 4)
 		{
 			if (user)
 			{
@@ -1923,7 +1921,7 @@ public partial class GameMain : MonoBehaviour
 				Lbl_BattleMsg.text = RuntimeServices.op_Addition(Lbl_BattleMsg.text, RuntimeServices.op_Addition(enamyName, "没有被命中…" + '\n'));
 			}
 		}
-		else if (num == 5)
+		else if (com == 5)
 		{
 			objwazaName.SetActive(true);
 			((UILabel)(object)objwazaName.GetComponent(typeof(UILabel))).text = "-最强的一击-";
