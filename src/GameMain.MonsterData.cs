@@ -1,23 +1,23 @@
 public partial class GameMain : UnityEngine.MonoBehaviour
 {
 	/// <summary>
-	/// Fills the current enemy's fields in data from the boss table entry sam. From storyFlg 700
-	/// onward, only the sam values handled below get new stats. Any other sam gets only its skill
-	/// slots replaced and keeps the rest of the previous enemy's fields. The late branch never sets
-	/// mon_mp or mon_mpMax, so those carry over too.
+	/// Fills the current enemy's fields in data from the boss table entry bossIndex. From storyFlg
+	/// 700 onward, only the bossIndex values handled below get new stats. Any other bossIndex gets
+	/// only its skill slots replaced and keeps the rest of the previous enemy's fields. The late
+	/// branch never sets mon_mp or mon_mpMax, so those carry over too.
 	/// </summary>
-	public virtual void MonsterDataSet (int sam)
+	public virtual void MonsterDataSet (int bossIndex)
 	{
 		int a;
 		if (data.storyFlg >= 700) {
-			// Assumes boss[sam].equipWaza has at least as many slots as mon_equipWaza. In the sam
-			// 14/15 branch, cases 0 to 9 then overwrite these slots, which holds only while
-			// mon_equipWaza has six slots.
+			// Assumes boss[bossIndex].equipWaza has at least as many slots as mon_equipWaza. In the
+			// bossIndex 14/15 branch, cases 0 to 9 then overwrite these slots, which holds only
+			// while mon_equipWaza has six slots.
 			for (a = 0; a < data.mon_equipWaza.Length; a++) {
-				data.mon_equipWaza[a] = data.boss[sam].equipWaza[a];
+				data.mon_equipWaza[a] = data.boss[bossIndex].equipWaza[a];
 			}
-			if (sam == 6) {
-				data.mon_name = data.boss[sam].bossName;
+			if (bossIndex == 6) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				// Integer division scales this boss from the first cleared boss's hp. For example,
 				// clearboss[0].hp of 2345 gives 1750 + 234 = 1984.
 				data.mon_hp = 1750 + (data.clearboss[0].hp / 10);
@@ -26,71 +26,71 @@ public partial class GameMain : UnityEngine.MonoBehaviour
 				data.mon_df = 370;
 				data.mon_speed = 330;
 				data.mon_getItem = 27;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 2) {
-				data.mon_name = data.boss[sam].bossName;
-				// Same scaling as sam 6, but from clearboss[1]. For example, 3000 gives 2000 + 300
-				// = 2300.
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 2) {
+				data.mon_name = data.boss[bossIndex].bossName;
+				// Same scaling as bossIndex 6, but from clearboss[1]. For example, 3000 gives 2000 +
+				// 300 = 2300.
 				data.mon_hp = 2000 + (data.clearboss[1].hp / 10);
 				data.mon_hpMax = 2000 + (data.clearboss[1].hp / 10);
 				data.mon_at = 400;
 				data.mon_df = 400;
 				data.mon_speed = 400;
 				data.mon_getItem = 28;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 4) {
-				data.mon_name = data.boss[sam].bossName;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 4) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				data.mon_hp = 2600;
 				data.mon_hpMax = 2600;
 				data.mon_at = 500;
 				data.mon_df = 500;
 				data.mon_speed = 500;
 				data.mon_getItem = 13;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 9) {
-				data.mon_name = data.boss[sam].bossName;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 9) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				data.mon_hp = 2800;
 				data.mon_hpMax = 2800;
 				data.mon_at = 550;
 				data.mon_df = 550;
 				data.mon_speed = 500;
 				data.mon_getItem = 25;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 3) {
-				data.mon_name = data.boss[sam].bossName;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 3) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				data.mon_hp = 3200;
 				data.mon_hpMax = 3200;
 				data.mon_at = 600;
 				data.mon_df = 600;
 				data.mon_speed = 600;
 				data.mon_getItem = 4;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 11) {
-				data.mon_name = data.boss[sam].bossName;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 11) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				data.mon_hp = 3500;
 				data.mon_hpMax = 3500;
 				data.mon_at = 650;
 				data.mon_df = 650;
 				data.mon_speed = 650;
 				data.mon_getItem = 25;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 14 || sam == 15) {
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 14 || bossIndex == 15) {
 				// data.mp picks the monster in the switch below. Values of 50 or more wrap back to
 				// case 0. Values from 10 to 49 match no case, so the previous enemy's stats remain
 				// alongside the boss table's skills.
 				if (data.mp >= 50) {
 					data.mp = 0;
 				}
-				if (sam == 15) {
-					// Range with int arguments excludes the upper bound, so sam 15 draws 0 to 7.
-					// Cases 8 and 9 are reached only through sam 14 with mp already at 8 or 9. The
-					// roll replaces data.mp itself, not just a local choice.
+				if (bossIndex == 15) {
+					// Range with int arguments excludes the upper bound, so bossIndex 15 draws 0 to
+					// 7. Cases 8 and 9 are reached only through bossIndex 14 with mp already at 8 or
+					// 9. The roll replaces data.mp itself, not just a local choice.
 					data.mp = UnityEngine.Random.Range(0, 8);
 				}
 
@@ -270,8 +270,8 @@ public partial class GameMain : UnityEngine.MonoBehaviour
 
 				}
 
-			} else if (sam == 20) {
-				data.mon_name = data.boss[sam].bossName;
+			} else if (bossIndex == 20) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				// Stats grow with the kill count for index 20. For example, 3 kills give hp 35 and
 				// at, df and speed of 16. A count of 0 gives hp 5 and 1 for the rest.
 				data.mon_hp = 5 + (data.killCnt[(20)] * 10);
@@ -285,39 +285,39 @@ public partial class GameMain : UnityEngine.MonoBehaviour
 				data.clearboss[(20)].at = data.mon_at;
 				data.clearboss[(20)].df = data.mon_df;
 				data.clearboss[(20)].speed = data.mon_speed;
-				data.mon_getItem = data.boss[sam].getitem;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
-			} else if (sam == 21) {
-				data.mon_name = data.boss[sam].bossName;
+				data.mon_getItem = data.boss[bossIndex].getitem;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
+			} else if (bossIndex == 21) {
+				data.mon_name = data.boss[bossIndex].bossName;
 				data.mon_hp = 4000;
 				data.mon_hpMax = 4000;
 				data.mon_at = 700;
 				data.mon_df = 700;
 				data.mon_speed = 750;
 				data.mon_getItem = 5;
-				data.mon_nowBodyID = data.boss[sam].nowBodyID;
-				data.mon_Zokusei = data.boss[sam].zokusei;
+				data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+				data.mon_Zokusei = data.boss[bossIndex].zokusei;
 			}
 		} else {
 			// Before storyFlg 700, every field including mp comes straight from the boss table
 			// with no scaling.
 			for (a = 0; a < data.mon_equipWaza.Length; a++) {
-				data.mon_equipWaza[a] = data.boss[sam].equipWaza[a];
+				data.mon_equipWaza[a] = data.boss[bossIndex].equipWaza[a];
 			}
-			data.mon_name = data.boss[sam].bossName;
+			data.mon_name = data.boss[bossIndex].bossName;
 			// hp and hpMax both take boss hp, so the enemy starts at full health; mp does the same
 			// below.
-			data.mon_hp = data.boss[sam].hp;
-			data.mon_hpMax = data.boss[sam].hp;
-			data.mon_mp = data.boss[sam].mp;
-			data.mon_mpMax = data.boss[sam].mp;
-			data.mon_at = data.boss[sam].at;
-			data.mon_df = data.boss[sam].df;
-			data.mon_speed = data.boss[sam].speed;
-			data.mon_getItem = data.boss[sam].getitem;
-			data.mon_nowBodyID = data.boss[sam].nowBodyID;
-			data.mon_Zokusei = data.boss[sam].zokusei;
+			data.mon_hp = data.boss[bossIndex].hp;
+			data.mon_hpMax = data.boss[bossIndex].hp;
+			data.mon_mp = data.boss[bossIndex].mp;
+			data.mon_mpMax = data.boss[bossIndex].mp;
+			data.mon_at = data.boss[bossIndex].at;
+			data.mon_df = data.boss[bossIndex].df;
+			data.mon_speed = data.boss[bossIndex].speed;
+			data.mon_getItem = data.boss[bossIndex].getitem;
+			data.mon_nowBodyID = data.boss[bossIndex].nowBodyID;
+			data.mon_Zokusei = data.boss[bossIndex].zokusei;
 		}
 	}
 }
