@@ -22,9 +22,9 @@ public partial class GameMain : MonoBehaviour {
 
 	public virtual IEnumerator  BattleJudgment ( )
 	{
-		GameObject ef3 = null;
-		TweenScale ef = null;
-		TweenAlpha ef2 = null;
+		GameObject healEffect = null;
+		TweenScale resultScale = null;
+		TweenAlpha resultAlpha = null;
 		int rnd = 0;
 		int ret = 0;
 		if (data.hp <= 0) {
@@ -36,9 +36,9 @@ public partial class GameMain : MonoBehaviour {
 		if (data.hp <= 0 || data.setCom == 6) {
 			ret = CheakItem (23);
 			if (data.setCom != 6 && (ret >= 1)) {
-				ef3 = (GameObject)Instantiate ((GameObject)Resources.Load ("Effect/Heal2", typeof(GameObject)));
-				((Transform)ef3.GetComponent (typeof(Transform))).parent = objMyEffectPosition;
-				ef3.transform.localPosition = new Vector3 ((float)0, (float)0, (float)0);
+				healEffect = (GameObject)Instantiate ((GameObject)Resources.Load ("Effect/Heal2", typeof(GameObject)));
+				((Transform)healEffect.GetComponent (typeof(Transform))).parent = objMyEffectPosition;
+				healEffect.transform.localPosition = new Vector3 ((float)0, (float)0, (float)0);
 				LostItem (23, 1);
 				// The revive restores a third of hpMax, at least 1. For example, hpMax 10 gives 3
 				// and hpMax 2 gives 0, raised to 1.
@@ -241,12 +241,12 @@ public partial class GameMain : MonoBehaviour {
 					icoBtlResult.spriteName = "IconItem" + data.mon_getItem;
 				}
 				data.DataSave ();
-				ef = (TweenScale)objBtlResult.GetComponent (typeof(TweenScale));
-				ef.Reset ();
-				ef.Play (true);
-				ef2 = (TweenAlpha)objBtlResult.GetComponent (typeof(TweenAlpha));
-				ef2.Reset ();
-				ef2.Play (true);
+				resultScale = (TweenScale)objBtlResult.GetComponent (typeof(TweenScale));
+				resultScale.Reset ();
+				resultScale.Play (true);
+				resultAlpha = (TweenAlpha)objBtlResult.GetComponent (typeof(TweenAlpha));
+				resultAlpha.Reset ();
+				resultAlpha.Play (true);
 			} else {
 				data.DataSave ();
 			}
@@ -269,7 +269,7 @@ public partial class GameMain : MonoBehaviour {
 					Destroy (eventBG);
 				}
 				StartCoroutine (StartMain ());
-				StartCoroutine (FadeOut ((float)2.5f));
+				StartCoroutine (FadeOut (2.5f));
 			} else if (data.mon_ID == 414) {
 				// For 414, mp counts consecutive wins. At 10 it sets bit 0x10000000 of turnPoint,
 				// resets the count and returns to the map. Otherwise it reloads monster 14 and
@@ -298,12 +298,12 @@ public partial class GameMain : MonoBehaviour {
 				data.storyFlg = data.storyFlg + 1;
 				mainSceneflg = false;
 				StartCoroutine (Ivent_Click ());
-				StartCoroutine (FadeOut ((float)2.5f));
+				StartCoroutine (FadeOut (2.5f));
 			} else if (data.mon_ID >= 200 && data.mon_ID <= 299) {
 				data.storyFlg = data.storyFlg + 1;
 				mainSceneflg = false;
 				StartCoroutine (Ivent_Click ());
-				StartCoroutine (FadeOut ((float)2.5f));
+				StartCoroutine (FadeOut (2.5f));
 			} else {
 				if (systemTextFlg == 0) {
 					setText = orignalText;
