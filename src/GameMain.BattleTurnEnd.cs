@@ -502,7 +502,7 @@ public partial class GameMain : MonoBehaviour {
 		SoundEffect = Resources.Load("Sound/A5_04109", typeof(AudioClip)) as AudioClip;
 		// The first argument is the clip; the other options are passed through unchanged to
 		// PlayAudioClip.
-		StartCoroutine(PlayAudioClip(SoundEffect, (AudioClip)null, transform.position, 1f, false, true));
+		StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 
 		//カメラを揺らす
 		objBattleCamera.GetComponent<Animation>().Play("damage_yure");
@@ -526,7 +526,7 @@ public partial class GameMain : MonoBehaviour {
 
 		//回復音を鳴らす
 		SoundEffect = Resources.Load("Sound/kaifuku", typeof(AudioClip)) as AudioClip;
-		StartCoroutine(PlayAudioClip(SoundEffect, (AudioClip)null, transform.position, 1f, false, true));
+		StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 
 		//パラメーターを変更する
 		BattleParam();
@@ -551,7 +551,7 @@ public partial class GameMain : MonoBehaviour {
 
 		//ダメージ音を鳴らす
 		SoundEffect = Resources.Load("Sound/A5_04104", typeof(AudioClip)) as AudioClip;
-		StartCoroutine(PlayAudioClip(SoundEffect, (AudioClip)null, transform.position, 1f, false, true));
+		StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 
 		//敵が四回光って...
 		for(int i = 0; i < 4; i++){
@@ -592,7 +592,7 @@ public partial class GameMain : MonoBehaviour {
 
 		//回復音を鳴らす
 		SoundEffect = Resources.Load("Sound/kaifuku", typeof(AudioClip)) as AudioClip;
-		StartCoroutine(PlayAudioClip(SoundEffect, (AudioClip)null, transform.position, 1f, false, true));
+		StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1f, false, true));
 
 		//アニメーション再開
 		anm = anmDragon.GetComponent<Animation>();
