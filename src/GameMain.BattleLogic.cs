@@ -394,8 +394,8 @@ public partial class GameMain : MonoBehaviour
 			// Reset then Play restarts the name fade from the start even if the previous one is
 			// still running.
 			objwazaName.SetActive(true);
-			((UILabel)(object)objwazaName.GetComponent(typeof(UILabel))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", data.MagicName[sam][sam2]), "-");
-			ef2 = (TweenAlpha)(object)objwazaName.GetComponent(typeof(TweenAlpha));
+			((UILabel)objwazaName.GetComponent(typeof(UILabel))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", data.MagicName[sam][sam2]), "-");
+			ef2 = (TweenAlpha)objwazaName.GetComponent(typeof(TweenAlpha));
 			ef2.Reset();
 			ef2.Play(true);
 			if (select == 0 || select == 10)
@@ -1726,8 +1726,8 @@ public partial class GameMain : MonoBehaviour
 		else if (com == 3)
 		{
 			objwazaName.SetActive(true);
-			((UILabel)(object)objwazaName.GetComponent(typeof(UILabel))).text = "-防御-";
-			ef2 = (TweenAlpha)(object)objwazaName.GetComponent(typeof(TweenAlpha));
+			((UILabel)objwazaName.GetComponent(typeof(UILabel))).text = "-防御-";
+			ef2 = (TweenAlpha)objwazaName.GetComponent(typeof(TweenAlpha));
 			ef2.Reset();
 			ef2.Play(true);
 			if (user)
@@ -1924,8 +1924,8 @@ public partial class GameMain : MonoBehaviour
 		else if (com == 5)
 		{
 			objwazaName.SetActive(true);
-			((UILabel)(object)objwazaName.GetComponent(typeof(UILabel))).text = "-最强的一击-";
-			ef2 = (TweenAlpha)(object)objwazaName.GetComponent(typeof(TweenAlpha));
+			((UILabel)objwazaName.GetComponent(typeof(UILabel))).text = "-最强的一击-";
+			ef2 = (TweenAlpha)objwazaName.GetComponent(typeof(TweenAlpha));
 			ef2.Reset();
 			ef2.Play(true);
 			if (user)
