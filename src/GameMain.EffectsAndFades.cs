@@ -230,28 +230,28 @@ public partial class GameMain : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class CoroutineGenerator : GenericGenerator<WaitForSeconds>
+	internal sealed partial class ItemBackGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal GameMain owner;
 
-		public CoroutineGenerator(GameMain self_)
+		public ItemBackGenerator(GameMain owner)
 		{
-			this.owner = self_;
+			this.owner = owner;
 		}
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new CoroutineEnumerator(this.owner);
+			return new ItemBackEnumerator(this.owner);
 		}
         [Serializable]
-		internal sealed partial class CoroutineEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class ItemBackEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int state;
 
 			internal GameMain owner;
 
-			public CoroutineEnumerator(GameMain self_)
+			public ItemBackEnumerator(GameMain owner)
 			{
-				this.owner = self_;
+				this.owner = owner;
 			}
 
 			internal IEnumerator body;
@@ -267,7 +267,7 @@ public partial class GameMain : MonoBehaviour
 
 	public virtual IEnumerator btnItemBack_Click()
 	{
-		return new CoroutineGenerator(this).GetEnumerator();
+		return new ItemBackGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator ParamOutput()
