@@ -615,7 +615,7 @@ public partial class GameMain : MonoBehaviour
     /// </summary>
     public virtual void  LoadData( int fil )
     {
-        bool test;
+        bool fileMissing;
         
         // Saving the current slot must come before fileNo is reassigned below. After that point
         // the same expression would name the target slot instead.
@@ -639,8 +639,8 @@ public partial class GameMain : MonoBehaviour
         else
         {
             // mainPaht is tried first, and persistentDataPath only if that load reports true.
-            test = GameMain.data.OtherLoadFile(mainPaht + "/DragonData" + GameMain.data.fileNo);
-            if( !test )
+            fileMissing = GameMain.data.OtherLoadFile(mainPaht + "/DragonData" + GameMain.data.fileNo);
+            if( !fileMissing )
             {
                 print("覆盖存档DragonData" + GameMain.data.fileNo);
                 GameMain.data.DataSave();
@@ -649,8 +649,8 @@ public partial class GameMain : MonoBehaviour
             }
             else
             {
-                test = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo);
-                if( !test )
+                fileMissing = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo);
+                if( !fileMissing )
                 {
                     print("覆盖存档DragonData" + GameMain.data.fileNo);
                     GameMain.data.DataSave();
@@ -663,8 +663,8 @@ public partial class GameMain : MonoBehaviour
                     // "Bk" file then shows the load-miss window, which offers erase or cancel.
                     // Otherwise the slot is saved as it stands and the game restarts.
                     print("没有存档。从头开始");
-                    test = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo + "Bk");
-                    if( test )
+                    fileMissing = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo + "Bk");
+                    if( fileMissing )
                     {
                         this.objDataLoadmissWindow.SetActive(true);
                     }
@@ -687,22 +687,22 @@ public partial class GameMain : MonoBehaviour
     /// </summary>
     public virtual void  DataSelectOK()
     {
-        bool test;
+        bool fileMissing;
 
         this.objDataSelectWindow.SetActive(false);
         this.objDataSelectWindow2.SetActive(false);
         if( this.loadFileType == 1 )
         {
-            test = GameMain.data.OtherLoadFile(mainPaht + "/DragonData" + GameMain.data.fileNo);
+            fileMissing = GameMain.data.OtherLoadFile(mainPaht + "/DragonData" + GameMain.data.fileNo);
             // The delete runs whatever the load returned.
             GameMain.data.OtherFileDel(mainPaht + "/DragonData" + GameMain.data.fileNo);
         }
         else
         {
-            test = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo);
+            fileMissing = GameMain.data.OtherLoadFile(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo);
             GameMain.data.OtherFileDel(Application.persistentDataPath + "/DragonData" + GameMain.data.fileNo);
         }
-        if( !test )
+        if( !fileMissing )
         {
             print("覆盖存档DragonData" + GameMain.data.fileNo);
             GameMain.data.DataSave();
