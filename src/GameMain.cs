@@ -287,16 +287,16 @@ public partial class GameMain : MonoBehaviour
 		System.DateTime time = System.DateTime.Now;
 		// Seconds away since unkTime. For example, 3600 s away with unkMakeTime 300 adds 12 to
 		// unkCnt. Parse uses the current culture, which is why unkTime was checked above.
-		int ta = Mathf.FloorToInt((float)((time) - System.DateTime.Parse(data.unkTime)).TotalSeconds);
+		int secondsAway = Mathf.FloorToInt((float)((time) - System.DateTime.Parse(data.unkTime)).TotalSeconds);
 		// A clock set backwards or no time away gives zero or less; it becomes 1, so the count
 		// never goes down. unkMakeTime must not be 0, or the division below throws.
-		if(ta <=0){
-			ta = 1;
+		if(secondsAway <=0){
+			secondsAway = 1;
 		}
 
 		// Integer division drops leftover seconds. unkTime is not reset here, so those seconds
 		// count again the next time this runs.
-		data.unkCnt = data.unkCnt + ( ta/data.unkMakeTime ) ;
+		data.unkCnt = data.unkCnt + ( secondsAway/data.unkMakeTime ) ;
 
 		// At most 20 are kept no matter how long the player was away.
 		if(data.unkCnt > 20){
@@ -431,10 +431,10 @@ public partial class GameMain : MonoBehaviour
 	/// </summary>
 	public virtual void AchievementCheck()
 	{
-		int ld = default(int);
-		int unk = default(int);
-		ld = CheakItem(30);
-		unk = CheakItem(6);
+		int sealCount = default(int);
+		int crystalCount = default(int);
+		sealCount = CheakItem(30);
+		crystalCount = CheakItem(6);
 	
 	//アンコウ捧げる
 		if(data.unkGoldCnt >= 2){data.turnPoint |= 0x2;}//2匹
@@ -456,10 +456,10 @@ public partial class GameMain : MonoBehaviour
 		if(data.Gold >= 99999){data.turnPoint |= 0x8000;}//99999
 	//GPS
 		if(CheakItem(25) >= 999){data.turnPoint |= 0x10000;}//GPS999
-		if(ld >= 1){data.turnPoint |= 0x20000;}
-		if(ld >= 10){data.turnPoint |= 0x40000;}
-		if(unk >= 10){data.turnPoint |= 0x80000;}//ゆらぎ10
-		if(unk >= 50){data.turnPoint |= 0x100000;}//ゆらぎ50
+		if(sealCount >= 1){data.turnPoint |= 0x20000;}
+		if(sealCount >= 10){data.turnPoint |= 0x40000;}
+		if(crystalCount >= 10){data.turnPoint |= 0x80000;}//ゆらぎ10
+		if(crystalCount >= 50){data.turnPoint |= 0x100000;}//ゆらぎ50
 		if(CheakItem(23) >= 100){data.turnPoint |= 0x200000;}//GPS花×100
 		if(CheakItem(24) >= 999){data.turnPoint |= 0x400000;}//GPS鉱石999
 		// Needs at least one of each of items 17 to 21; missing any single one leaves the bit
