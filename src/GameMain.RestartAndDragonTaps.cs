@@ -117,7 +117,7 @@ public partial class GameMain : MonoBehaviour
 	// タップしたときの処理
 	IEnumerator Dragon_Tap()
 	{
-		GameObject g;
+		GameObject heart;
 		anmDragon = (Animation)insDragon.GetComponent(typeof(Animation));
 
 		// While "down" plays, a tap is ignored, so the tap counter is not incremented.
@@ -130,9 +130,9 @@ public partial class GameMain : MonoBehaviour
     	StartCoroutine(PlayAudioClip(SoundEffect, null, transform.position, 1, false, true)  ); 
 
 		// タップ画像＋画像回転エフェクト生成
-		g = (GameObject)Instantiate( (GameObject)Resources.Load("Effect/hart", typeof(GameObject)) );
+		heart = (GameObject)Instantiate( (GameObject)Resources.Load("Effect/hart", typeof(GameObject)) );
 		// エフェクトの位置を指定
-		g.transform.localPosition = new Vector3(0, 0.5f, 0);
+		heart.transform.localPosition = new Vector3(0, 0.5f, 0);
 
         // タップ数加算
         data.tapCnt++;
