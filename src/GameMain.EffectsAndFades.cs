@@ -524,7 +524,7 @@ public partial class GameMain : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator FadeIn(float time)
 	{
-		float i = 0f;
+		float alpha = 0f;
 		rockFlg = true;
 		fadeStopflg = true;
 		if (this.efObj)
@@ -542,15 +542,15 @@ public partial class GameMain : MonoBehaviour
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		while (true)
 		{
-			i = i + Time.deltaTime / time;
+			alpha = alpha + Time.deltaTime / time;
 			if (this.efObj)
 			{
 				Color color = this.efObj.renderer.sharedMaterial.color;
-				color.a = i;
+				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
 			yield return (object)null;
-			if (!(i < (float)1))
+			if (!(alpha < (float)1))
 			{
 				break;
 			}
@@ -572,7 +572,7 @@ public partial class GameMain : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator FadeOut(float time)
 	{
-		float i = 1f;
+		float alpha = 1f;
 		fadeStopflg = true;
 		rockFlg = true;
 		if (!this.efObj)
@@ -583,15 +583,15 @@ public partial class GameMain : MonoBehaviour
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		while (true)
 		{
-			i -= Time.deltaTime / time;
+			alpha -= Time.deltaTime / time;
 			if (this.efObj)
 			{
 				Color color = this.efObj.renderer.sharedMaterial.color;
-				color.a = i;
+				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
 			yield return (object)null;
-			if (!(i > (float)0))
+			if (!(alpha > (float)0))
 			{
 				break;
 			}
@@ -627,7 +627,7 @@ public partial class GameMain : MonoBehaviour
 
 	public virtual IEnumerator WhiteIn(float time)
 	{
-		float i = 0f;
+		float alpha = 0f;
 		rockFlg = true;
 		fadeStopflg = true;
 		if (this.efObj)
@@ -643,15 +643,15 @@ public partial class GameMain : MonoBehaviour
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		while (true)
 		{
-			i = i + Time.deltaTime / time;
+			alpha = alpha + Time.deltaTime / time;
 			if (this.efObj)
 			{
 				Color color = this.efObj.renderer.sharedMaterial.color;
-				color.a = i;
+				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
 			yield return (object)null;
-			if (!(i < (float)1))
+			if (!(alpha < (float)1))
 			{
 				break;
 			}
@@ -668,7 +668,7 @@ public partial class GameMain : MonoBehaviour
 
 	public virtual IEnumerator WhiteOut(float time)
 	{
-		float i = 1f;
+		float alpha = 1f;
 		rockFlg = true;
 		fadeStopflg = true;
 		if (!this.efObj)
@@ -679,15 +679,15 @@ public partial class GameMain : MonoBehaviour
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		while (true)
 		{
-			i -= Time.deltaTime / time;
+			alpha -= Time.deltaTime / time;
 			if (this.efObj)
 			{
 				Color color = this.efObj.renderer.sharedMaterial.color;
-				color.a = i;
+				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
 			yield return (object)null;
-			if (!(i > (float)0))
+			if (!(alpha > (float)0))
 			{
 				break;
 			}
