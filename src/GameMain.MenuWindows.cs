@@ -10,7 +10,7 @@ public partial class GameMain : MonoBehaviour
     {
         string doc;
         string _titleless;
-        string _docless;
+        string clearedNote;
         
         // Every button here loads its clip by resource path and plays it through PlayAudioClip,
         // storing the clip in the shared static SoundEffect.
@@ -21,7 +21,7 @@ public partial class GameMain : MonoBehaviour
         this.objAchievementWindow.SetActive(false);
         this.objAchievementSubWindow.SetActive(true);
         _titleless = "？？？？？";
-        _docless = "\n[ff5500]- 已攻略 -[-]";
+        clearedNote = "\n[ff5500]- 已攻略 -[-]";
         switch( no )
         {
             case 2:
@@ -34,7 +34,7 @@ public partial class GameMain : MonoBehaviour
                     // An unlocked entry shows its own sprite, "AcvIcon" plus the number.
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "双便便";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -52,7 +52,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "便便战队";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -68,7 +68,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "便便英雄";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -84,7 +84,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "便便长者";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -100,7 +100,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "便便生还者";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -116,7 +116,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "按摩店";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -132,7 +132,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "抚摸老师";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -148,7 +148,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "抚摸大师";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -165,7 +165,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "抚摸大王";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -181,7 +181,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "抚摸大明神";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -197,7 +197,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "幸运大师";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -213,7 +213,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "小富翁";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -229,7 +229,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "富翁";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -246,7 +246,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "大富翁";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -263,7 +263,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "大富豪";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -279,7 +279,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "守财奴";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -295,7 +295,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "火龙之友";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -311,7 +311,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "火龙挚友";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -327,7 +327,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "万物之主";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -343,7 +343,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "万物之王";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -359,7 +359,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "永动机";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -375,7 +375,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "基因突变";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -391,7 +391,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "穷尽一切之人";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -407,7 +407,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "大哥";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -423,7 +423,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "求道者";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -439,7 +439,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "大姐头";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -455,7 +455,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "舞者";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
@@ -472,7 +472,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     this.iconAchievementMain.spriteName = ("AcvIcon"+no);
                     this.LblAchievementTitle.text = "斗技场王者";
-                    doc +=  _docless;
+                    doc +=  clearedNote;
                 }
                 else
                 {
