@@ -15,15 +15,15 @@ public partial class GameMain : MonoBehaviour
 		GameObject dragonEF = null;
 		objItemCameraBG.SetActive(false);
 		panelMain.alpha = 0.75f;
-		yield return (object)new WaitForSeconds(0.05f);
+		yield return new WaitForSeconds(0.05f);
 		panelMain.alpha = 0.5f;
-		yield return (object)new WaitForSeconds(0.05f);
+		yield return new WaitForSeconds(0.05f);
 		panelMain.alpha = 0.25f;
-		yield return (object)new WaitForSeconds(0.05f);
+		yield return new WaitForSeconds(0.05f);
 		panelMain.alpha = (float)0;
-		yield return (object)new WaitForSeconds(0.5f);
-		dragonEF = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)Resources.Load("Effect/DragonChange", typeof(GameObject)));
-		yield return (object)new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(0.5f);
+		dragonEF = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Effect/DragonChange", typeof(GameObject)));
+		yield return new WaitForSeconds((float)1);
 		SoundEffect = (AudioClip)Resources.Load("Sound/kaifuku", typeof(AudioClip));
 		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, base.transform.position, (float)1, false, true));
         // The old model is removed before DragonChange replaces insDragon, so the old instance is
@@ -32,7 +32,7 @@ public partial class GameMain : MonoBehaviour
 		DragonChange();
 		// The new model is parented only after DragonChange has created it.
 		insDragon.transform.parent = FrameBackground;
-		yield return (object)new WaitForSeconds((float)2);
+		yield return new WaitForSeconds((float)2);
 		objItemCameraBG.SetActive(true);
 		panelMain.alpha = (float)1;
 		SoundEffect = (AudioClip)Resources.Load("Music/The-Win_F", typeof(AudioClip));
@@ -277,19 +277,19 @@ public partial class GameMain : MonoBehaviour
 		{
 			data.Gold = 99999;
 		}
-		((Animation)((Component)this.lblGold).GetComponent(typeof(Animation))).Stop();
-		((Animation)((Component)this.lblGold).GetComponent(typeof(Animation))).Play("GetItem");
+		((Animation)this.lblGold.GetComponent(typeof(Animation))).Stop();
+		((Animation)this.lblGold.GetComponent(typeof(Animation))).Play("GetItem");
 		// The gold label shows white colour markup for 0.2 s, then returns to plain text.
 		this.lblGold.text = "[ffffff]" + data.Gold + "[-]";
 		this.lblTurn.text = "" + data.turnPoint;
-		yield return (object)new WaitForSeconds(0.2f);
+		yield return new WaitForSeconds(0.2f);
 		this.lblGold.text = "" + data.Gold;
 	}
 
 	public virtual void Product_Open_Click()
 	{
 		SoundEffect = (AudioClip)Resources.Load("Sound/A_OK", typeof(AudioClip));
-		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, ((Component)this).transform.position, (float)1, false, true));
+		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, this.transform.position, (float)1, false, true));
 		// Names are taken from the rename labels when this page opens.
 		data.yourName = this.lblReNamePlayer.text;
 		data.dragonName = this.lblReNameDragon.text;
@@ -375,8 +375,8 @@ public partial class GameMain : MonoBehaviour
 	public virtual void Product_Exit_Click()
 	{
 		SoundEffect = (AudioClip)Resources.Load("Sound/A_Cancel", typeof(AudioClip));
-		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, ((Component)this).transform.position, (float)1, false, true));
-		((TapUnko)((Component)this).gameObject.GetComponent(typeof(TapUnko))).enabled = true;
+		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, this.transform.position, (float)1, false, true));
+		((TapUnko)this.gameObject.GetComponent(typeof(TapUnko))).enabled = true;
 		this.objHelpWindow.SetActive(false);
 		this.objProductWindow1.SetActive(false);
 		this.objProductWindow2.SetActive(false);
@@ -385,7 +385,7 @@ public partial class GameMain : MonoBehaviour
 	public virtual void Product_Next_Click()
 	{
 		SoundEffect = (AudioClip)Resources.Load("Sound/A_OK", typeof(AudioClip));
-		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, ((Component)this).transform.position, (float)1, false, true));
+		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, this.transform.position, (float)1, false, true));
 		this.objHelpWindow.SetActive(false);
 		this.objProductWindow1.SetActive(false);
 		this.objProductWindow2.SetActive(true);
@@ -394,7 +394,7 @@ public partial class GameMain : MonoBehaviour
 	public virtual void Product_Back_Click()
 	{
 		SoundEffect = (AudioClip)Resources.Load("Sound/A_OK", typeof(AudioClip));
-		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, ((Component)this).transform.position, (float)1, false, true));
+		StartCoroutine_Auto(PlayAudioClip(SoundEffect, null, this.transform.position, (float)1, false, true));
 		this.objHelpWindow.SetActive(false);
 		this.objProductWindow1.SetActive(true);
 		this.objProductWindow2.SetActive(false);
@@ -447,11 +447,11 @@ public partial class GameMain : MonoBehaviour
 	{
 		if (data.sex == 0)
 		{
-			insDragon = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)Resources.Load("Dragon/dragon" + data.nowBodyID, typeof(GameObject)));
+			insDragon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Dragon/dragon" + data.nowBodyID, typeof(GameObject)));
 		}
 		else
 		{
-			insDragon = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)Resources.Load("Dragon/dragon" + data.nowBodyID + "F", typeof(GameObject)));
+			insDragon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Dragon/dragon" + data.nowBodyID + "F", typeof(GameObject)));
 		}
 	}
 
@@ -464,7 +464,7 @@ public partial class GameMain : MonoBehaviour
 	public virtual void MaskInOut()
 	{
 		GameObject mask = null;
-		mask = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objMaskInOut);
+		mask = (GameObject)UnityEngine.Object.Instantiate(this.objMaskInOut);
 		mask.transform.parent = this.objEffectCamera.transform;
 		// Depth 4.5 in front of the effect camera, the same depth used by every overlay here.
 		mask.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
@@ -474,7 +474,7 @@ public partial class GameMain : MonoBehaviour
 	{
 		if (this.efObj)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			UnityEngine.Object.Destroy(this.efObj);
 		}
 	}
 
@@ -486,13 +486,13 @@ public partial class GameMain : MonoBehaviour
 	{
 		while (true)
 		{
-			yield return (object)null;
+			yield return null;
 			if (!this.efObj)
 			{
 				break;
 			}
 		}
-		this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objNoize);
+		this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objNoize);
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		((Animation)this.efObj.GetComponent(typeof(Animation))).Play("noize_idle");
@@ -502,19 +502,19 @@ public partial class GameMain : MonoBehaviour
 	{
 		while (true)
 		{
-			yield return (object)null;
+			yield return null;
 			if (!this.efObj)
 			{
 				break;
 			}
 		}
-		this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objNoize);
+		this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objNoize);
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
 		((Animation)this.efObj.GetComponent(typeof(Animation))).Play("noize_InOut");
 		// The in-and-out noise removes itself after 2 s, which frees efObj for NoizeIdle or
 		// NoizeInOut waiting on it.
-		UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj, (float)2);
+		UnityEngine.Object.Destroy(this.efObj, (float)2);
 	}
 
 	/// <summary>
@@ -529,14 +529,14 @@ public partial class GameMain : MonoBehaviour
 		fadeStopflg = true;
 		if (this.efObj)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			UnityEngine.Object.Destroy(this.efObj);
 			// Destroy takes effect at the end of the frame, so efObj is let go here for the new
 			// overlay below.
 			this.efObj = null;
 		}
 		if (!this.efObj)
 		{
-			this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objFadeIn);
+			this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objFadeIn);
 		}
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
@@ -549,7 +549,7 @@ public partial class GameMain : MonoBehaviour
 				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
-			yield return (object)null;
+			yield return null;
 			if (!(alpha < (float)1))
 			{
 				break;
@@ -577,7 +577,7 @@ public partial class GameMain : MonoBehaviour
 		rockFlg = true;
 		if (!this.efObj)
 		{
-			this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objFadeIn);
+			this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objFadeIn);
 		}
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
@@ -590,13 +590,13 @@ public partial class GameMain : MonoBehaviour
 				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
-			yield return (object)null;
+			yield return null;
 			if (!(alpha > (float)0))
 			{
 				break;
 			}
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+		UnityEngine.Object.Destroy(this.efObj);
 		rockFlg = false;
 		fadeStopflg = false;
 	}
@@ -611,7 +611,7 @@ public partial class GameMain : MonoBehaviour
 		{
 			fadeTim += Time.deltaTime / (float)3;
 			subSnd.volume = 1f - fadeTim;
-			yield return (object)null;
+			yield return null;
 			if (subSnd.volume == 1f)
 			{
 				yield break;
@@ -632,12 +632,12 @@ public partial class GameMain : MonoBehaviour
 		fadeStopflg = true;
 		if (this.efObj)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			UnityEngine.Object.Destroy(this.efObj);
 			this.efObj = null;
 		}
 		if (!this.efObj)
 		{
-			this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objWhiteIn);
+			this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objWhiteIn);
 		}
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
@@ -650,7 +650,7 @@ public partial class GameMain : MonoBehaviour
 				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
-			yield return (object)null;
+			yield return null;
 			if (!(alpha < (float)1))
 			{
 				break;
@@ -673,7 +673,7 @@ public partial class GameMain : MonoBehaviour
 		fadeStopflg = true;
 		if (!this.efObj)
 		{
-			this.efObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.objWhiteIn);
+			this.efObj = (GameObject)UnityEngine.Object.Instantiate(this.objWhiteIn);
 		}
 		this.efObj.transform.parent = this.objEffectCamera.transform;
 		this.efObj.transform.localPosition = new Vector3((float)0, (float)0, 4.5f);
@@ -686,7 +686,7 @@ public partial class GameMain : MonoBehaviour
 				color.a = alpha;
 				this.efObj.renderer.sharedMaterial.color = color;
 			}
-			yield return (object)null;
+			yield return null;
 			if (!(alpha > (float)0))
 			{
 				break;
@@ -694,7 +694,7 @@ public partial class GameMain : MonoBehaviour
 		}
 		if (this.efObj)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.efObj);
+			UnityEngine.Object.Destroy(this.efObj);
 		}
 		rockFlg = false;
 		fadeStopflg = false;
@@ -726,7 +726,7 @@ public partial class GameMain : MonoBehaviour
 		{
 			fadeTim2 += Time.deltaTime;
 			audio.volume = volume - fadeTim2;
-			yield return (object)null;
+			yield return null;
 			if (audio.volume == 0f)
 			{
 				break;
@@ -757,7 +757,7 @@ public partial class GameMain : MonoBehaviour
 			source.loop = loop;
 			source.volume = volume;
 			source.Play();
-			UnityEngine.Object.Destroy((UnityEngine.Object)go, clip.length);
+			UnityEngine.Object.Destroy(go, clip.length);
 		}
 		else
 		{
@@ -774,7 +774,7 @@ public partial class GameMain : MonoBehaviour
 					oldMusic = null;
 				}
 				this.fadeMusicflg = true;
-				AudioSource[] audios = ((Component)this).GetComponents<AudioSource>();
+				AudioSource[] audios = this.GetComponents<AudioSource>();
 				if (audios[0].isPlaying)
 				{
 	                StartCoroutine_Auto(AudioFadeOut(audios[0], volume));
@@ -937,15 +937,15 @@ public partial class GameMain : MonoBehaviour
 		label = (UILabel)btn.GetComponentInChildren(typeof(UILabel));
 		if (sprite)
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UISlicedSprite))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UISlicedSprite)).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
 		}
 		else
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UISprite))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UISprite)).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
 		}
 		if (label)
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UILabel))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UILabel)).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, (float)1));
 		}
 		btn.collider.enabled = true;
 	}
@@ -960,15 +960,15 @@ public partial class GameMain : MonoBehaviour
 		sprite = (UISlicedSprite)btn.GetComponentInChildren(typeof(UISlicedSprite));
 		if (sprite)
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UISlicedSprite))).gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f, (float)1));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UISlicedSprite)).gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f, (float)1));
 		}
 		else
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UISprite))).gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f, (float)1));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UISprite)).gameObject, 0.3f, new Color(0.5f, 0.5f, 0.5f, (float)1));
 		}
 		if (btn.GetComponentInChildren(typeof(UILabel)))
 		{
-			TweenColor.Begin(((Component)btn.GetComponentInChildren(typeof(UILabel))).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, 0.2f));
+			TweenColor.Begin(btn.GetComponentInChildren(typeof(UILabel)).gameObject, 0.3f, new Color((float)1, (float)1, (float)1, 0.2f));
 		}
 		btn.collider.enabled = false;
 	}
