@@ -256,10 +256,10 @@ public partial class GameMain : MonoBehaviour
 
 			internal IEnumerator body;
 
-			// The body is ResetData; each wait it yields is handed on.
+			// The body is ReturnHomeFromItems; each wait it yields is handed on.
 			public override bool MoveNext()
 			{
-				if (body == null) body = owner.ResetData();
+				if (body == null) body = owner.ReturnHomeFromItems();
 				return body.MoveNext() && Yield(1, body.Current as WaitForSeconds);
 			}
 		}

@@ -7,7 +7,7 @@ public partial class GameMain : MonoBehaviour {
 		/// Fades the main panel out in three 0.05 s steps, swaps the dragon behind an effect, then
 		/// restores the panel and plays the win music.
 		/// </summary>
-		private System.Collections.IEnumerator GameOverAnime(){
+		private System.Collections.IEnumerator DragonChangeAnime(){
 			objItemCameraBG.SetActive(false);
 			
 			panelMain.alpha = 0.75f;
@@ -47,9 +47,9 @@ public partial class GameMain : MonoBehaviour {
 
 		/// <summary>
 		/// rockFlg blocks re-entry while the 0.41 s mask transition runs, so repeated taps start
-		/// only one reset.
+		/// only one return.
 		/// </summary>
-		private System.Collections.IEnumerator ResetData(){
+		private System.Collections.IEnumerator ReturnHomeFromItems(){
 			if(rockFlg == false){
 				rockFlg = true;
 				GameMain.SoundEffect = ( AudioClip )Resources.Load( "Sound/A_Cancel" , typeof( AudioClip ) );
