@@ -4,29 +4,29 @@ using System.Collections;
 public partial class GameMain : MonoBehaviour {
 	
 	[System.Serializable]
-	internal sealed class WaitForMessageGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class ResMainGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal string SearchText;
 		
 		internal GameMain Owner;
 		
-		public WaitForMessageGenerator(string searchText, GameMain owner) {
+		public ResMainGenerator(string searchText, GameMain owner) {
 			SearchText = searchText;
 			Owner = owner;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new WaitForMessageEnumerator(SearchText, Owner);
+			return new ResMainEnumerator(SearchText, Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed class WaitForMessageEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class ResMainEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal string SearchText;
 			
 			internal GameMain Owner;
 			
-			public WaitForMessageEnumerator(string searchText, GameMain owner) {
+			public ResMainEnumerator(string searchText, GameMain owner) {
 				SearchText = searchText;
 				Owner = owner;
 			}
@@ -222,20 +222,20 @@ public partial class GameMain : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class MapInitGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class BiginMapGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal GameMain Owner;
 		
-		public MapInitGenerator(GameMain owner) {
+		public BiginMapGenerator(GameMain owner) {
 			Owner = owner;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new MapInitEnumerator(Owner);
+			return new BiginMapEnumerator(Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed class MapInitEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class BiginMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal TweenScale ScaleTween;
 			
@@ -243,7 +243,7 @@ public partial class GameMain : MonoBehaviour {
 			
 			internal GameMain Owner;
 			
-			public MapInitEnumerator(GameMain owner) {
+			public BiginMapEnumerator(GameMain owner) {
 				Owner = owner;
 			}
 
@@ -274,20 +274,20 @@ public partial class GameMain : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class MapInitEventGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class MapClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal GameMain Owner;
 		
-		public MapInitEventGenerator(GameMain owner) {
+		public MapClickGenerator(GameMain owner) {
 			Owner = owner;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new MapInitEventEnumerator(Owner);
+			return new MapClickEnumerator(Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed class MapInitEventEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class MapClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal TweenScale ScaleTween;
 			
@@ -295,7 +295,7 @@ public partial class GameMain : MonoBehaviour {
 			
 			internal GameMain Owner;
 			
-			public MapInitEventEnumerator(GameMain owner) {
+			public MapClickEnumerator(GameMain owner) {
 				Owner = owner;
 			}
 
@@ -351,11 +351,11 @@ public partial class GameMain : MonoBehaviour {
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new MapWindowOpenEnumerator(Owner);
+			return new MapInitEnumerator(Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed class MapWindowOpenEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class MapInitEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal byte MapIndex;
 			
@@ -365,7 +365,7 @@ public partial class GameMain : MonoBehaviour {
 			
 			internal GameMain Owner;
 			
-			public MapWindowOpenEnumerator(GameMain owner) {
+			public MapInitEnumerator(GameMain owner) {
 				Owner = owner;
 			}
 
@@ -752,24 +752,24 @@ public partial class GameMain : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed partial class PlaceholderGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed partial class IventBackGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal GameMain Owner;
 		
-		public PlaceholderGenerator(GameMain owner) {
+		public IventBackGenerator(GameMain owner) {
 			Owner = owner;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new PlaceholderEnumerator(Owner);
+			return new IventBackEnumerator(Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed partial class PlaceholderEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed partial class IventBackEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal GameMain Owner;
 			
-			public PlaceholderEnumerator(GameMain owner) {
+			public IventBackEnumerator(GameMain owner) {
 				Owner = owner;
 			}
 		}
