@@ -24,21 +24,21 @@ public partial class GameMain : MonoBehaviour
                 if (_state != 2)
                 {
                     FirstInt = default(int);
-                    SecondInt = default(int);
-                    ThirdInt = default(int);
+                    SkillRow = default(int);
+                    SkillColumn = default(int);
                     FourthInt = default(int);
-                    FifthInt = default(int);
+                    SkillCode = default(int);
                     SixthInt = default(int);
                     SeventhInt = default(int);
-                    FirstByte = default(byte);
-                    EighthInt = default(int);
+                    DamageDivisor = default(byte);
+                    ReflectFlg = default(int);
                     FirstText = null;
                     SecondText = null;
                     ThirdText = null;
-                    NinthInt = default(int);
-                    Delay = default(float);
-                    SecondByte = default(byte);
-                    ThirdByte = default(byte);
+                    RepeatCount = default(int);
+                    ElementRate = default(float);
+                    DefenderElement = default(byte);
+                    AttackerElement = default(byte);
                     TargetObject = null;
                     Fader = null;
                     // If the battle is already decided, nothing happens. The log text is left
@@ -135,22 +135,21 @@ public partial class GameMain : MonoBehaviour
                         Owner.Lbl_BattleMsg.text = GameMain.data.mon_name + "特技被封印，什么也不能做…\n";
                         return false;
                     }
-                    // FirstByte is the damage divisor. It is 1 normally and 2 when the other
+                    // DamageDivisor is 1 normally and 2 when the other
                     // side's setWaza is 99, which halves incoming damage. For example, 30 raw
                     // damage against setWaza 99 becomes 15.
-                    FirstByte = 1;
+                    DamageDivisor = 1;
                     if (IsUser && GameMain.data.mon_setWaza == 99)
                     {
-                        FirstByte = 2;
+                        DamageDivisor = 2;
                     }
                     if (!IsUser && GameMain.data.setWaza == 99)
                     {
-                        FirstByte = 2;
+                        DamageDivisor = 2;
                     }
-                    // TenthInt is the action: 1 claw, 2 special skill, 3 guard, 4 weak hit, 5
+                    // Number is the action: 1 claw, 2 special skill, 3 guard, 4 weak hit, 5
                     // strongest hit.
-                    TenthInt = Number;
-                    if (TenthInt == 1)
+                    if (Number == 1)
                     {
                         if (IsUser)
                         {
@@ -170,15 +169,14 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            // EighthInt holds the defender's reflect flag. When it is set, the
+                            // ReflectFlg holds the defender's reflect flag. When it is set, the
                             // claw rebounds on the attacker and no hit roll is used.
-                            EighthInt = GameMain.data.mon_atRetFlg;
-                            Delay = 1;
-                            // SecondByte is the defender's element and ThirdByte the attacker's.
+                            ReflectFlg = GameMain.data.mon_atRetFlg;
+                            ElementRate = 1;
                             // Only the units digit is kept, so 2, 12 and 22 count as the same
                             // element.
-                            SecondByte = (byte)(GameMain.data.mon_Zokusei % 10);
-                            ThirdByte = (byte)(GameMain.data.nowBodyID % 10);
+                            DefenderElement = (byte)(GameMain.data.mon_Zokusei % 10);
+                            AttackerElement = (byte)(GameMain.data.nowBodyID % 10);
                         }
                         else
                         {
@@ -190,23 +188,23 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            EighthInt = GameMain.data.atRetFlg;
-                            Delay = 1;
-                            SecondByte = (byte)(GameMain.data.nowBodyID % 10);
-                            ThirdByte = (byte)(GameMain.data.mon_Zokusei % 10);
+                            ReflectFlg = GameMain.data.atRetFlg;
+                            ElementRate = 1;
+                            DefenderElement = (byte)(GameMain.data.nowBodyID % 10);
+                            AttackerElement = (byte)(GameMain.data.mon_Zokusei % 10);
                         }
-                        // Delay is the elemental damage multiplier. Elements 0, 2 and 1 each beat
+                        // ElementRate is the damage multiplier. Elements 0, 2 and 1 each beat
                         // the next in a cycle (0 beats 2, 2 beats 1, 1 beats 0) for ×1.2. The
                         // reverse pairings give ×0.9. Elements 3 and 4 give ×1.15 against each
                         // other in either direction.
-                        if (ThirdByte == 0 && SecondByte == 2) { Delay = 1.2f; }
-                        if (ThirdByte == 2 && SecondByte == 1) { Delay = 1.2f; }
-                        if (ThirdByte == 1 && SecondByte == 0) { Delay = 1.2f; }
-                        if (ThirdByte == 0 && SecondByte == 1) { Delay = 0.9f; }
-                        if (ThirdByte == 2 && SecondByte == 0) { Delay = 0.9f; }
-                        if (ThirdByte == 1 && SecondByte == 2) { Delay = 0.9f; }
-                        if (ThirdByte == 3 && SecondByte == 4) { Delay = 1.15f; }
-                        if (ThirdByte == 4 && SecondByte == 3) { Delay = 1.15f; }
+                        if (AttackerElement == 0 && DefenderElement == 2) { ElementRate = 1.2f; }
+                        if (AttackerElement == 2 && DefenderElement == 1) { ElementRate = 1.2f; }
+                        if (AttackerElement == 1 && DefenderElement == 0) { ElementRate = 1.2f; }
+                        if (AttackerElement == 0 && DefenderElement == 1) { ElementRate = 0.9f; }
+                        if (AttackerElement == 2 && DefenderElement == 0) { ElementRate = 0.9f; }
+                        if (AttackerElement == 1 && DefenderElement == 2) { ElementRate = 0.9f; }
+                        if (AttackerElement == 3 && DefenderElement == 4) { ElementRate = 1.15f; }
+                        if (AttackerElement == 4 && DefenderElement == 3) { ElementRate = 1.15f; }
                         // The hit range is clamped to 1..64, so the miss chance runs from 1 in 65
                         // up to 1 in 2.
                         if (FourthInt > 64)
@@ -221,10 +219,10 @@ public partial class GameMain : MonoBehaviour
                         // yields 0..FourthInt. Only 0 is a miss, which gives a miss chance of
                         // 1/(FourthInt+1).
                         SeventhInt = Random.Range(0, FourthInt + 1);
-                        // Integer division by FirstByte happens before the elemental float
+                        // Integer division by DamageDivisor happens before the elemental float
                         // multiply. For example: attack 50 against defence 20 gives 30; with
-                        // FirstByte 2 that is 15; at ×1.2 it becomes 18.
-                        FirstInt = (int)(FirstInt / FirstByte * Delay);
+                        // DamageDivisor 2 that is 15; at ×1.2 it becomes 18.
+                        FirstInt = (int)(FirstInt / DamageDivisor * ElementRate);
                         // This adds a random bonus from 0 up to damage/10+3. Continuing the
                         // example, 18 gains 0..4.
                         FirstInt += Random.Range(0, UnityBuiltins.parseInt(FirstInt / 10 + 4));
@@ -236,7 +234,7 @@ public partial class GameMain : MonoBehaviour
                         Owner.Lbl_BattleMsg.text = ThirdText + "使用了抓！\n";
                         // The reflect check is made before the hit roll, so a reflected claw
                         // always lands on the attacker.
-                        if (EighthInt != 0)
+                        if (ReflectFlg != 0)
                         {
                             Owner.Lbl_BattleMsg.text += SecondText + "的攻击反射，让自己受到了" + FirstInt + "点伤害\n";
                             if (IsUser)
@@ -261,14 +259,14 @@ public partial class GameMain : MonoBehaviour
                         }
                         else if (SeventhInt >= 1)
                         {
-                            // Delay set above 1 by the element table produces the advantage text,
+                            // ElementRate set above 1 by the element table produces the advantage text,
                             // and below 1 the disadvantage text. At exactly 1 the log shows the
                             // plain damage figure.
-                            if (Delay > 1)
+                            if (ElementRate > 1)
                             {
                                 Owner.Lbl_BattleMsg.text += "属性有利！\n受到了" + FirstInt + "点伤害\n";
                             }
-                            else if (Delay < 1)
+                            else if (ElementRate < 1)
                             {
                                 Owner.Lbl_BattleMsg.text += "属性不利！\n打出了" + FirstInt + "点伤害\n";
                             }
@@ -297,7 +295,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.Lbl_BattleMsg.text += SecondText + "没有被命中…\n";
                         }
                     }
-                    else if (TenthInt == 2)
+                    else if (Number == 2)
                     {
                         if (IsUser)
                         {
@@ -305,8 +303,8 @@ public partial class GameMain : MonoBehaviour
                             SecondText = GameMain.data.mon_name;
                             // The equipped skill code splits into a MagicName row (tens digit) and
                             // column (units digit). For example, code 31 reads MagicName[3][1].
-                            SecondInt = UnityBuiltins.parseInt(GameMain.data.equipWaza[(int)Magic] / 10);
-                            ThirdInt = GameMain.data.equipWaza[(int)Magic] % 10;
+                            SkillRow = UnityBuiltins.parseInt(GameMain.data.equipWaza[Magic] / 10);
+                            SkillColumn = GameMain.data.equipWaza[Magic] % 10;
                             // Defence enters the special-skill damage as an absolute value, so a
                             // defence pushed negative still reduces damage. Claw damage uses
                             // defence as it stands.
@@ -315,42 +313,42 @@ public partial class GameMain : MonoBehaviour
                             // units digit. That is why the checks below list x, x+10 and x+20
                             // together.
                             SixthInt = GameMain.data.mon_Zokusei;
-                            // FifthInt keeps the whole skill code, and the branches below choose
+                            // SkillCode keeps the whole code, and the branches below choose
                             // on it.
-                            FifthInt = GameMain.data.equipWaza[(int)Magic];
+                            SkillCode = GameMain.data.equipWaza[Magic];
                         }
                         else
                         {
                             ThirdText = GameMain.data.mon_name;
                             SecondText = GameMain.data.dragonName;
-                            SecondInt = UnityBuiltins.parseInt(GameMain.data.mon_equipWaza[(int)Magic] / 10);
-                            ThirdInt = GameMain.data.mon_equipWaza[(int)Magic] % 10;
+                            SkillRow = UnityBuiltins.parseInt(GameMain.data.mon_equipWaza[Magic] / 10);
+                            SkillColumn = GameMain.data.mon_equipWaza[Magic] % 10;
                             FirstInt = GameMain.data.mon_at + GameMain.data.mon_addAt - Mathf.Abs(GameMain.data.df + GameMain.data.addDf);
                             SixthInt = GameMain.data.nowBodyID;
-                            FifthInt = GameMain.data.mon_equipWaza[(int)Magic];
+                            SkillCode = GameMain.data.mon_equipWaza[Magic];
                         }
                         // Special damage gets a wider random bonus than the claw: 0 up to
                         // damage/10+8.
                         FirstInt += Random.Range(0, UnityBuiltins.parseInt(FirstInt / 10 + 9));
-                        // The floor to 1 comes before the FirstByte division, so halved damage can
+                        // The floor to 1 comes before the DamageDivisor division, so halved damage can
                         // still come out as 0.
                         if (FirstInt <= 0)
                         {
                             FirstInt = 1;
                         }
-                        FirstInt /= FirstByte;
+                        FirstInt /= DamageDivisor;
                         // SeventhInt is a 0..9 roll used as a percentage by the status skills. For
                         // example, "< 8" succeeds 80% of the time and "< 9" 90%.
                         SeventhInt = Random.Range(0, 10);
-                        Owner.Lbl_BattleMsg.text = ThirdText + "使用了" + GameMain.data.MagicName[SecondInt][ThirdInt] + "！\n";
+                        Owner.Lbl_BattleMsg.text = ThirdText + "使用了" + GameMain.data.MagicName[SkillRow][SkillColumn] + "！\n";
                         Owner.objwazaName.SetActive(true);
-                        Owner.objwazaName.GetComponent<UILabel>().text = "-" + GameMain.data.MagicName[SecondInt][ThirdInt] + "-";
+                        Owner.objwazaName.GetComponent<UILabel>().text = "-" + GameMain.data.MagicName[SkillRow][SkillColumn] + "-";
                         // The skill-name banner is reset before playing, so its fade starts again
                         // from the beginning on every use.
                         Fader = (TweenAlpha)Owner.objwazaName.GetComponent(typeof(TweenAlpha));
                         Fader.Reset();
                         Fader.Play(true);
-                        EleventhInt = FifthInt;
+                        EleventhInt = SkillCode;
                         // Codes 0 and 10 are strong against attribute 2 and weak against attribute
                         // 1, where damage is halved. Otherwise they use the mid multiplier.
                         if (EleventhInt == 0 || EleventhInt == 10)
@@ -555,7 +553,7 @@ public partial class GameMain : MonoBehaviour
                         else if (EleventhInt == 150 || EleventhInt == 160)
                         {
                             // Codes 150 and 160 deal the attacker's full attack. There is no
-                            // defence, element, random bonus or FirstByte halving, and the banner
+                            // defence, element, random bonus or DamageDivisor halving, and the banner
                             // text has no newline.
                             if (IsUser)
                             {
@@ -867,7 +865,7 @@ public partial class GameMain : MonoBehaviour
                                 TargetObject.transform.localPosition = new Vector3(0f, 0f, 0f);
                                 // Arms the reflect flag for 3. The next claw, weak hit or
                                 // strongest hit against this side then rebounds, as checked
-                                // through EighthInt above.
+                                // through ReflectFlg above.
                                 GameMain.data.atRetFlg = 3;
                             }
                             else
@@ -1602,7 +1600,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                         }
                     }
-                    else if (TenthInt == 3)
+                    else if (Number == 3)
                     {
                         Owner.objwazaName.SetActive(true);
                         Owner.objwazaName.GetComponent<UILabel>().text = "-防御-";
@@ -1644,7 +1642,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.Battle_kaifuku_Mon_Play(FirstInt);
                         }
                     }
-                    else if (TenthInt == 4)
+                    else if (Number == 4)
                     {
                         if (IsUser)
                         {
@@ -1656,10 +1654,10 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            EighthInt = GameMain.data.mon_atRetFlg;
-                            Delay = 1;
-                            SecondByte = (byte)(GameMain.data.mon_Zokusei % 10);
-                            ThirdByte = (byte)(GameMain.data.nowBodyID % 10);
+                            ReflectFlg = GameMain.data.mon_atRetFlg;
+                            ElementRate = 1;
+                            DefenderElement = (byte)(GameMain.data.mon_Zokusei % 10);
+                            AttackerElement = (byte)(GameMain.data.nowBodyID % 10);
                         }
                         else
                         {
@@ -1671,17 +1669,17 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            EighthInt = GameMain.data.atRetFlg;
-                            Delay = 1;
-                            SecondByte = (byte)(GameMain.data.nowBodyID % 10);
-                            ThirdByte = (byte)(GameMain.data.mon_Zokusei % 10);
+                            ReflectFlg = GameMain.data.atRetFlg;
+                            ElementRate = 1;
+                            DefenderElement = (byte)(GameMain.data.nowBodyID % 10);
+                            AttackerElement = (byte)(GameMain.data.mon_Zokusei % 10);
                         }
-                        if (ThirdByte == 0 && SecondByte == 2) { Delay = 1.2f; }
-                        if (ThirdByte == 2 && SecondByte == 1) { Delay = 1.2f; }
-                        if (ThirdByte == 1 && SecondByte == 0) { Delay = 1.2f; }
-                        if (ThirdByte == 0 && SecondByte == 1) { Delay = 0.9f; }
-                        if (ThirdByte == 2 && SecondByte == 0) { Delay = 0.9f; }
-                        if (ThirdByte == 1 && SecondByte == 2) { Delay = 0.9f; }
+                        if (AttackerElement == 0 && DefenderElement == 2) { ElementRate = 1.2f; }
+                        if (AttackerElement == 2 && DefenderElement == 1) { ElementRate = 1.2f; }
+                        if (AttackerElement == 1 && DefenderElement == 0) { ElementRate = 1.2f; }
+                        if (AttackerElement == 0 && DefenderElement == 1) { ElementRate = 0.9f; }
+                        if (AttackerElement == 2 && DefenderElement == 0) { ElementRate = 0.9f; }
+                        if (AttackerElement == 1 && DefenderElement == 2) { ElementRate = 0.9f; }
                         // The weak hit uses the same hit range and element table as the claw, but
                         // without the 3/4 pairing.
                         if (FourthInt > 64)
@@ -1693,17 +1691,17 @@ public partial class GameMain : MonoBehaviour
                             FourthInt = 1;
                         }
                         SeventhInt = Random.Range(0, FourthInt + 1);
-                        // Here the random bonus is added before dividing by FirstByte and by 3.
-                        // For example, 30 raw damage plus 0..11, with FirstByte 1 and Delay 1,
+                        // Here the random bonus is added before dividing by DamageDivisor and by 3.
+                        // For example, 30 raw damage plus 0..11, with DamageDivisor 1 and ElementRate 1,
                         // gives 10..13.
                         FirstInt += Random.Range(0, UnityBuiltins.parseInt(FirstInt / 10 + 9));
-                        FirstInt = (int)(FirstInt / FirstByte * Delay / 3);
+                        FirstInt = (int)(FirstInt / DamageDivisor * ElementRate / 3);
                         if (FirstInt <= 0)
                         {
                             FirstInt = 1;
                         }
                         Owner.Lbl_BattleMsg.text = ThirdText + "状态不好…\n";
-                        if (EighthInt != 0)
+                        if (ReflectFlg != 0)
                         {
                             Owner.Lbl_BattleMsg.text += SecondText + "的攻击反射，让自己受到了" + FirstInt + "点伤害\n";
                             if (IsUser)
@@ -1724,11 +1722,11 @@ public partial class GameMain : MonoBehaviour
                         }
                         else if (SeventhInt >= 1)
                         {
-                            if (Delay > 1)
+                            if (ElementRate > 1)
                             {
                                 Owner.Lbl_BattleMsg.text += "属性有利！\n受到了" + FirstInt + "点伤害\n";
                             }
-                            else if (Delay < 1)
+                            else if (ElementRate < 1)
                             {
                                 Owner.Lbl_BattleMsg.text += "属性不利！\n打出了" + FirstInt + "点伤害\n";
                             }
@@ -1757,7 +1755,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.Lbl_BattleMsg.text += SecondText + "没有被命中…\n";
                         }
                     }
-                    else if (TenthInt == 5)
+                    else if (Number == 5)
                     {
                         Owner.objwazaName.SetActive(true);
                         Owner.objwazaName.GetComponent<UILabel>().text = "-最强的一击-";
@@ -1777,7 +1775,7 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            EighthInt = GameMain.data.mon_atRetFlg;
+                            ReflectFlg = GameMain.data.mon_atRetFlg;
                         }
                         else
                         {
@@ -1789,7 +1787,7 @@ public partial class GameMain : MonoBehaviour
                             {
                                 FourthInt = 1;
                             }
-                            EighthInt = GameMain.data.atRetFlg;
+                            ReflectFlg = GameMain.data.atRetFlg;
                         }
                         if (FourthInt > 64)
                         {
@@ -1805,11 +1803,11 @@ public partial class GameMain : MonoBehaviour
                         {
                             FirstInt = 1;
                         }
-                        // Halving by FirstByte comes after the floor to 1, so a halved 1 becomes
+                        // Halving by DamageDivisor comes after the floor to 1, so a halved 1 becomes
                         // 0.
-                        FirstInt /= FirstByte;
+                        FirstInt /= DamageDivisor;
                         Owner.Lbl_BattleMsg.text = ThirdText + "使用了最强的一击\n";
-                        if (EighthInt != 0)
+                        if (ReflectFlg != 0)
                         {
                             Owner.Lbl_BattleMsg.text += SecondText + "的攻击反射，让自己受到了" + FirstInt + "点伤害\n";
                             if (IsUser)
@@ -1855,7 +1853,7 @@ public partial class GameMain : MonoBehaviour
                     // Only special-skill code 131 carries on into the repeated-hit sequence below.
                     // Every other action ends here. The player's HP is clamped to 0 before the
                     // display refresh; the opponent's HP is not clamped at this point.
-                    if (TenthInt != 2 || EleventhInt != 131)
+                    if (Number != 2 || EleventhInt != 131)
                     {
                         if (GameMain.data.hp < 0)
                         {
@@ -1937,12 +1935,12 @@ public partial class GameMain : MonoBehaviour
                 {
                     Owner.Lbl_BattleMsg.text += SecondText + "没有被命中…\n";
                 }
-                // NinthInt counts resumes. Yields happen while it is 0 or 1, which gives at most
+                // RepeatCount counts resumes. Yields happen while it is 0 or 1, which gives at most
                 // three hits in total, 0.2 s apart. The sequence stops early once the battle is
                 // decided.
-                if (NinthInt <= 1 && Owner.BattleEnd() == 0)
+                if (RepeatCount <= 1 && Owner.BattleEnd() == 0)
                 {
-                    NinthInt++;
+                    RepeatCount++;
                     return Yield(2, new WaitForSeconds(0.2f));
                 }
                 if (GameMain.data.hp < 0)

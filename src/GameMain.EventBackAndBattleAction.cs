@@ -82,21 +82,21 @@ public partial class GameMain : MonoBehaviour
 		{
 			internal int FirstInt;
 
-			internal int SecondInt;
+			internal int SkillRow;
 
-			internal int ThirdInt;
+			internal int SkillColumn;
 
 			internal int FourthInt;
 
-			internal int FifthInt;
+			internal int SkillCode;
 
 			internal int SixthInt;
 
 			internal int SeventhInt;
 
-			internal byte FirstByte;
+			internal byte DamageDivisor;
 
-			internal int EighthInt;
+			internal int ReflectFlg;
 
 			internal string FirstText;
 
@@ -104,19 +104,17 @@ public partial class GameMain : MonoBehaviour
 
 			internal string ThirdText;
 
-			internal int NinthInt;
+			internal int RepeatCount;
 
-			internal float Delay;
+			internal float ElementRate;
 
-			internal byte SecondByte;
+			internal byte DefenderElement;
 
-			internal byte ThirdByte;
+			internal byte AttackerElement;
 
 			internal GameObject TargetObject;
 
 			internal TweenAlpha Fader;
-
-			internal int TenthInt;
 
 			internal int EleventhInt;
 
