@@ -30,7 +30,7 @@ public partial class GameMain : MonoBehaviour {
 		}
 		
 		string[] spriteNames = new string[0] ; 
-		string textureName = null ; 
+		string tagValue = null ; 
 		int frameIndex = 0;
 		string spriteName = null ; 
 		UnityEngine.AudioClip clip = default(UnityEngine.AudioClip) ; 
@@ -62,13 +62,13 @@ public partial class GameMain : MonoBehaviour {
 				// (the ']') is dropped. For example "[open:5,7]" gives "5,7]", then "5,7", then
 				// the ids 5 and 7.
 				spriteNames = spriteName.Split(":"[0]);
-				textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-				spriteNames = textureName.Split(","[0]);
+				tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+				spriteNames = tagValue.Split(","[0]);
 				for ( frameIndex = 0; frameIndex < spriteNames.Length; frameIndex += 1) {
-					textureName = spriteNames[ frameIndex ];
+					tagValue = spriteNames[ frameIndex ];
 					// Matching on storyFlg blanks the portrait, shows the window, stops tapping
 					// and steps onto the block's first line.
-					if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
+					if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) ){
 						texture.material = owner.faceIcon [ 20 ];
 						texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/null" , typeof ( Texture2D ) ) ;
 						UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -81,8 +81,8 @@ public partial class GameMain : MonoBehaviour {
 					}else{
 						// Ids of 10000 and up are compared with systemTextFlg. Lower ids are only
 						// ever compared with storyFlg.
-						if ( systemTextFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) &&
-							UnityScript.Lang.UnityBuiltins.parseInt(textureName)>=10000){
+						if ( systemTextFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) &&
+							UnityScript.Lang.UnityBuiltins.parseInt(tagValue)>=10000){
 							texture.material = owner.faceIcon [ 20 ];
 							texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/null" , typeof ( Texture2D ) ) ; 
 							UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -121,18 +121,18 @@ public partial class GameMain : MonoBehaviour {
 		if ( spriteName.IndexOf("[no-open:") != -1 ) {
 			
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-			spriteNames = textureName.Split(","[0]);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			spriteNames = tagValue.Split(","[0]);
 			for ( frameIndex = 0; frameIndex < spriteNames.Length; frameIndex += 1) { 
-				textureName = spriteNames[ frameIndex ];
+				tagValue = spriteNames[ frameIndex ];
 
-				if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) ){
+				if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) ){
 					owner.messageCount += 1; 
 					yield break;
 				}else{
 
-					if ( systemTextFlg == UnityScript.Lang.UnityBuiltins.parseInt(textureName) &&
-						UnityScript.Lang.UnityBuiltins.parseInt(textureName)>=10000){
+					if ( systemTextFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) &&
+						UnityScript.Lang.UnityBuiltins.parseInt(tagValue)>=10000){
 
 						owner.messageCount += 1;
 						yield break;
@@ -159,13 +159,13 @@ public partial class GameMain : MonoBehaviour {
 		// for the whole wait, so other calls return at the top.
 		if ( spriteName.IndexOf("[yield:") != -1 ) {//yield:90
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			
 			// With no collider under the window there is nothing to lock, so it only waits.
 			if ( !owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) ) ) {
 				owner.iventWait = true;
 				rockFlg = true;
-				yield return new WaitForSeconds (UnityScript.Lang.UnityBuiltins.parseInt(textureName)) ;
+				yield return new WaitForSeconds (UnityScript.Lang.UnityBuiltins.parseInt(tagValue)) ;
 				owner.iventWait = false;
 				rockFlg = false;
 			}else{
@@ -176,7 +176,7 @@ public partial class GameMain : MonoBehaviour {
 				rockFlg = true;
 				( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = false ;
 				( ( (UISprite) (owner.objMsgWindow.GetComponentInChildren ( typeof ( UISprite ) )) ) .enabled ) = false ;
-				yield return new WaitForSeconds (UnityScript.Lang.UnityBuiltins.parseInt(textureName)) ;
+				yield return new WaitForSeconds (UnityScript.Lang.UnityBuiltins.parseInt(tagValue)) ;
 				owner.iventWait = false;
 				rockFlg = false;
 				( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = true ;
@@ -201,13 +201,13 @@ public partial class GameMain : MonoBehaviour {
 		}else if ( spriteName.IndexOf("[storyFlg:") != -1 ) {
 			//storyFlg
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			
 			// storyFlg is only raised here, never lowered. For example, [storyFlg:5] leaves a flag
 			// of 8 unchanged and raises a flag of 3 to 5.
-			if ( data.storyFlg <= UnityScript.Lang.UnityBuiltins.parseInt(textureName) ) {
+			if ( data.storyFlg <= UnityScript.Lang.UnityBuiltins.parseInt(tagValue) ) {
 				
-				data.storyFlg = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
+				data.storyFlg = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
 			}
 			owner.messageCount += 1; 
 			yield break;
@@ -282,22 +282,22 @@ public partial class GameMain : MonoBehaviour {
 			
 		}else if ( spriteName.IndexOf("[se:") != -1 ) {
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-			SoundEffect = (AudioClip) Resources.Load ( "Sound/"+ textureName , typeof ( AudioClip ) ) ;
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			SoundEffect = (AudioClip) Resources.Load ( "Sound/"+ tagValue , typeof ( AudioClip ) ) ;
 			owner.StartCoroutine_Auto (owner.PlayAudioClip (SoundEffect, null, owner.transform.position, 1, false, true));
 			owner.messageCount += 1; 
 			yield break;
 			
 		}else if ( spriteName.IndexOf("[evSE:") != -1 ) {
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			// "null" clears nowEnvSE and fades the environment sound out. Any other value is
 			// passed to PlayEnvSE as a clip name.
-			if ( textureName == "null" ) {
+			if ( tagValue == "null" ) {
 				nowEnvSE = string.Empty ; 
 				owner.StartCoroutine_Auto (owner.SoundFadeOut(owner.envSound));
 			}else{
-				owner.PlayEnvSE(textureName) ;
+				owner.PlayEnvSE(tagValue) ;
 			}
 			owner.messageCount += 1; 
 			yield break;
@@ -809,12 +809,12 @@ public partial class GameMain : MonoBehaviour {
 			(  (Animation) (owner.objMsgWindow.GetComponent ( typeof ( Animation ) ))  ) .Stop () ;
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			owner.messageCount += 1; 
 			rockFlg = true;
 			yield return new WaitForSeconds ( 0.3f );
 			rockFlg = false;
-			owner.StartCoroutine_Auto (owner.FadeOut ( UnityScript.Lang.UnityBuiltins.parseInt(textureName))) ;
+			owner.StartCoroutine_Auto (owner.FadeOut ( UnityScript.Lang.UnityBuiltins.parseInt(tagValue))) ;
 			owner.StartCoroutine_Auto ( owner.Map_Init () ) ;
 			
 			yield break;
@@ -1051,9 +1051,9 @@ public partial class GameMain : MonoBehaviour {
 		}else if ( spriteName.IndexOf("[getitem:") != -1 ) {
 			
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
 			// The id is used both to grant one item and to index itemName for the notice.
-			frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
+			frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
 			owner.GetItem ( frameIndex , 1 ) ;
 			owner.objMainInfo.SetActive(true);
 			owner.LblMainInfo.text = data.itemName[frameIndex]+"到手了！";
@@ -1084,18 +1084,18 @@ public partial class GameMain : MonoBehaviour {
 		}else if ( spriteName.IndexOf("[button") != -1 ) {//btn0:true
 			
 			spriteNames = spriteName.Split(":"[0]);
-			textureName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-			if ( textureName == "false" ) {
-				textureName = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
-				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
+			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			if ( tagValue == "false" ) {
+				tagValue = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
+				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
 				(  (Collider) (owner.objMainButton[frameIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = false ;
 				// A disabled button is faded to 0.2 alpha over 0.3 s, and an enabled one back to
 				// full.
 				TweenColor.Begin ( ( owner.objMainButton[frameIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 0.2f ) );
 				
 			}else{
-				textureName = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
-				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(textureName);
+				tagValue = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
+				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
 				(  (Collider) (owner.objMainButton[frameIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = true ;
 				TweenColor.Begin ( ( owner.objMainButton[frameIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 1 ) );
 			}
