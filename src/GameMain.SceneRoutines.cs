@@ -342,11 +342,11 @@ public partial class GameMain : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class MapInitRoutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class MapInitGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal GameMain Owner;
 		
-		public MapInitRoutine(GameMain owner) {
+		public MapInitGenerator(GameMain owner) {
 			Owner = owner;
 		}
 		

@@ -393,7 +393,7 @@ public partial class GameMain : MonoBehaviour
 		// Default labels shown before any place button is pressed.
 		Lbl_MapTitle.text = data.dragonName +"との家";
 		Lbl_MapDoc.text = data.dragonName  + "の現在の住所。\nしゃおろんといっしょに暮らしてる家。";
-		yield return StartCoroutine(new MapInitRoutine(this).GetEnumerator());
+		yield return StartCoroutine(new MapInitGenerator(this).GetEnumerator());
 	}
 
 	public void btnMap1_Click() {
