@@ -11,22 +11,22 @@ public partial class GameMain : MonoBehaviour
 	/// MoveNext resumes in after the wait, and Finish or a false return ends it.
 	/// </summary>
 	[Serializable]
-	internal sealed class BattleRoutine : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class BattleJudgmentGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal GameMain owner;
 
-		public BattleRoutine(GameMain self_)
+		public BattleJudgmentGenerator(GameMain self_)
 		{
 			this.owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new BattleRoutine.BattleRoutineEnumerator(this.owner);
+			return new BattleJudgmentGenerator.BattleJudgmentEnumerator(this.owner);
 		}
 
 		[Serializable]
-		internal sealed class BattleRoutineEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class BattleJudgmentEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal GameObject healEffect;
 
@@ -40,7 +40,7 @@ public partial class GameMain : MonoBehaviour
 
 			internal GameMain owner;
 
-			public BattleRoutineEnumerator(GameMain self_)
+			public BattleJudgmentEnumerator(GameMain self_)
 			{
 				this.owner = self_;
 			}
@@ -502,22 +502,22 @@ public partial class GameMain : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class BattleTurnGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class BattleTurnEndLogicGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal GameMain owner;
 
-		public BattleTurnGenerator(GameMain self_)
+		public BattleTurnEndLogicGenerator(GameMain self_)
 		{
 			this.owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new BattleTurnGenerator.BattleTurnEnumerator(this.owner);
+			return new BattleTurnEndLogicGenerator.BattleTurnEndLogicEnumerator(this.owner);
 		}
 
 		[Serializable]
-		internal sealed partial class BattleTurnEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class BattleTurnEndLogicEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int MonsterDamage;
 
@@ -529,7 +529,7 @@ public partial class GameMain : MonoBehaviour
 
 			internal GameMain Owner;
 
-			public BattleTurnEnumerator(GameMain self_)
+			public BattleTurnEndLogicEnumerator(GameMain self_)
 			{
 				this.Owner = self_;
 			}

@@ -6,8 +6,8 @@ using Boo.Lang;
 using UnityScript.Lang;
 
 public partial class GameMain : MonoBehaviour{
-    internal sealed partial class BattleTurnGenerator : GenericGenerator<WaitForSeconds>{
-        internal sealed partial class BattleTurnEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
+    internal sealed partial class BattleTurnEndLogicGenerator : GenericGenerator<WaitForSeconds>{
+        internal sealed partial class BattleTurnEndLogicEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
 	
 		public override bool MoveNext()
 		{
@@ -482,22 +482,22 @@ public partial class GameMain : MonoBehaviour{
     /// fresh run.
     /// </summary>
     [System.Serializable]
-    internal sealed class DamageEffectGenerator : GenericGenerator<WaitForSeconds>{
+    internal sealed class BattleDamMonPlayGenerator : GenericGenerator<WaitForSeconds>{
         internal int Damage;
         internal GameMain Owner;
 	
-		public DamageEffectGenerator(int dam, GameMain self_){
+		public BattleDamMonPlayGenerator(int dam, GameMain self_){
 			Damage=dam;
 			Owner=self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new DamageEffectEnumerator(Damage,Owner);
+			return new BattleDamMonPlayEnumerator(Damage,Owner);
 		}
 
         [System.Serializable]
-        internal sealed class DamageEffectEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
+        internal sealed class BattleDamMonPlayEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
             internal float Ratio;
             internal TweenScale DamageScaleTween;
             internal TweenAlpha DamageAlphaTween;
@@ -505,7 +505,7 @@ public partial class GameMain : MonoBehaviour{
             internal int FlashCount;
             internal int Damage;
             internal GameMain Owner;
-            public DamageEffectEnumerator(int dam, GameMain self_){
+            public BattleDamMonPlayEnumerator(int dam, GameMain self_){
                 Damage=dam;
                 Owner=self_;
             }
@@ -576,20 +576,20 @@ public partial class GameMain : MonoBehaviour{
 	}
     }
     [System.Serializable]
-    internal sealed partial class BattleIntroGenerator : GenericGenerator<WaitForSeconds>{
+    internal sealed partial class BtnBattleClickGenerator : GenericGenerator<WaitForSeconds>{
         internal GameMain Owner;
 	
-		public BattleIntroGenerator(GameMain self_){
+		public BtnBattleClickGenerator(GameMain self_){
 			Owner=self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new BattleIntroEnumerator(Owner);
+			return new BtnBattleClickEnumerator(Owner);
 		}
 
         [System.Serializable]
-        internal sealed partial class BattleIntroEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
+        internal sealed partial class BtnBattleClickEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
             internal int Phase;
             internal int ScratchIntB;
             internal int Count;
@@ -599,7 +599,7 @@ public partial class GameMain : MonoBehaviour{
             internal Animation Anim;
             internal int Flag;
             internal GameMain Owner;
-            public BattleIntroEnumerator(GameMain self_){
+            public BtnBattleClickEnumerator(GameMain self_){
                 Owner=self_;
             }
             internal IEnumerator Body;
