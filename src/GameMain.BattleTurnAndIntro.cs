@@ -498,7 +498,6 @@ public partial class GameMain : MonoBehaviour{
 
         [System.Serializable]
         internal sealed class BattleDamMonPlayEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
-            internal float Ratio;
             internal TweenScale DamageScaleTween;
             internal TweenAlpha DamageAlphaTween;
             internal Animation DragonAnimation;
@@ -527,7 +526,6 @@ public partial class GameMain : MonoBehaviour{
 				FlashCount++;
 				break;
 			default:
-				Ratio=default(float);
 				DamageScaleTween=null;
 				DamageAlphaTween=null;
 				DragonAnimation=null;
@@ -590,14 +588,6 @@ public partial class GameMain : MonoBehaviour{
 
         [System.Serializable]
         internal sealed partial class BtnBattleClickEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
-            internal int Phase;
-            internal int ScratchIntB;
-            internal int Count;
-            internal string Label;
-            internal AudioClip Clip;
-            internal GameObject Effect;
-            internal Animation Anim;
-            internal int Flag;
             internal GameMain Owner;
             public BtnBattleClickEnumerator(GameMain self_){
                 Owner=self_;
