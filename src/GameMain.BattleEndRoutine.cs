@@ -36,7 +36,9 @@ public partial class GameMain : MonoBehaviour
 
 			internal int randomItemId;
 
-			internal int itemId;
+			internal int reviveItemCount;
+
+			internal int killSlot;
 
 			internal GameMain owner;
 
@@ -89,7 +91,8 @@ public partial class GameMain : MonoBehaviour
 				this.resultScale = null;
 				this.resultAlpha = null;
 				this.randomItemId = 0;
-				this.itemId = 0;
+				this.reviveItemCount = 0;
+				this.killSlot = 0;
 				// A negative hp is clamped to 0 first, so the checks below only have to tell zero
 				// from positive.
 				if (GameMain.data.hp <= 0)
@@ -105,8 +108,8 @@ public partial class GameMain : MonoBehaviour
 				}
 				// Item 23 is the one consumed here to revive the dragon. Fewer than 1 in stock
 				// means defeat.
-				this.itemId = this.owner.CheakItem(23);
-				if (GameMain.data.setCom == 6 || this.itemId < 1)
+				this.reviveItemCount = this.owner.CheakItem(23);
+				if (GameMain.data.setCom == 6 || this.reviveItemCount < 1)
 				{
 					return this.Defeated();
 				}
@@ -281,65 +284,65 @@ public partial class GameMain : MonoBehaviour
 				// slot. For example, 214 becomes 14, and 306 becomes 6 and then 1. Ids of 400 or
 				// more keep an offset of 100 or more after the steps, so killCnt must be long
 				// enough for those indexes.
-				this.itemId = GameMain.data.mon_ID;
-				if (this.itemId >= 300)
+				this.killSlot = GameMain.data.mon_ID;
+				if (this.killSlot >= 300)
 				{
-					this.itemId -= 300;
+					this.killSlot -= 300;
 				}
-				if (this.itemId >= 200)
+				if (this.killSlot >= 200)
 				{
-					this.itemId -= 200;
+					this.killSlot -= 200;
 				}
-				if (this.itemId >= 100)
+				if (this.killSlot >= 100)
 				{
-					this.itemId -= 100;
+					this.killSlot -= 100;
 				}
-				if (this.itemId == 6)
+				if (this.killSlot == 6)
 				{
-					this.itemId = 1;
+					this.killSlot = 1;
 				}
-				if (this.itemId == 7)
+				if (this.killSlot == 7)
 				{
-					this.itemId = 2;
+					this.killSlot = 2;
 				}
-				if (this.itemId == 10)
+				if (this.killSlot == 10)
 				{
-					this.itemId = 5;
+					this.killSlot = 5;
 				}
-				if (this.itemId == 15)
+				if (this.killSlot == 15)
 				{
-					this.itemId = 5;
+					this.killSlot = 5;
 				}
-				if (this.itemId == 17)
+				if (this.killSlot == 17)
 				{
-					this.itemId = 5;
+					this.killSlot = 5;
 				}
 				// The kill count stops at 99999 instead of overflowing the displayed tally.
-				GameMain.data.killCnt[this.itemId] += ((GameMain.data.killCnt[this.itemId] < 99999) ? 1 : 0);
-				if (GameMain.data.storyFlg >= 700 && this.itemId == 20)
+				GameMain.data.killCnt[this.killSlot] += ((GameMain.data.killCnt[this.killSlot] < 99999) ? 1 : 0);
+				if (GameMain.data.storyFlg >= 700 && this.killSlot == 20)
 				{
-					this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("总共获胜", GameMain.data.killCnt[this.itemId]), "次\u3000拉基尔变得更强了\n"));
+					this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("总共获胜", GameMain.data.killCnt[this.killSlot]), "次\u3000拉基尔变得更强了\n"));
 					// No "wins remaining" line appears on an exact multiple of 100, because that
 					// is the win that grants item 30 below.
-					if (GameMain.data.killCnt[this.itemId] % 100 != 0)
+					if (GameMain.data.killCnt[this.killSlot] % 100 != 0)
 					{
 						// This shows the wins left to the next multiple of 100. For example, a
 						// count of 237 gives 100 - 37 = 63.
-						this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("再赢", 100 - GameMain.data.killCnt[this.itemId] % 100), "次，就给你好东西。\n"));
+						this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("再赢", 100 - GameMain.data.killCnt[this.killSlot] % 100), "次，就给你好东西。\n"));
 					}
 				}
 				// Monsters 414 and 415 fold onto index 14 or 15, so they are excluded explicitly.
 				// Folded ids above 17 get no tally line.
-				if (GameMain.data.mon_ID != 414 && GameMain.data.mon_ID != 415 && this.itemId <= 17)
+				if (GameMain.data.mon_ID != 414 && GameMain.data.mon_ID != 415 && this.killSlot <= 17)
 				{
-					this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("\n总共获胜", GameMain.data.killCnt[this.itemId]), "次！\n"));
+					this.owner.Lbl_BattleMsg.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.owner.Lbl_BattleMsg.text, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("\n总共获胜", GameMain.data.killCnt[this.killSlot]), "次！\n"));
 				}
 				// An mon_getItem of 900 or more means no drop at all, and only a save happens.
 				if (GameMain.data.mon_getItem < 900)
 				{
-					if (this.itemId == 20)
+					if (this.killSlot == 20)
 					{
-						if (GameMain.data.killCnt[this.itemId] % 100 == 0)
+						if (GameMain.data.killCnt[this.killSlot] % 100 == 0)
 						{
 							this.owner.GetItem(30, 1);
 							this.owner.objBtlResult.SetActive(true);
