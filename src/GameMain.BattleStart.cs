@@ -53,10 +53,10 @@ public partial class GameMain : MonoBehaviour
 		// Each branch picks the ambient sound, the music intro and loop, and the backdrop for one
 		// enemy ID. An ID not listed leaves the music names empty and loads no backdrop.
 		int mon_ID=data.mon_ID;
-		string sSeEffect="";
+		string loopMusic="";
 		if(mon_ID==0||mon_ID==100){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		// eventBG is only created when absent, so an existing backdrop is kept for this battle.
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/FriendStage",typeof(GameObject))) as GameObject;}
 			// The first tutorial panel shows only while storyFlg is at most 100. The second one
@@ -67,12 +67,12 @@ public partial class GameMain : MonoBehaviour
 		}else if(mon_ID==1||mon_ID==101){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/minatoStage",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==2||mon_ID==102){
 		PlayEnvSE("wave");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Lighthouse",typeof(GameObject))) as GameObject;}
 			if(data.storyFlg<=110){
 				objTutorial2.SetActive(true);
@@ -80,126 +80,126 @@ public partial class GameMain : MonoBehaviour
 		}else if(mon_ID==302||mon_ID==402){
 		PlayEnvSE("wave");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Lighthouse",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==3||mon_ID==103){
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/WindGeneration",typeof(GameObject))) as GameObject;}
 			if(data.storyFlg<=110){
 				objTutorial2.SetActive(true);
 			}
 		}else if(mon_ID==203){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==303||mon_ID==403){
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/WindGeneration",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==4||mon_ID==104){
 		PlayEnvSE("wind");
 		nowMusic="tower";
-		sSeEffect="tower2";
+		loopMusic="tower2";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Cave",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==304||mon_ID==404){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Library",typeof(GameObject))) as GameObject;}				
 		}else if(mon_ID==5||mon_ID==105){
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Cave",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==6){
 		PlayEnvSE("zawazawa");
 		nowMusic="";
-		sSeEffect="castle_defense";
+		loopMusic="castle_defense";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/minatoStage",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==106){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/minatoStage",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==206){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==306||mon_ID==406){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/FriendStage",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==7){
 		PlayEnvSE("wave");
 		nowMusic="";
-		sSeEffect="castle_defense";
+		loopMusic="castle_defense";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Lighthouse",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==107){
 		PlayEnvSE("wave");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Lighthouse",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==8){
 		PlayEnvSE("wind");
 		nowMusic="";
-		sSeEffect="castle_defense";
+		loopMusic="castle_defense";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Cave",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==108){
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Cave",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==9||mon_ID==109){
 		PlayEnvSE("musi");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Hoden",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==309||mon_ID==409){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/minatoStage",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==10){
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/HodenIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==11){
 		PlayEnvSE("home");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/home",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==311||mon_ID==411){
 		PlayEnvSE("musi");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/OrbitalElevatorOut3",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==211){
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==12){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/hodenIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==13){
 		RenderSettings.fog=false;//なんちゃって霧を解除
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/RuinsShipIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==14){
 		PlayEnvSE("zawazawa");
 		nowMusic="tower";
-		sSeEffect="tower2";
+		loopMusic="tower2";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==114){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==414||mon_ID==415){
 		PlayEnvSE("zawazawa");
@@ -208,56 +208,56 @@ public partial class GameMain : MonoBehaviour
 			// music.
 			if(data.mp>=9){
 				nowMusic="tower";
-				sSeEffect="tower2";
+				loopMusic="tower2";
 			}else if(data.mp==8){
 				nowMusic="";
-				sSeEffect="castle_defense";
+				loopMusic="castle_defense";
 			}else{
 				nowMusic="battle1_intro";
-				sSeEffect="battle1_loop";
+				loopMusic="battle1_loop";
 			}
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/ArenaIn",typeof(GameObject))) as GameObject;}
 		}else if(mon_ID==15){
 		PlayEnvSE("zawazawa");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/minatoStage",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==16){
 		PlayEnvSE("noize");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		PlayEnvSE("noize");
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/OrbitalElevatorOut",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==17){
 		RenderSettings.fog=false;//なんちゃって霧を解除
 		PlayEnvSE("noize");
 		nowMusic="";
-		sSeEffect="castle_defense";
+		loopMusic="castle_defense";
 		PlayEnvSE("noize");
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/OrbitalElevatorMain",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==18){
 		RenderSettings.fog=false;//なんちゃって霧を解除
 		PlayEnvSE("noize");
 		nowMusic="";
-		sSeEffect="castle_defense";
+		loopMusic="castle_defense";
 		PlayEnvSE("noize");
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/last3",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==19){
 		RenderSettings.fog=false;//なんちゃって霧を解除
 		PlayEnvSE("jisin");
 		nowMusic="last_bin";
-		sSeEffect="last";
+		loopMusic="last";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/last3",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==320||mon_ID==420){
 		RenderSettings.fog=false;
 		PlayEnvSE("wind");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/Cave",typeof(GameObject))) as GameObject;}
 		} else if(mon_ID==321||mon_ID==421){
 		PlayEnvSE("wave");
 		nowMusic="battle1_intro";
-		sSeEffect="battle1_loop";
+		loopMusic="battle1_loop";
 		if(!eventBG){eventBG = Instantiate(Resources.Load("BG/RuinsShip",typeof(GameObject))) as GameObject;}
 		} 
 
@@ -275,8 +275,8 @@ public partial class GameMain : MonoBehaviour
 		if(data.setMode==4){
 			if(data.setNumber!=0){
 			music =Resources.Load("Music/"+nowMusic,typeof(AudioClip))as AudioClip;
-			AudioClip seBGM3 =Resources.Load("Music/"+sSeEffect,typeof(AudioClip))as AudioClip;
-			StartCoroutine(PlayAudioClip(music, seBGM3, gameObject.transform.position, 1.0f, true,false));
+			AudioClip loopClip =Resources.Load("Music/"+loopMusic,typeof(AudioClip))as AudioClip;
+			StartCoroutine(PlayAudioClip(music, loopClip, gameObject.transform.position, 1.0f, true,false));
 			BtnOFF(btnCom[3]);
 				// Only a negative enemy HP is raised to 1. An HP of exactly 0 is left unchanged.
 				if(data.mon_hp<0){
@@ -286,8 +286,8 @@ public partial class GameMain : MonoBehaviour
 			yield break;
 			}else{
 			music =Resources.Load("Music/"+nowMusic,typeof(AudioClip))as AudioClip;
-			AudioClip seBGM4 =Resources.Load("Music/"+sSeEffect,typeof(AudioClip))as AudioClip;
-			StartCoroutine(PlayAudioClip(music, seBGM4, gameObject.transform.position, 1.0f, true,false));
+			AudioClip loopClip =Resources.Load("Music/"+loopMusic,typeof(AudioClip))as AudioClip;
+			StartCoroutine(PlayAudioClip(music, loopClip, gameObject.transform.position, 1.0f, true,false));
 			Lbl_BattleMsg.text=data.mon_name+"正在交战！";
 				yield return new WaitForSeconds(1.0f);
 			}
@@ -356,8 +356,8 @@ public partial class GameMain : MonoBehaviour
 			yield return new WaitForSeconds(0.8f);
 
 			music =Resources.Load("Music/"+nowMusic,typeof(AudioClip))as AudioClip;
-			AudioClip seBGM5 =Resources.Load("Music/"+sSeEffect,typeof(AudioClip))as AudioClip;
-			StartCoroutine(PlayAudioClip(music, seBGM5, gameObject.transform.position, 1.0f, true,false));
+			AudioClip loopClip =Resources.Load("Music/"+loopMusic,typeof(AudioClip))as AudioClip;
+			StartCoroutine(PlayAudioClip(music, loopClip, gameObject.transform.position, 1.0f, true,false));
 			yield return new WaitForSeconds(1.0f);
 		}
 
