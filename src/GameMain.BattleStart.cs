@@ -435,16 +435,13 @@ public partial class GameMain : MonoBehaviour
 	/// </summary>
 	IEnumerator BattleCardOut (int number,GameObject objCard) {
 
-		float speedd=0.01f;
+		float step=0.01f;
 		
 		number=3-number;
 		
-		float pos_x=145-number*72.2f;
-		
 		// The step scales with deltaTime, so one pass takes about 100 frames at 60 fps. The frame
 		// rate does not change the duration.
-		for(float ii = 0; ii < 1.0f; ii += speedd * 60 * Time.deltaTime){
-			float t = ii;
+		for(float t = 0; t < 1.0f; t += step * 60 * Time.deltaTime){
 	
 			objCard.transform.localPosition=new Vector3((1.0f-t)*(145-(number*72.2f)),objCard.transform.localPosition.y,-10.0f);
 			// 640 degrees covers almost two turns. The final lines snap to exactly 0 because t
