@@ -67,7 +67,7 @@ public partial class GameMain : MonoBehaviour{
 					}
 					GameMain.data.mon_hp=(GameMain.data.mon_hp-Damage);
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.mon_name+"由于烧伤受到了")+Damage)+"的伤害\n");
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Fire",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Fire",typeof(GameObject))));
 					// Monster-side effects are placed at insSubDragon's position, lifted 0.3 and
 					// pulled 0.3 toward the camera, instead of being parented like the dragon-side
 					// effects.
@@ -106,7 +106,7 @@ public partial class GameMain : MonoBehaviour{
 					}
 					GameMain.data.hp=(GameMain.data.hp-Damage);
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.dragonName+"由于烧伤受到了")+Damage)+"的伤害\n");
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Fire",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Fire",typeof(GameObject))));
 					((Transform)EffectObject.GetComponent(typeof(Transform))).parent=Owner.objMyEffectPosition;
 					EffectObject.transform.localPosition=new UnityEngine.Vector3(((float)0),((float)0),((float)0));
 					Owner.Battle_Dam_Play(Damage);
@@ -273,7 +273,7 @@ public partial class GameMain : MonoBehaviour{
 					GameMain.data.mon_hp=(GameMain.data.mon_hp-Damage);
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.mon_name+"因毒受到了")+Damage)+"的伤害\n");
 					Owner.StartCoroutine_Auto(Owner.Battle_Dam_Mon_Play(Damage));
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/poison",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/poison",typeof(GameObject))));
 					EffectObject.transform.localPosition=(((Transform)GameMain.insSubDragon.GetComponent(typeof(Transform))).localPosition+new UnityEngine.Vector3(((float)0),0.3f,(0-0.3f)));
 					if (((GameMain.data.hp<=0) || (GameMain.data.mon_hp<=0) || (6==GameMain.data.setCom)))
 					{
@@ -304,7 +304,7 @@ public partial class GameMain : MonoBehaviour{
 					GameMain.data.hp=(GameMain.data.hp-Damage);
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.dragonName+"因毒受到了")+Damage)+"的伤害\n");
 					Owner.Battle_Dam_Play(Damage);
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/poison",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/poison",typeof(GameObject))));
 					((Transform)EffectObject.GetComponent(typeof(Transform))).parent=Owner.objMyEffectPosition;
 					EffectObject.transform.localPosition=new UnityEngine.Vector3(((float)0),((float)0),((float)0));
 					if (((GameMain.data.hp<=0) || (GameMain.data.mon_hp<=0) || (6==GameMain.data.setCom)))
@@ -341,7 +341,7 @@ public partial class GameMain : MonoBehaviour{
 						GameMain.data.mon_hp=(GameMain.data.mon_hpMax+GameMain.data.mon_addHpMax);
 					}
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.mon_name+"治愈了")+Damage)+"\n");
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal",typeof(GameObject))));
 					EffectObject.transform.localPosition=(((Transform)GameMain.insSubDragon.GetComponent(typeof(Transform))).localPosition+new UnityEngine.Vector3(((float)0),0.3f,(0-0.3f)));
 					Owner.Battle_kaifuku_Mon_Play(Damage);
 					// No death check follows healing, since it cannot drop HP to zero or below.
@@ -374,7 +374,7 @@ public partial class GameMain : MonoBehaviour{
 						GameMain.data.hp=(GameMain.data.hpMax+GameMain.data.addHpMax);
 					}
 					Owner.Lbl_BattleMsg.text=(((GameMain.data.dragonName+"治愈了")+Damage)+"\n");
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/Heal",typeof(GameObject))));
 					((Transform)EffectObject.GetComponent(typeof(Transform))).parent=Owner.objMyEffectPosition;
 					EffectObject.transform.localPosition=new UnityEngine.Vector3(((float)0),((float)0),((float)0));
 					Owner.Battle_kaifuku_Play(Damage);
@@ -398,7 +398,7 @@ public partial class GameMain : MonoBehaviour{
 				GameMain.data.mon_jumpCnt=(GameMain.data.mon_jumpCnt-1);
 				if ((0==GameMain.data.mon_jumpCnt))
 				{
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/RyuHisyouAT",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/RyuHisyouAT",typeof(GameObject))));
 					((Transform)EffectObject.GetComponent(typeof(Transform))).parent=Owner.objMyEffectPosition;
 					EffectObject.transform.localPosition=new UnityEngine.Vector3(((float)0),((float)0),((float)0));
 					Owner.Lbl_BattleMsg.text=(Owner.Lbl_BattleMsg.text+(GameMain.data.mon_name+"从天而降的一击！\n"));
@@ -423,7 +423,7 @@ public partial class GameMain : MonoBehaviour{
 				GameMain.data.jumpCnt=(GameMain.data.jumpCnt-1);
 				if ((0==GameMain.data.jumpCnt))
 				{
-					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/RyuHisyouAT",typeof(GameObject)) as GameObject));
+					EffectObject=((GameObject)UnityEngine.Object.Instantiate((GameObject)UnityEngine.Resources.Load("Effect/RyuHisyouAT",typeof(GameObject))));
 					EffectObject.transform.localPosition=(((Transform)GameMain.insSubDragon.GetComponent(typeof(Transform))).localPosition+new UnityEngine.Vector3(((float)0),0.3f,(0-0.3f)));
 					Owner.Lbl_BattleMsg.text=(Owner.Lbl_BattleMsg.text+(GameMain.data.dragonName+"从天而降的一击！\n"));
 					Damage=((int)(((GameMain.data.at+GameMain.data.addAt)*1.5f)));
@@ -530,16 +530,16 @@ public partial class GameMain : MonoBehaviour{
 				DamageAlphaTween=null;
 				DragonAnimation=null;
 				Owner.objDamMoji.SetActive(true);
-				((UILabel)((GameObject)Owner.objDamMoji).GetComponent(typeof(UILabel))).text=System.Convert.ToString(Damage);
+				((UILabel)Owner.objDamMoji.GetComponent(typeof(UILabel))).text=System.Convert.ToString(Damage);
 				// Both tweens are reset before play so a popup already in progress restarts from
 				// its first frame.
-				DamageScaleTween=((TweenScale)((GameObject)Owner.objDamMoji).GetComponent(typeof(TweenScale)));
-				((UITweener)DamageScaleTween).Reset();
-				((UITweener)DamageScaleTween).Play(true);
-				DamageAlphaTween=((TweenAlpha)((GameObject)Owner.objDamMoji).GetComponent(typeof(TweenAlpha)));
-				((UITweener)DamageAlphaTween).Reset();
-				((UITweener)DamageAlphaTween).Play(true);
-				GameMain.SoundEffect=((AudioClip)UnityEngine.Resources.Load("Sound/A5_04104",typeof(AudioClip)) as AudioClip);
+				DamageScaleTween=((TweenScale)Owner.objDamMoji.GetComponent(typeof(TweenScale)));
+				DamageScaleTween.Reset();
+				DamageScaleTween.Play(true);
+				DamageAlphaTween=((TweenAlpha)Owner.objDamMoji.GetComponent(typeof(TweenAlpha)));
+				DamageAlphaTween.Reset();
+				DamageAlphaTween.Play(true);
+				GameMain.SoundEffect=((AudioClip)UnityEngine.Resources.Load("Sound/A5_04104",typeof(AudioClip)));
 				Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect,null,Owner.transform.position,((float)1),false,true));
 				FlashCount=0;
 				break;
@@ -548,13 +548,13 @@ public partial class GameMain : MonoBehaviour{
 			// remaining flashes are skipped without waiting.
 			for (; (FlashCount<4); FlashCount++)
 			{
-				if ((((UnityEngine.Object)GameMain.insSubDragon)!=null))
+				if ((GameMain.insSubDragon!=null))
 				{
 					GameMain.insSubDragon.transform.localScale=new UnityEngine.Vector3(((float)0),((float)0),((float)1));
 					return Yield(2,new UnityEngine.WaitForSeconds(0.05f));
 				}
 			}
-			DragonAnimation=((Animation)((Component)GameMain.anmDragon).GetComponent(typeof(Animation)));
+			DragonAnimation=((Animation)GameMain.anmDragon.GetComponent(typeof(Animation)));
 			DragonAnimation.Stop();
 			// Switch to the "down" animation once the monster is at or below a third of its base
 			// max HP. Bonus max HP is not counted in this threshold.
