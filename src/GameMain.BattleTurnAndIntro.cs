@@ -500,7 +500,7 @@ public partial class GameMain : MonoBehaviour{
         internal sealed class BattleDamMonPlayEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator{
             internal TweenScale DamageScaleTween;
             internal TweenAlpha DamageAlphaTween;
-            internal Animation DragonAnimation;
+            internal Animation EnemyAnimation;
             internal int FlashCount;
             internal int Damage;
             internal GameMain Owner;
@@ -528,7 +528,7 @@ public partial class GameMain : MonoBehaviour{
 			default:
 				DamageScaleTween=null;
 				DamageAlphaTween=null;
-				DragonAnimation=null;
+				EnemyAnimation=null;
 				Owner.objDamMoji.SetActive(true);
 				((UILabel)Owner.objDamMoji.GetComponent(typeof(UILabel))).text=System.Convert.ToString(Damage);
 				// Both tweens are reset before play so a popup already in progress restarts from
@@ -554,15 +554,15 @@ public partial class GameMain : MonoBehaviour{
 					return Yield(2,new UnityEngine.WaitForSeconds(0.05f));
 				}
 			}
-			DragonAnimation=((Animation)GameMain.anmDragon.GetComponent(typeof(Animation)));
-			DragonAnimation.Stop();
+			EnemyAnimation=((Animation)GameMain.anmDragon.GetComponent(typeof(Animation)));
+			EnemyAnimation.Stop();
 			// Switch to the "down" animation once the monster is at or below a third of its base
 			// max HP. Bonus max HP is not counted in this threshold.
 			if ((GameMain.data.mon_hp<=(GameMain.data.mon_hpMax/3)))
 			{
-				if (!(DragonAnimation.IsPlaying("down")))
+				if (!(EnemyAnimation.IsPlaying("down")))
 				{
-					DragonAnimation.Play("down");
+					EnemyAnimation.Play("down");
 				}
 			}
 			// The battle judgment starts only after the flash finishes, so the result is decided
