@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 public partial class GameMain : MonoBehaviour {
 
-	internal sealed partial class AnimateIntroIterator : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class EatItemGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class AnimateIntroEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>
+		internal sealed partial class EatItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>
 		{
 			private static readonly string[] AttributeNames = { "火", "水", "木", "光", "闇" };
 
@@ -56,7 +56,7 @@ public partial class GameMain : MonoBehaviour {
 				// gives 600 / 15 = 40. RaiseAttribute gates on it at 20 and 40.
 				Row = (GameMain.data.hpMax + GameMain.data.at + GameMain.data.df + GameMain.data.speed) / 15;
 				PlaySound("Sound/A_OK");
-				Screen.objItemUse.SetActive(true);
+				Owner.objItemUse.SetActive(true);
 				Column = GameMain.data.item[ItemIndex];
 				if (Column >= 0 && Column <= 4) {
 					RaiseAttribute(Column);
@@ -64,14 +64,14 @@ public partial class GameMain : MonoBehaviour {
 				} else if (Column == 5) {
 					int full = FindFullAttribute();
 					if (full >= 0) {
-						Screen.LblItemUse.text = CrushTexts[full] + GameMain.data.itemName[5] + "粉碎了。";
+						Owner.LblItemUse.text = CrushTexts[full] + GameMain.data.itemName[5] + "粉碎了。";
 					} else {
-						Index = Screen.ZokuseiReturn();
+						Index = Owner.ZokuseiReturn();
 						if (GameMain.data.nowBodyID == Index) {
-							Screen.LblItemUse.text = "属性值不足以\n使模样改变…";
+							Owner.LblItemUse.text = "属性值不足以\n使模样改变…";
 						} else {
-							Screen.Abilityp(false, GameMain.data.nowBodyID);
-							Screen.Abilityp(true, Index);
+							Owner.Abilityp(false, GameMain.data.nowBodyID);
+							Owner.Abilityp(true, Index);
 							GameMain.data.nowBodyID = Index;
 							ApplyBody(Index);
 							// The nested waits are forwarded one by one so the caller's coroutine
@@ -83,22 +83,22 @@ public partial class GameMain : MonoBehaviour {
 						}
 					}
 					// The item is used up whichever branch above ran.
-					Screen.LostItem(GameMain.data.item[ItemIndex], 1);
+					Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 				} else if (Column == 6) {
 					int full = FindFullAttribute();
 					if (full >= 0) {
 						GameMain.rockFlg = true;
 						PlaySound("Music/The-Win_F");
-						Screen.GetItem(BirthItems[full], 1);
-						Screen.LostItem(GameMain.data.item[ItemIndex], 1);
-						Screen.LblItemUse.text = (full == 0 ? "啊，" : "啊") + GameMain.data.itemName[BirthItems[full]] + "诞生了！";
+						Owner.GetItem(BirthItems[full], 1);
+						Owner.LostItem(GameMain.data.item[ItemIndex], 1);
+						Owner.LblItemUse.text = (full == 0 ? "啊，" : "啊") + GameMain.data.itemName[BirthItems[full]] + "诞生了！";
 					} else {
-						Index = Screen.ZokuseiReturn();
+						Index = Owner.ZokuseiReturn();
 						if (GameMain.data.nowBodyID == Index) {
-							Screen.LblItemUse.text = "属性值不足以\n使模样改变…";
+							Owner.LblItemUse.text = "属性值不足以\n使模样改变…";
 						} else {
-							Screen.Abilityp(false, GameMain.data.nowBodyID);
-							Screen.Abilityp(true, Index);
+							Owner.Abilityp(false, GameMain.data.nowBodyID);
+							Owner.Abilityp(true, Index);
 							GameMain.data.nowBodyID = Index;
 							ApplyBody(Index);
 							IEnumerator<WaitForSeconds> change = PlayBodyChange();
@@ -110,8 +110,8 @@ public partial class GameMain : MonoBehaviour {
 						// Values 0 to 4, so the item breaks on one use in five and is otherwise
 						// kept.
 						if (Random.Range(0, 5) == 1) {
-							Screen.LostItem(GameMain.data.item[ItemIndex], 1);
-							Screen.LblItemUse.text += "\n道具粉碎了…";
+							Owner.LostItem(GameMain.data.item[ItemIndex], 1);
+							Owner.LblItemUse.text += "\n道具粉碎了…";
 						}
 					}
 				} else if (Column == 7) {
@@ -164,7 +164,7 @@ public partial class GameMain : MonoBehaviour {
 					// Each use steps through line, line + 10, line + 20 and back to line. Any body
 					// outside that line starts again at its base.
 					int line = BodyLines[Column - 17];
-					Screen.Abilityp(false, GameMain.data.nowBodyID);
+					Owner.Abilityp(false, GameMain.data.nowBodyID);
 					if (GameMain.data.nowBodyID == line) {
 						GameMain.data.nowBodyID = line + 10;
 					} else if (GameMain.data.nowBodyID == line + 10) {
@@ -172,7 +172,7 @@ public partial class GameMain : MonoBehaviour {
 					} else {
 						GameMain.data.nowBodyID = line;
 					}
-					Screen.Abilityp(true, GameMain.data.nowBodyID);
+					Owner.Abilityp(true, GameMain.data.nowBodyID);
 					ApplyBody(GameMain.data.nowBodyID);
 					IEnumerator<WaitForSeconds> change = PlayBodyChange();
 					while (change.MoveNext()) {
@@ -191,9 +191,9 @@ public partial class GameMain : MonoBehaviour {
 					}
 					FinishFood("全部属性值降低了20！");
 				} else if (Column == 23) {
-					Screen.LblItemUse.text = "这个道具看起来不能吃";
+					Owner.LblItemUse.text = "这个道具看起来不能吃";
 				} else if (Column == 24 || Column == 30 || Column == 31) {
-					Screen.Abilityp(false, GameMain.data.nowBodyID);
+					Owner.Abilityp(false, GameMain.data.nowBodyID);
 					if (Column == 24) {
 						// The base body is 0 to 5 and the tier offset is 0, 10 or 20, since the
 						// int Random.Range excludes its upper bound.
@@ -204,7 +204,7 @@ public partial class GameMain : MonoBehaviour {
 					} else {
 						GameMain.data.nowBodyID = 16;
 					}
-					Screen.Abilityp(true, GameMain.data.nowBodyID);
+					Owner.Abilityp(true, GameMain.data.nowBodyID);
 					ApplyBody(GameMain.data.nowBodyID);
 					IEnumerator<WaitForSeconds> change = PlayBodyChange();
 					while (change.MoveNext()) {
@@ -213,7 +213,7 @@ public partial class GameMain : MonoBehaviour {
 					RespawnDragon();
 					// Item 31 changes the body without being used up.
 					if (Column != 31) {
-						Screen.LostItem(GameMain.data.item[ItemIndex], 1);
+						Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 					}
 				} else if (Column == 25) {
 					Slot = Random.Range(1, 3);
@@ -234,12 +234,12 @@ public partial class GameMain : MonoBehaviour {
 					} else if (Counter > 800) {
 						FindCoins(2, "Sound/ItemGet");
 					} else {
-						Screen.LblItemUse.text = "什么也没抽中…\n体力微回复";
-						Screen.LostItem(GameMain.data.item[ItemIndex], 1);
+						Owner.LblItemUse.text = "什么也没抽中…\n体力微回复";
+						Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 					}
 					PlayEatAnimation();
 				} else if (Column == 27 || Column == 28 || Column == 29) {
-					Screen.LblItemUse.text = "这个道具看起来不能吃";
+					Owner.LblItemUse.text = "这个道具看起来不能吃";
 				}
 
 				// Items 7 and 12 raise hp along with hpMax and are not clamped in their own
@@ -247,19 +247,19 @@ public partial class GameMain : MonoBehaviour {
 				if (GameMain.data.hp > GameMain.data.hpMax) {
 					GameMain.data.hp = GameMain.data.hpMax;
 				}
-				ScaleTween = (TweenScale)Screen.objItemUse.GetComponent(typeof(TweenScale));
+				ScaleTween = (TweenScale)Owner.objItemUse.GetComponent(typeof(TweenScale));
 				ScaleTween.Reset();
 				ScaleTween.Play(true);
-				AlphaTween = (TweenAlpha)Screen.objItemUse.GetComponent(typeof(TweenAlpha));
+				AlphaTween = (TweenAlpha)Owner.objItemUse.GetComponent(typeof(TweenAlpha));
 				AlphaTween.Reset();
 				AlphaTween.Play(true);
 				// Saved after every branch, including the inedible ones that change nothing.
 				GameMain.data.DataSave();
-				Screen.ItemPrint();
+				Owner.ItemPrint();
 				// Using any item moves the story on from step 3 and releases the waiting event.
 				if (GameMain.data.storyFlg == 3) {
 					GameMain.data.storyFlg = GameMain.data.storyFlg + 1;
-					Screen.iventWait = false;
+					Owner.iventWait = false;
 				}
 				// Stone births and coin finds set rockFlg. The extra 1.5 s wait keeps the
 				// coroutine alive before the flag is cleared.
@@ -280,19 +280,19 @@ public partial class GameMain : MonoBehaviour {
 				if (GameMain.data.hpMax < GameMain.data.hp) {
 					GameMain.data.hp = GameMain.data.hpMax;
 				}
-				Screen.LostItem(GameMain.data.item[ItemIndex], 1);
+				Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 				// Below level 20 an attribute is held at a third of zokuseiMax, e.g. 100 / 3 = 33.
 				// The increment above can overshoot, so it is clamped back down here.
 				if (Row < 20 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 3) {
 					GameMain.data.zokusei[attribute] = GameMain.data.zokuseiMax / 3;
-					Screen.LblItemUse.text = "HP微回复\n提升属性需要Lv20以上";
+					Owner.LblItemUse.text = "HP微回复\n提升属性需要Lv20以上";
 				} else if (Row < 40 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 1.5f) {
 					GameMain.data.zokusei[attribute] = (int)(GameMain.data.zokuseiMax / 1.5f);
-					Screen.LblItemUse.text = "HP微回复\n提升属性需要Lv40以上";
+					Owner.LblItemUse.text = "HP微回复\n提升属性需要Lv40以上";
 				} else if (GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax) {
-					Screen.LblItemUse.text = "HP微回复";
+					Owner.LblItemUse.text = "HP微回复";
 				} else {
-					Screen.LblItemUse.text = AttributeNames[attribute] + "属性提升1！\nHP微回复";
+					Owner.LblItemUse.text = AttributeNames[attribute] + "属性提升1！\nHP微回复";
 				}
 			}
 
@@ -302,7 +302,7 @@ public partial class GameMain : MonoBehaviour {
 			/// </summary>
 			private int FindFullAttribute() {
 				for (int i = 0; i < BirthItems.Length; i++) {
-					if (GameMain.data.zokusei[i] >= GameMain.data.zokuseiMax && Screen.CheakItem(BirthItems[i]) == 0) {
+					if (GameMain.data.zokusei[i] >= GameMain.data.zokuseiMax && Owner.CheakItem(BirthItems[i]) == 0) {
 						return i;
 					}
 				}
@@ -312,15 +312,15 @@ public partial class GameMain : MonoBehaviour {
 			private void FindCoins(int coins, string sound) {
 				GameMain.rockFlg = true;
 				GameMain.data.Gold = GameMain.data.Gold + coins;
-				Screen.LostItem(GameMain.data.item[ItemIndex], 1);
-				Screen.StartCoroutine_Auto(Screen.ParamOutput());
+				Owner.LostItem(GameMain.data.item[ItemIndex], 1);
+				Owner.StartCoroutine_Auto(Owner.ParamOutput());
 				PlaySound(sound);
-				Screen.LblItemUse.text = "巧克力里面有\n[ff8800]" + coins + "硬币[-]！\n体力微回复";
+				Owner.LblItemUse.text = "巧克力里面有\n[ff8800]" + coins + "硬币[-]！\n体力微回复";
 			}
 
 			private void FinishFood(string message) {
-				Screen.LblItemUse.text = message;
-				Screen.LostItem(GameMain.data.item[ItemIndex], 1);
+				Owner.LblItemUse.text = message;
+				Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 				PlayEatAnimation();
 			}
 
@@ -332,16 +332,16 @@ public partial class GameMain : MonoBehaviour {
 			}
 
 			private IEnumerator<WaitForSeconds> PlayBodyChange() {
-				Screen.objItemCameraBG.SetActive(false);
+				Owner.objItemCameraBG.SetActive(false);
 				// The main panel fades out in quarter steps 0.05 s apart and is restored to full
 				// alpha once the effect ends.
-				Screen.panelMain.alpha = 0.75f;
+				Owner.panelMain.alpha = 0.75f;
 				yield return new WaitForSeconds(0.05f);
-				Screen.panelMain.alpha = 0.5f;
+				Owner.panelMain.alpha = 0.5f;
 				yield return new WaitForSeconds(0.05f);
-				Screen.panelMain.alpha = 0.25f;
+				Owner.panelMain.alpha = 0.25f;
 				yield return new WaitForSeconds(0.05f);
-				Screen.panelMain.alpha = 0f;
+				Owner.panelMain.alpha = 0f;
 				yield return new WaitForSeconds(0.5f);
 				Target = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Effect/DragonChange", typeof(GameObject)));
 				yield return new WaitForSeconds(1f);
@@ -350,12 +350,12 @@ public partial class GameMain : MonoBehaviour {
 				yield return new WaitForSeconds(1f);
 				PlayEatAnimation();
 				yield return new WaitForSeconds(1f);
-				Screen.objItemCameraBG.SetActive(true);
-				Screen.panelMain.alpha = 1f;
+				Owner.objItemCameraBG.SetActive(true);
+				Owner.panelMain.alpha = 1f;
 				PlaySound("Music/The-Win_F");
 				// Skills and equipped moves come from Total, so ApplyBody must run before this
 				// sequence.
-				Screen.LblItemUse.text = "模样改变了！！\n学会了" + GameMain.data.MagicName[Total][0] + "\n" + GameMain.data.MagicName[Total][1] + "\n的技能";
+				Owner.LblItemUse.text = "模样改变了！！\n学会了" + GameMain.data.MagicName[Total][0] + "\n" + GameMain.data.MagicName[Total][1] + "\n的技能";
 				GameMain.data.equipWaza[0] = GameMain.data.MagicEquip[Total][0];
 				GameMain.data.equipWaza[1] = GameMain.data.MagicEquip[Total][1];
 			}
@@ -364,7 +364,7 @@ public partial class GameMain : MonoBehaviour {
 				// After DragonChange, the parent is set on whatever insDragon refers to at that
 				// point.
 				UnityEngine.Object.Destroy(GameMain.insDragon, 0f);
-				Screen.DragonChange();
+				Owner.DragonChange();
 				((Transform)GameMain.insDragon.GetComponent(typeof(Transform))).parent = GameMain.FrameBackground;
 			}
 
@@ -376,7 +376,7 @@ public partial class GameMain : MonoBehaviour {
 
 			private void PlaySound(string path) {
 				GameMain.SoundEffect = (AudioClip)Resources.Load(path, typeof(AudioClip));
-				Screen.StartCoroutine_Auto(Screen.PlayAudioClip(GameMain.SoundEffect, null, Screen.transform.position, 1f, false, true));
+				Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
 			}
 		}
 	}

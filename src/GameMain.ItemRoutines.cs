@@ -160,14 +160,14 @@ public partial class GameMain : MonoBehaviour
     [System.Serializable]
     internal sealed class ConsumeMaterialsIterator : GenericGenerator<WaitForSeconds>
     {
-        internal GameMain Screen;
+        internal GameMain Owner;
         public ConsumeMaterialsIterator(GameMain self_)
         {
-            Screen = self_;
+            Owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ConsumeMaterialsEnumerator(Screen)
+            return new ConsumeMaterialsEnumerator(Owner)
             ;
         }
         [System.Serializable]
@@ -175,12 +175,12 @@ public partial class GameMain : MonoBehaviour
         {
             public ConsumeMaterialsEnumerator(GameMain self_)
             {
-                Screen = self_;
+                Owner = self_;
             }
             internal int RowIndex;
             internal int MaterialSlot;
             internal int ItemNumber;
-            internal GameMain Screen;
+            internal GameMain Owner;
             public override bool MoveNext()
             {
                 switch (_state)
@@ -191,9 +191,9 @@ public partial class GameMain : MonoBehaviour
                         ItemNumber = 0;
                         // The item is granted before any payment, matching the order in the bulk
                         // routine.
-                        Screen.GetItem((int)buyItem, 1);
+                        Owner.GetItem((int)buyItem, 1);
                         SoundEffect = (AudioClip)Resources.Load("Sound/ItemGet", typeof(AudioClip));
-                        Screen.StartCoroutine_Auto(Screen.PlayAudioClip(SoundEffect, null, Screen.transform.position, 1f, false, true));
+                        Owner.StartCoroutine_Auto(Owner.PlayAudioClip(SoundEffect, null, Owner.transform.position, 1f, false, true));
                         RowIndex = 0;
                         while (RowIndex < 3)
                         {
@@ -202,13 +202,13 @@ public partial class GameMain : MonoBehaviour
                                 // Gold can go below zero here if the caller skipped the
                                 // affordability check, because nothing clamps it.
                                 data.Gold = data.Gold - data.shop[(int)buyItem].materialKazu[RowIndex];
-                                Screen.StartCoroutine_Auto(Screen.ParamOutput());
+                                Owner.StartCoroutine_Auto(Owner.ParamOutput());
                             }
                             else
                             {
                                 if (data.shop[(int)buyItem].materialKazu[RowIndex] > 0)
                                 {
-                                    Screen.LostItem(data.shop[(int)buyItem].materialID[RowIndex], data.shop[(int)buyItem].materialKazu[RowIndex]);
+                                    Owner.LostItem(data.shop[(int)buyItem].materialID[RowIndex], data.shop[(int)buyItem].materialKazu[RowIndex]);
                                 }
                             }
                             RowIndex++;
@@ -216,21 +216,21 @@ public partial class GameMain : MonoBehaviour
                         // Saved after both the grant and all deductions, so a save never holds one
                         // without the other.
                         data.DataSave();
-                        Screen.objShopResultWindow.SetActive(false);
-                        Screen.Lbl_ItemGet.SetActive(true);
+                        Owner.objShopResultWindow.SetActive(false);
+                        Owner.Lbl_ItemGet.SetActive(true);
                         RowIndex = 0;
                         // Same red relabelling as the bulk routine: only rows for materials with a
                         // nonzero quantity in this recipe are touched.
-                        while (RowIndex < Extensions.get_length((System.Array)Screen.shopList))
+                        while (RowIndex < Extensions.get_length((System.Array)Owner.shopList))
                         {
-                            ItemNumber = ((ItemList)Screen.shopList[RowIndex].GetComponent(typeof(ItemList))).objNumber;
+                            ItemNumber = ((ItemList)Owner.shopList[RowIndex].GetComponent(typeof(ItemList))).objNumber;
                             MaterialSlot = 0;
                             while (MaterialSlot < 3)
                             {
                                 if (data.shop[(int)buyItem].materialKazu[MaterialSlot] > 0 && data.shop[(int)buyItem].materialID[MaterialSlot] == ItemNumber)
                                 {
-                                    ((UILabel)((Component)Screen.shopList[RowIndex].transform.Find("Lbl_kazu")).GetComponent(typeof(UILabel))).text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ff0000]持有数:", Screen.CheakItem(ItemNumber)), "[-]"));
-                                    ((UILabel)((Component)Screen.shopList[RowIndex].transform.Find("Lbl_Name")).GetComponent(typeof(UILabel))).text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ff0000]", data.itemName[ItemNumber]), "[-]"));
+                                    ((UILabel)((Component)Owner.shopList[RowIndex].transform.Find("Lbl_kazu")).GetComponent(typeof(UILabel))).text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ff0000]持有数:", Owner.CheakItem(ItemNumber)), "[-]"));
+                                    ((UILabel)((Component)Owner.shopList[RowIndex].transform.Find("Lbl_Name")).GetComponent(typeof(UILabel))).text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ff0000]", data.itemName[ItemNumber]), "[-]"));
                                 }
                                 MaterialSlot++;
                             }
@@ -240,10 +240,10 @@ public partial class GameMain : MonoBehaviour
                         // refresh, then 1 s of the "item get" label.
                         return Yield(2, new WaitForSeconds(0.2f));
                     case 2:
-                        Screen.ShopPrint();
+                        Owner.ShopPrint();
                         return Yield(3, new WaitForSeconds(1f));
                     case 3:
-                        Screen.Lbl_ItemGet.SetActive(false);
+                        Owner.Lbl_ItemGet.SetActive(false);
                         YieldDefault(1);
                         return false;
                     default:
@@ -255,14 +255,14 @@ public partial class GameMain : MonoBehaviour
     [System.Serializable]
     internal sealed class ActionRoutine : GenericGenerator<WaitForSeconds>
     {
-        internal GameMain Screen;
+        internal GameMain Owner;
         public ActionRoutine(GameMain self_)
         {
-            Screen = self_;
+            Owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ReturnHomeEnumerator(Screen)
+            return new ReturnHomeEnumerator(Owner)
             ;
         }
         [System.Serializable]
@@ -270,11 +270,11 @@ public partial class GameMain : MonoBehaviour
         {
             public ReturnHomeEnumerator(GameMain self_)
             {
-                Screen = self_;
+                Owner = self_;
             }
             internal int ListIndex;
             internal byte[] Scratch;
-            internal GameMain Screen;
+            internal GameMain Owner;
             /// <summary>
             /// Returns from a sub-screen to the home screen behind a mask transition.
             /// </summary>
@@ -292,9 +292,9 @@ public partial class GameMain : MonoBehaviour
                             return false;
                         }
                         SoundEffect = (AudioClip)Resources.Load("Sound/A_OK", typeof(AudioClip));
-                        Screen.StartCoroutine_Auto(Screen.PlayAudioClip(SoundEffect, null, Screen.transform.position, 1f, false, true));
+                        Owner.StartCoroutine_Auto(Owner.PlayAudioClip(SoundEffect, null, Owner.transform.position, 1f, false, true));
                         rockFlg = true;
-                        Screen.MaskInOut();
+                        Owner.MaskInOut();
                         // The wait lets the mask cover the screen before the objects underneath
                         // are swapped.
                         return Yield(2, new WaitForSeconds(0.41f));
@@ -302,38 +302,38 @@ public partial class GameMain : MonoBehaviour
                         // The lock is released before the screen is rebuilt, so input is accepted
                         // again from this state on.
                         rockFlg = false;
-                        ((TapUnko)Screen.gameObject.GetComponent(typeof(TapUnko))).enabled = false;
+                        ((TapUnko)Owner.gameObject.GetComponent(typeof(TapUnko))).enabled = false;
                         ListIndex = 0;
                         // All main buttons are hidden, whatever sub-screen is being left.
-                        while (ListIndex < Extensions.get_length((System.Array)Screen.objMainButton))
+                        while (ListIndex < Extensions.get_length((System.Array)Owner.objMainButton))
                         {
-                            Screen.objMainButton[ListIndex].SetActive(false);
+                            Owner.objMainButton[ListIndex].SetActive(false);
                             ListIndex++;
                         }
-                        Screen.objItemCameraBG.SetActive(true);
-                        Screen.objMoguraCamera.SetActive(false);
-                        Screen.objItemUse.SetActive(false);
-                        Screen.objBtlResult.SetActive(false);
-                        Screen.objBattleCamera.SetActive(false);
+                        Owner.objItemCameraBG.SetActive(true);
+                        Owner.objMoguraCamera.SetActive(false);
+                        Owner.objItemUse.SetActive(false);
+                        Owner.objBtlResult.SetActive(false);
+                        Owner.objBattleCamera.SetActive(false);
                         // Abilities for the current body are removed and then applied again. This
                         // re-applies them from scratch instead of stacking them on the previous
                         // state.
-                        Screen.Abilityp(false, data.nowBodyID);
-                        Screen.Abilityp(true, data.nowBodyID);
+                        Owner.Abilityp(false, data.nowBodyID);
+                        Owner.Abilityp(true, data.nowBodyID);
                         // Mode 1 is written before the save, so a reload resumes on the home
                         // screen.
                         data.setMode = 1;
                         data.DataSave();
-                        Screen.ItemPrint();
-                        Screen.StartCoroutine_Auto(Screen.ParamOutput());
+                        Owner.ItemPrint();
+                        Owner.StartCoroutine_Auto(Owner.ParamOutput());
                         // nowMusic is updated before loading, so other code reading it sees the
                         // home track.
                         nowMusic = homeMusic;
                         music = (AudioClip)Resources.Load(RuntimeServices.op_Addition("Music/", nowMusic), typeof(AudioClip));
                         // Music is passed as the looping clip with no one-shot effect, the reverse
                         // of the effect calls above.
-                        Screen.StartCoroutine_Auto(Screen.PlayAudioClip(null, music, Screen.transform.position, 1f, true, false));
-                        Screen.PlayEnvSE("home");
+                        Owner.StartCoroutine_Auto(Owner.PlayAudioClip(null, music, Owner.transform.position, 1f, true, false));
+                        Owner.PlayEnvSE("home");
                         YieldDefault(1);
                         return false;
                     default:
@@ -343,31 +343,31 @@ public partial class GameMain : MonoBehaviour
         }
     }
     [System.Serializable]
-    internal sealed partial class AnimateIntroIterator : GenericGenerator<WaitForSeconds>
+    internal sealed partial class EatItemGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int ItemIndex;
-        internal GameMain Screen;
+        internal GameMain Owner;
         /// <summary>
         /// The index passed in is copied into each new enumerator, so every enumeration starts from
         /// the same value.
         /// </summary>
-        public AnimateIntroIterator(int num, GameMain self_)
+        public EatItemGenerator(int num, GameMain self_)
         {
             ItemIndex = num;
-            Screen = self_;
+            Owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new AnimateIntroEnumerator(ItemIndex, Screen)
+            return new EatItemEnumerator(ItemIndex, Owner)
             ;
         }
         [System.Serializable]
-        internal sealed partial class AnimateIntroEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class EatItemEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            public AnimateIntroEnumerator(int num, GameMain self_)
+            public EatItemEnumerator(int num, GameMain self_)
             {
                 ItemIndex = num;
-                Screen = self_;
+                Owner = self_;
             }
             internal int Index;
             internal int Counter;
@@ -379,7 +379,7 @@ public partial class GameMain : MonoBehaviour
             internal int Row;
             internal int Column;
             internal int ItemIndex;
-            internal GameMain Screen;
+            internal GameMain Owner;
         }
     }
 }

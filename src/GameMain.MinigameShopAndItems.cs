@@ -693,6 +693,6 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator EatItem(int num){
-		return new AnimateIntroIterator(num, this).GetEnumerator();
+		return new EatItemGenerator(num, this).GetEnumerator();
 	}
 }
