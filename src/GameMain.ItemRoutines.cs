@@ -253,22 +253,22 @@ public partial class GameMain : MonoBehaviour
         }
     }
     [System.Serializable]
-    internal sealed class ActionRoutine : GenericGenerator<WaitForSeconds>
+    internal sealed class BtnActionClickGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameMain Owner;
-        public ActionRoutine(GameMain self_)
+        public BtnActionClickGenerator(GameMain self_)
         {
             Owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ReturnHomeEnumerator(Owner)
+            return new BtnActionClickEnumerator(Owner)
             ;
         }
         [System.Serializable]
-        internal sealed class ReturnHomeEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class BtnActionClickEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            public ReturnHomeEnumerator(GameMain self_)
+            public BtnActionClickEnumerator(GameMain self_)
             {
                 Owner = self_;
             }
@@ -276,7 +276,7 @@ public partial class GameMain : MonoBehaviour
             internal byte[] Scratch;
             internal GameMain Owner;
             /// <summary>
-            /// Returns from a sub-screen to the home screen behind a mask transition.
+            /// Opens the item screen behind a mask transition.
             /// </summary>
             public override bool MoveNext()
             {
@@ -304,7 +304,7 @@ public partial class GameMain : MonoBehaviour
                         rockFlg = false;
                         ((TapUnko)Owner.gameObject.GetComponent(typeof(TapUnko))).enabled = false;
                         ListIndex = 0;
-                        // All main buttons are hidden, whatever sub-screen is being left.
+                        // All main buttons are hidden while the item screen is open.
                         while (ListIndex < Extensions.get_length((System.Array)Owner.objMainButton))
                         {
                             Owner.objMainButton[ListIndex].SetActive(false);
@@ -320,7 +320,7 @@ public partial class GameMain : MonoBehaviour
                         // state.
                         Owner.Abilityp(false, data.nowBodyID);
                         Owner.Abilityp(true, data.nowBodyID);
-                        // Mode 1 is written before the save, so a reload resumes on the home
+                        // Mode 1 is written before the save, so a reload resumes on the item
                         // screen.
                         data.setMode = 1;
                         data.DataSave();

@@ -445,7 +445,7 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator btnAction_Click(){
-		return new ActionRoutine(this).GetEnumerator();
+		return new BtnActionClickGenerator(this).GetEnumerator();
 	}
 
 	public virtual void ItemPrint(){
