@@ -54,7 +54,7 @@ public partial class GameMain : MonoBehaviour {
 				Target = null;
 				// Rough level from summed stats, e.g. hpMax 300 plus at, df and speed of 100 each
 				// gives 600 / 15 = 40. RaiseAttribute gates on it at 20 and 40.
-				Row = (GameMain.data.hpMax + GameMain.data.at + GameMain.data.df + GameMain.data.speed) / 15;
+				Level = (GameMain.data.hpMax + GameMain.data.at + GameMain.data.df + GameMain.data.speed) / 15;
 				PlaySound("Sound/A_OK");
 				Owner.objItemUse.SetActive(true);
 				Column = GameMain.data.item[ItemIndex];
@@ -283,10 +283,10 @@ public partial class GameMain : MonoBehaviour {
 				Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 				// Below level 20 an attribute is held at a third of zokuseiMax, e.g. 100 / 3 = 33.
 				// The increment above can overshoot, so it is clamped back down here.
-				if (Row < 20 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 3) {
+				if (Level < 20 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 3) {
 					GameMain.data.zokusei[attribute] = GameMain.data.zokuseiMax / 3;
 					Owner.LblItemUse.text = "HP微回复\n提升属性需要Lv20以上";
-				} else if (Row < 40 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 1.5f) {
+				} else if (Level < 40 && GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax / 1.5f) {
 					GameMain.data.zokusei[attribute] = (int)(GameMain.data.zokuseiMax / 1.5f);
 					Owner.LblItemUse.text = "HP微回复\n提升属性需要Lv40以上";
 				} else if (GameMain.data.zokusei[attribute] >= GameMain.data.zokuseiMax) {

@@ -376,7 +376,7 @@ public partial class GameMain : MonoBehaviour
             internal TweenScale ScaleTween;
             internal TweenAlpha AlphaTween;
             internal GameObject Target;
-            internal int Row;
+            internal int Level;
             internal int Column;
             internal int ItemIndex;
             internal GameMain Owner;
