@@ -888,17 +888,17 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed partial class AllItemBuyRoutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed partial class AllItemBuyRunGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public AllItemBuyRoutine(GameMain self_ )  {
+            public AllItemBuyRunGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new BuyItemEnumerator(Owner);
+                return new AllItemBuyRunEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed partial class BuyItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed partial class AllItemBuyRunEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal int FirstIndex;
 
                 internal int MaterialSlot;
@@ -909,7 +909,7 @@ using System.Collections;
 
                 internal GameMain Owner;
 
-                public BuyItemEnumerator(GameMain self_ )  {
+                public AllItemBuyRunEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
             }

@@ -8,9 +8,9 @@ using UnityScript.Lang;
 
 public partial class GameMain : MonoBehaviour
 {
-    internal sealed partial class AllItemBuyRoutine : GenericGenerator<WaitForSeconds>
+    internal sealed partial class AllItemBuyRunGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class BuyItemEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class AllItemBuyRunEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             /// <summary>
             /// Each pass buys one unit. It checks all three material slots, then pays, and repeats
@@ -158,22 +158,22 @@ public partial class GameMain : MonoBehaviour
     /// verify the cost first.
     /// </summary>
     [System.Serializable]
-    internal sealed class ConsumeMaterialsIterator : GenericGenerator<WaitForSeconds>
+    internal sealed class ItemBuyRunGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameMain Owner;
-        public ConsumeMaterialsIterator(GameMain self_)
+        public ItemBuyRunGenerator(GameMain self_)
         {
             Owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ConsumeMaterialsEnumerator(Owner)
+            return new ItemBuyRunEnumerator(Owner)
             ;
         }
         [System.Serializable]
-        internal sealed class ConsumeMaterialsEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class ItemBuyRunEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            public ConsumeMaterialsEnumerator(GameMain self_)
+            public ItemBuyRunEnumerator(GameMain self_)
             {
                 Owner = self_;
             }

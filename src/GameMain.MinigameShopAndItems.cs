@@ -428,11 +428,11 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator AllItemBuyRun(){
-		return new AllItemBuyRoutine(this).GetEnumerator();
+		return new AllItemBuyRunGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator ItemBuyRun(){
-		return new ConsumeMaterialsIterator(this).GetEnumerator();
+		return new ItemBuyRunGenerator(this).GetEnumerator();
 	}
 
 	public virtual void ItemBuyChancelClick(){
