@@ -523,22 +523,22 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed class MoguraStartRoutine : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed class BtnMoguraStartClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public MoguraStartRoutine(GameMain self_ )  {
+            public BtnMoguraStartClickGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new ShortMoleGameStartEnumerator(Owner);
+                return new BtnMoguraStartClickEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed class ShortMoleGameStartEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class BtnMoguraStartClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal int Index;
 
                 internal GameMain Owner;
 
-                public ShortMoleGameStartEnumerator(GameMain self_ )  {
+                public BtnMoguraStartClickEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
 

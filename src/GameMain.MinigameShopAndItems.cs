@@ -244,7 +244,7 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator btnMoguraStart_Click(){
-		return new MoguraStartRoutine(this).GetEnumerator();
+		return new BtnMoguraStartClickGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator btnMoguraStart2_Click(){
