@@ -595,22 +595,22 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed class LongMoleGameStart : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed class BtnMoguraStart2ClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public LongMoleGameStart(GameMain self_ )  {
+            public BtnMoguraStart2ClickGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new LongMoleGameStartEnumerator(Owner);
+                return new BtnMoguraStart2ClickEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed class LongMoleGameStartEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class BtnMoguraStart2ClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal int Index;
 
                 internal GameMain Owner;
 
-                public LongMoleGameStartEnumerator(GameMain self_ )  {
+                public BtnMoguraStart2ClickEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
 

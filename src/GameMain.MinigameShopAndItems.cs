@@ -248,7 +248,7 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator btnMoguraStart2_Click(){
-		return new LongMoleGameStart(this).GetEnumerator();
+		return new BtnMoguraStart2ClickGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator btnMoguraBack_Click(){
