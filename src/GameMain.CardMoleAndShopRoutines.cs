@@ -738,22 +738,22 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed class OpenShop : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed class BtnShopClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public OpenShop(GameMain self_ )  {
+            public BtnShopClickGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new OpenShopEnumerator(Owner);
+                return new BtnShopClickEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed class OpenShopEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class BtnShopClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal int Index;
 
                 internal GameMain Owner;
 
-                public OpenShopEnumerator(GameMain self_ )  {
+                public BtnShopClickEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
 
@@ -817,22 +817,22 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed class CloseShop : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed class BtnShopBackClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public CloseShop(GameMain self_ )  {
+            public BtnShopBackClickGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new CloseShopEnumerator(Owner);
+                return new BtnShopBackClickEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed class CloseShopEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class BtnShopBackClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal int Index;
 
                 internal GameMain Owner;
 
-                public CloseShopEnumerator(GameMain self_ )  {
+                public BtnShopBackClickEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
 

@@ -278,11 +278,11 @@ public partial class GameMain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator btnShop_Click(){
-		return new OpenShop(this).GetEnumerator();
+		return new BtnShopClickGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator btnShopBack_Click(){
-		return new CloseShop(this).GetEnumerator();
+		return new BtnShopBackClickGenerator(this).GetEnumerator();
 	}
 
 	/// <summary>
