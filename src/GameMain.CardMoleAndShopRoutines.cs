@@ -666,20 +666,20 @@ using System.Collections;
         }
 
         [System.Serializable]
-        internal sealed class CancelMoleGame : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed class LeaveMoleGameGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal GameMain Owner;
 
-            public CancelMoleGame(GameMain self_ )  {
+            public LeaveMoleGameGenerator(GameMain self_ )  {
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new CancelMoleGameEnumerator(Owner);
+                return new LeaveMoleGameEnumerator(Owner);
             }
             [System.Serializable]
-            internal sealed class CancelMoleGameEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class LeaveMoleGameEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal GameMain Owner;
 
-                public CancelMoleGameEnumerator(GameMain self_ )  {
+                public LeaveMoleGameEnumerator(GameMain self_ )  {
                     Owner = self_;
                 }
 
