@@ -785,7 +785,7 @@ public partial class GameMain : MonoBehaviour
 	/// <returns></returns>
 	public virtual IEnumerator SelectCard(bool enemyFlg, int num, GameObject objCard)
 	{
-		return new BattleCardEnumerator(num, objCard, this).GetEnumerator();
+		return new SelectCardGenerator(num, objCard, this).GetEnumerator();
 	}
 	//***************************************************
 	

@@ -4,23 +4,23 @@ using System.Collections;
 
     public partial class GameMain : MonoBehaviour {
         [System.Serializable]
-        internal sealed partial class BattleCardEnumerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed partial class SelectCardGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
             internal int CardIndex;
 
             internal GameObject CardObject;
 
             internal GameMain Owner;
 
-            public BattleCardEnumerator(int num , GameObject objCard , GameMain self_ )  {
+            public SelectCardGenerator(int num , GameObject objCard , GameMain self_ )  {
                 CardIndex = num;
                 CardObject = objCard;
                 Owner = self_;
             }
             public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator () {
-                return new CardFlipEnumerator(CardIndex , CardObject , Owner);
+                return new SelectCardEnumerator(CardIndex , CardObject , Owner);
             }
             [System.Serializable]
-            internal sealed class CardFlipEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal sealed class SelectCardEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
                 internal GameObject CurrentCard;
 
                 internal int LoopIndex;
@@ -37,7 +37,7 @@ using System.Collections;
 
                 internal GameMain Owner;
 
-                public CardFlipEnumerator(int num , GameObject objCard , GameMain self_ )  {
+                public SelectCardEnumerator(int num , GameObject objCard , GameMain self_ )  {
                     CardIndex = num;
                     CardObject = objCard;
                     Owner = self_;

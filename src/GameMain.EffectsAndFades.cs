@@ -230,26 +230,26 @@ public partial class GameMain : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class ItemBackGenerator : GenericGenerator<WaitForSeconds>
+	internal sealed partial class BtnItemBackClickGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal GameMain owner;
 
-		public ItemBackGenerator(GameMain owner)
+		public BtnItemBackClickGenerator(GameMain owner)
 		{
 			this.owner = owner;
 		}
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new ItemBackEnumerator(this.owner);
+			return new BtnItemBackClickEnumerator(this.owner);
 		}
         [Serializable]
-		internal sealed partial class ItemBackEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class BtnItemBackClickEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal int state;
 
 			internal GameMain owner;
 
-			public ItemBackEnumerator(GameMain owner)
+			public BtnItemBackClickEnumerator(GameMain owner)
 			{
 				this.owner = owner;
 			}
@@ -267,7 +267,7 @@ public partial class GameMain : MonoBehaviour
 
 	public virtual IEnumerator btnItemBack_Click()
 	{
-		return new ItemBackGenerator(this).GetEnumerator();
+		return new BtnItemBackClickGenerator(this).GetEnumerator();
 	}
 
 	public virtual IEnumerator ParamOutput()

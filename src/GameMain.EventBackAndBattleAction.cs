@@ -3,9 +3,9 @@ using System.Collections;
 
 public partial class GameMain : MonoBehaviour
 {
-	internal sealed partial class IventBackGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class BtnIventBackClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class IventBackEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class BtnIventBackClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			public override bool MoveNext()
 			{

@@ -752,24 +752,24 @@ public partial class GameMain : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed partial class IventBackGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed partial class BtnIventBackClickGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		
 		internal GameMain Owner;
 		
-		public IventBackGenerator(GameMain owner) {
+		public BtnIventBackClickGenerator(GameMain owner) {
 			Owner = owner;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new IventBackEnumerator(Owner);
+			return new BtnIventBackClickEnumerator(Owner);
 		}
 		
 		[System.Serializable]
-		internal sealed partial class IventBackEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed partial class BtnIventBackClickEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			
 			internal GameMain Owner;
 			
-			public IventBackEnumerator(GameMain owner) {
+			public BtnIventBackClickEnumerator(GameMain owner) {
 				Owner = owner;
 			}
 		}
