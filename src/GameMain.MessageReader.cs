@@ -29,15 +29,15 @@ public partial class GameMain : MonoBehaviour {
 			yield break;
 		}
 		
-		string[] spriteNames = new string[0] ; 
+		string[] parts = new string[0] ; 
 		string tagValue = null ; 
-		int frameIndex = 0;
-		string spriteName = null ; 
+		int partIndex = 0;
+		string line = null ; 
 		UnityEngine.AudioClip clip = default(UnityEngine.AudioClip) ; 
 		UITexture texture = null ;
 		TweenScale scaleTween = null ;
 		TweenAlpha alphaTween = null ;
-		spriteName = setText[owner.messageCount];
+		line = setText[owner.messageCount];
 		
 		// setMode 0 uses the home portrait and any other mode uses the event portrait. Every
 		// portrait tag below writes to whichever one is chosen here.
@@ -50,7 +50,7 @@ public partial class GameMain : MonoBehaviour {
 		}
 		// Format "[open:111,222]". If storyFlg, or a system text id, is in the list, this opens
 		// the block. Otherwise it skips ahead to the next open or no-open line.
-		if ( spriteName.IndexOf("[open:") != -1 ) {//open:111,222
+		if ( line.IndexOf("[open:") != -1 ) {//open:111,222
 			
 			// Once a block is open, later [open lines return without advancing, so the open block
 			// keeps playing until storyStopflg is cleared (see [ivent]).
@@ -61,11 +61,11 @@ public partial class GameMain : MonoBehaviour {
 				// Only the text between the first and second ':' is used, and its last character
 				// (the ']') is dropped. For example "[open:5,7]" gives "5,7]", then "5,7", then
 				// the ids 5 and 7.
-				spriteNames = spriteName.Split(":"[0]);
-				tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-				spriteNames = tagValue.Split(","[0]);
-				for ( frameIndex = 0; frameIndex < spriteNames.Length; frameIndex += 1) {
-					tagValue = spriteNames[ frameIndex ];
+				parts = line.Split(":"[0]);
+				tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
+				parts = tagValue.Split(","[0]);
+				for ( partIndex = 0; partIndex < parts.Length; partIndex += 1) {
+					tagValue = parts[ partIndex ];
 					// Matching on storyFlg blanks the portrait, shows the window, stops tapping
 					// and steps onto the block's first line.
 					if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) ){
@@ -118,13 +118,13 @@ public partial class GameMain : MonoBehaviour {
 		
 		// Same list format as [open. A match only steps onto the block's first line. It does not
 		// show the window or set storyStopflg, so a later block can still be opened.
-		if ( spriteName.IndexOf("[no-open:") != -1 ) {
+		if ( line.IndexOf("[no-open:") != -1 ) {
 			
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
-			spriteNames = tagValue.Split(","[0]);
-			for ( frameIndex = 0; frameIndex < spriteNames.Length; frameIndex += 1) { 
-				tagValue = spriteNames[ frameIndex ];
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
+			parts = tagValue.Split(","[0]);
+			for ( partIndex = 0; partIndex < parts.Length; partIndex += 1) { 
+				tagValue = parts[ partIndex ];
 
 				if ( data.storyFlg == UnityScript.Lang.UnityBuiltins.parseInt(tagValue) ){
 					owner.messageCount += 1; 
@@ -157,9 +157,9 @@ public partial class GameMain : MonoBehaviour {
 		
 		// The number is parsed as an integer number of seconds. iventWait and rockFlg stay true
 		// for the whole wait, so other calls return at the top.
-		if ( spriteName.IndexOf("[yield:") != -1 ) {//yield:90
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+		if ( line.IndexOf("[yield:") != -1 ) {//yield:90
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			
 			// With no collider under the window there is nothing to lock, so it only waits.
 			if ( !owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) ) ) {
@@ -188,20 +188,20 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[loveFlg++]") != -1 ) {
+		}else if ( line.IndexOf("[loveFlg++]") != -1 ) {
 			data.loveFlg = (data.loveFlg + 1);
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[storyFlg++]") != -1 ) {
+		}else if ( line.IndexOf("[storyFlg++]") != -1 ) {
 			data.storyFlg = (data.storyFlg + 1);
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[storyFlg:") != -1 ) {
+		}else if ( line.IndexOf("[storyFlg:") != -1 ) {
 			//storyFlg
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			
 			// storyFlg is only raised here, never lowered. For example, [storyFlg:5] leaves a flag
 			// of 8 unchanged and raises a flag of 3 to 5.
@@ -212,12 +212,12 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[one-music:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
+		}else if ( line.IndexOf("[one-music:") != -1 ) {
+			parts = line.Split(":"[0]);
 			// "null" stops the music by passing two null clips. The three named tracks load a pair
 			// of clips, "<name>" and "<name>2". Any other name loads a single clip, with null as
 			// the first argument.
-			nowMusic = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			nowMusic = parts[1].Substring(0,(int)parts[1].Length-1);
 			if ( nowMusic == "null" ) {
 				owner.StartCoroutine_Auto ( owner.PlayAudioClip ( null , null , owner.transform.position , 1 , true , false ) ) ;
 				owner.messageCount += 1; 
@@ -239,9 +239,9 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[music:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			nowMusic = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+		}else if ( line.IndexOf("[music:") != -1 ) {
+			parts = line.Split(":"[0]);
+			nowMusic = parts[1].Substring(0,(int)parts[1].Length-1);
 			// homeMusic is assigned before the "null" check, so a [music:null] line also records
 			// "null" as the home music. [one-music: leaves homeMusic untouched.
 			homeMusic = nowMusic;//此处用来设置发呆模式和剧情里的背景音乐一致
@@ -268,29 +268,29 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[fog:false") != -1 ) {
+		}else if ( line.IndexOf("[fog:false") != -1 ) {
 			
 			RenderSettings.fog = false ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[fog:true") != -1 ) {
+		}else if ( line.IndexOf("[fog:true") != -1 ) {
 			
 			RenderSettings.fog = true ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[se:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+		}else if ( line.IndexOf("[se:") != -1 ) {
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			SoundEffect = (AudioClip) Resources.Load ( "Sound/"+ tagValue , typeof ( AudioClip ) ) ;
 			owner.StartCoroutine_Auto (owner.PlayAudioClip (SoundEffect, null, owner.transform.position, 1, false, true));
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[evSE:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+		}else if ( line.IndexOf("[evSE:") != -1 ) {
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			// "null" clears nowEnvSE and fades the environment sound out. Any other value is
 			// passed to PlayEnvSE as a clip name.
 			if ( tagValue == "null" ) {
@@ -302,7 +302,7 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[dam]") != -1 ) {
+		}else if ( line.IndexOf("[dam]") != -1 ) {
 			
 			SoundEffect = (AudioClip) Resources.Load ( "Sound/A5_04109" , typeof ( AudioClip ) ) ;
 			owner.StartCoroutine_Auto (owner.PlayAudioClip (SoundEffect, null, owner.transform.position, 1f, false, true));
@@ -312,115 +312,115 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[yureloop]") != -1 ) {
+		}else if ( line.IndexOf("[yureloop]") != -1 ) {
 			
 			objIventCamera.GetComponent<Animation>().Play ( "Long_yure" ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[yurestop]") != -1 ) {
+		}else if ( line.IndexOf("[yurestop]") != -1 ) {
 			
 			objIventCamera.GetComponent<Animation>().Stop () ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[wipeDestroy]") != -1 ) {
+		}else if ( line.IndexOf("[wipeDestroy]") != -1 ) {
 			
 			owner.WipeDestroy();
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[noizeIdle]") != -1 ) {
+		}else if ( line.IndexOf("[noizeIdle]") != -1 ) {
 			
 			owner.StartCoroutine_Auto ( owner.NoizeIdle () );
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[noizeInOut]") != -1 ) {
+		}else if ( line.IndexOf("[noizeInOut]") != -1 ) {
 			
 			owner.StartCoroutine_Auto ( owner.NoizeInOut () );
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[fadeIn:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
+		}else if ( line.IndexOf("[fadeIn:") != -1 ) {
+			parts = line.Split(":"[0]);
 			// Fade durations are parsed as floats here, unlike [yield: and [map:, which parse
 			// integers.
-			owner.StartCoroutine_Auto ( owner.FadeIn ( UnityScript.Lang.UnityBuiltins.parseFloat(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ) ) ;
+			owner.StartCoroutine_Auto ( owner.FadeIn ( UnityScript.Lang.UnityBuiltins.parseFloat(parts[1].Substring(0,(int)parts[1].Length-1)) ) ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[fadeOut:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			owner.StartCoroutine_Auto ( owner.FadeOut ( UnityScript.Lang.UnityBuiltins.parseFloat(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ) ) ;
+		}else if ( line.IndexOf("[fadeOut:") != -1 ) {
+			parts = line.Split(":"[0]);
+			owner.StartCoroutine_Auto ( owner.FadeOut ( UnityScript.Lang.UnityBuiltins.parseFloat(parts[1].Substring(0,(int)parts[1].Length-1)) ) ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[whiteIn:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			owner.StartCoroutine_Auto ( owner.WhiteIn ( UnityScript.Lang.UnityBuiltins.parseFloat(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ) ) ;
+		}else if ( line.IndexOf("[whiteIn:") != -1 ) {
+			parts = line.Split(":"[0]);
+			owner.StartCoroutine_Auto ( owner.WhiteIn ( UnityScript.Lang.UnityBuiltins.parseFloat(parts[1].Substring(0,(int)parts[1].Length-1)) ) ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[whiteOut:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			owner.StartCoroutine_Auto ( owner.WhiteOut ( UnityScript.Lang.UnityBuiltins.parseFloat(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ) ) ;
+		}else if ( line.IndexOf("[whiteOut:") != -1 ) {
+			parts = line.Split(":"[0]);
+			owner.StartCoroutine_Auto ( owner.WhiteOut ( UnityScript.Lang.UnityBuiltins.parseFloat(parts[1].Substring(0,(int)parts[1].Length-1)) ) ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[opMsg_clear]") != -1 ) {
+		}else if ( line.IndexOf("[opMsg_clear]") != -1 ) {
 			owner.Lbl_OperetionMain.text = string.Empty ; 
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[opMsg1:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
+		}else if ( line.IndexOf("[opMsg1:") != -1 ) {
+			parts = line.Split(":"[0]);
 			// Lines are appended with a trailing newline and build up until [opMsg_clear].
 			// [opMsg2: replaces its label instead.
-			owner.Lbl_OperetionMain.text = owner.Lbl_OperetionMain.text + spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)+"\n";
+			owner.Lbl_OperetionMain.text = owner.Lbl_OperetionMain.text + parts[1].Substring(0,(int)parts[1].Length-1)+"\n";
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[opMsg2:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			owner.Lbl_OperetionSub.text = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+		}else if ( line.IndexOf("[opMsg2:") != -1 ) {
+			parts = line.Split(":"[0]);
+			owner.Lbl_OperetionSub.text = parts[1].Substring(0,(int)parts[1].Length-1);
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[operation-window]") != -1 ) {//调查窗口，出现
+		}else if ( line.IndexOf("[operation-window]") != -1 ) {//调查窗口，出现
 			// Showing and hiding is done by scale. A z of 0 on show versus 0.001 on hide is how
 			// the code stands.
 			owner.objOperetionWindow.transform.localScale = new Vector3 ( 1 , 1 , 0 ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[operation-window-close]") != -1 ) {//调查窗口，消失
+		}else if ( line.IndexOf("[operation-window-close]") != -1 ) {//调查窗口，消失
 			owner.objOperetionWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[タマキ") != -1 ) {
-			if ( spriteName.IndexOf(":Normal") != -1  ){
+		}else if ( line.IndexOf("[タマキ") != -1 ) {
+			if ( line.IndexOf(":Normal") != -1  ){
 				texture.material = owner.faceIcon [ 27 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki00" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Smile") != -1  ){
+			if ( line.IndexOf(":Smile") != -1  ){
 				texture.material = owner.faceIcon [ 27 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki01" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Angry") != -1  ){
+			if ( line.IndexOf(":Angry") != -1  ){
 				texture.material = owner.faceIcon [ 28 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki02" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Fall") != -1  ){
+			if ( line.IndexOf(":Fall") != -1  ){
 				texture.material = owner.faceIcon [ 27 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki03" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Safe") != -1  ){
+			if ( line.IndexOf(":Safe") != -1  ){
 				texture.material = owner.faceIcon [ 27 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki04" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Sad") != -1  ){
+			if ( line.IndexOf(":Sad") != -1  ){
 				texture.material = owner.faceIcon [ 27 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Tamaki05" , typeof ( Texture2D ) ) ;
 			}
@@ -430,84 +430,84 @@ public partial class GameMain : MonoBehaviour {
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
-		}else if ( spriteName.IndexOf("[うんこ竜") != -1 ) {
+		}else if ( line.IndexOf("[うんこ竜") != -1 ) {
 			texture.material = owner.faceIcon [ 0 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ソラ２") != -1 ) {
+		}else if ( line.IndexOf("[ソラ２") != -1 ) {
 			texture.material = owner.faceIcon [ 18 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ソラ") != -1 ) {
+		}else if ( line.IndexOf("[ソラ") != -1 ) {
 			texture.material = owner.faceIcon [ 1 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ミサキ") != -1 ) {
+		}else if ( line.IndexOf("[ミサキ") != -1 ) {
 			texture.material = owner.faceIcon [ 44 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[エンマ") != -1 ) {
+		}else if ( line.IndexOf("[エンマ") != -1 ) {
 			texture.material = owner.faceIcon [ 12 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ヤマ２") != -1 ) {
+		}else if ( line.IndexOf("[ヤマ２") != -1 ) {
 			texture.material = owner.faceIcon [ 7 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ヤマ") != -1 ) {
+		}else if ( line.IndexOf("[ヤマ") != -1 ) {
 			texture.material = owner.faceIcon [ 2 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[リヴァイア") != -1 ) {
+		}else if ( line.IndexOf("[リヴァイア") != -1 ) {
 			texture.material = owner.faceIcon [ 14 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ホノオ２") != -1 ) {
+		}else if ( line.IndexOf("[ホノオ２") != -1 ) {
 			texture.material = owner.faceIcon [ 8 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ホノオ") != -1 ) {
+		}else if ( line.IndexOf("[ホノオ") != -1 ) {
 			texture.material = owner.faceIcon [ 3 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ガオウ") != -1 ) {
+		}else if ( line.IndexOf("[ガオウ") != -1 ) {
 			texture.material = owner.faceIcon [ 42 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[街人３") != -1 ) {
+		}else if ( line.IndexOf("[街人３") != -1 ) {
 			texture.material = owner.faceIcon [ 39 ];
 			texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/TownPeople2" , typeof ( Texture2D ) ) ;
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -515,7 +515,7 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[街人２") != -1 ) {
+		}else if ( line.IndexOf("[街人２") != -1 ) {
 			texture.material = owner.faceIcon [ 40 ];
 			texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/TownPeople3" , typeof ( Texture2D ) ) ;
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -523,7 +523,7 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[街人") != -1 ) {
+		}else if ( line.IndexOf("[街人") != -1 ) {
 			texture.material = owner.faceIcon [ 32 ];
 			texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/TownPeople" , typeof ( Texture2D ) ) ;
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -531,72 +531,72 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[街竜２") != -1 ) {
+		}else if ( line.IndexOf("[街竜２") != -1 ) {
 			texture.material = owner.faceIcon [ 9 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[街竜") != -1 ) {
+		}else if ( line.IndexOf("[街竜") != -1 ) {
 			texture.material = owner.faceIcon [ 37 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[竜医２") != -1 ) {
+		}else if ( line.IndexOf("[竜医２") != -1 ) {
 			texture.material = owner.faceIcon [ 36 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[竜医") != -1 ) {
+		}else if ( line.IndexOf("[竜医") != -1 ) {
 			texture.material = owner.faceIcon [ 35 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ヌマ") != -1 ) {
+		}else if ( line.IndexOf("[ヌマ") != -1 ) {
 			texture.material = owner.faceIcon [ 4 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[イバラ") != -1 ) {
+		}else if ( line.IndexOf("[イバラ") != -1 ) {
 			texture.material = owner.faceIcon [ 5 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ラギアル") != -1 ) {
+		}else if ( line.IndexOf("[ラギアル") != -1 ) {
 			texture.material = owner.faceIcon [ 43 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[セイジ") != -1 ) {
+		}else if ( line.IndexOf("[セイジ") != -1 ) {
 			// ":Insanity2" also contains ":Insanity", so both checks fire and the later one wins,
 			// giving Seiji04. Keep that check last.
 			texture.material = owner.faceIcon [ 23 ];
-			if ( spriteName.IndexOf(":Normal") != -1  ){
+			if ( line.IndexOf(":Normal") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Seiji00" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Smile") != -1  ){
+			if ( line.IndexOf(":Smile") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Seiji01" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Fall") != -1  ){
+			if ( line.IndexOf(":Fall") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Seiji02" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Insanity") != -1  ){
+			if ( line.IndexOf(":Insanity") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Seiji03" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Insanity2") != -1  ){
+			if ( line.IndexOf(":Insanity2") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Seiji04" , typeof ( Texture2D ) ) ;
 			}
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -604,21 +604,21 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[セト") != -1 ) {
+		}else if ( line.IndexOf("[セト") != -1 ) {
 			texture.material = owner.faceIcon [ 24 ];
 			
-			if ( spriteName.IndexOf(":Normal") != -1  ){
+			if ( line.IndexOf(":Normal") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/seto1" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Smile") != -1  ){
+			if ( line.IndexOf(":Smile") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/seto2" , typeof ( Texture2D ) ) ;
 			}
 			// :Fall is the only Seto expression that also swaps the material.
-			if ( spriteName.IndexOf(":Fall") != -1  ){
+			if ( line.IndexOf(":Fall") != -1  ){
 				texture.material = owner.faceIcon [ 25 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/seto3" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Pain") != -1  ){
+			if ( line.IndexOf(":Pain") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/seto4" , typeof ( Texture2D ) ) ;
 			}
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -626,24 +626,24 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[レギオン") != -1 ) {
+		}else if ( line.IndexOf("[レギオン") != -1 ) {
 			texture.material = owner.faceIcon [ 33 ];
-			if ( spriteName.IndexOf(":Normal") != -1  ){
+			if ( line.IndexOf(":Normal") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/regi1" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Smile") != -1  ){
+			if ( line.IndexOf(":Smile") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/regi2" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Fall") != -1  ){
+			if ( line.IndexOf(":Fall") != -1  ){
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/regi3" , typeof ( Texture2D ) ) ;
 			}
 			// :Pain and :Dragon change the material as well as the texture. The other Legion
 			// expressions keep material 33.
-			if ( spriteName.IndexOf(":Pain") != -1  ){
+			if ( line.IndexOf(":Pain") != -1  ){
 				texture.material = owner.faceIcon [ 34 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/regi4" , typeof ( Texture2D ) ) ;
 			}
-			if ( spriteName.IndexOf(":Dragon") != -1  ){
+			if ( line.IndexOf(":Dragon") != -1  ){
 				texture.material = owner.faceIcon [ 19 ];
 				texture.mainTexture = (Texture2D) Resources.Load ( "CharCG/Dragon19" , typeof ( Texture2D ) ) ;
 			}
@@ -652,114 +652,114 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[カワラケ４") != -1 ) {
+		}else if ( line.IndexOf("[カワラケ４") != -1 ) {
 			texture.material = owner.faceIcon [ 17 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[カワラケ３") != -1 ) {
+		}else if ( line.IndexOf("[カワラケ３") != -1 ) {
 			texture.material = owner.faceIcon [ 15 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[カワラケ２") != -1 ) {
+		}else if ( line.IndexOf("[カワラケ２") != -1 ) {
 			texture.material = owner.faceIcon [ 11 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[カワラケ") != -1 ) {
+		}else if ( line.IndexOf("[カワラケ") != -1 ) {
 			texture.material = owner.faceIcon [ 6 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[野郎ども") != -1 ) {
+		}else if ( line.IndexOf("[野郎ども") != -1 ) {
 			texture.material = owner.faceIcon [ 22 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[受付嬢") != -1 ) {
+		}else if ( line.IndexOf("[受付嬢") != -1 ) {
 			texture.material = owner.faceIcon [ 30 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[医師団") != -1 ) {
+		}else if ( line.IndexOf("[医師団") != -1 ) {
 			texture.material = owner.faceIcon [ 26 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[局長") != -1 ) {
+		}else if ( line.IndexOf("[局長") != -1 ) {
 			texture.material = owner.faceIcon [ 31 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[警備竜") != -1 ) {
+		}else if ( line.IndexOf("[警備竜") != -1 ) {
 			texture.material = owner.faceIcon [ 10 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[サクラ") != -1 ) {
+		}else if ( line.IndexOf("[サクラ") != -1 ) {
 			texture.material = owner.faceIcon [ 13 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[防衛くん") != -1 ) {
+		}else if ( line.IndexOf("[防衛くん") != -1 ) {
 			texture.material = owner.faceIcon [ 16 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ニエル") != -1 ) {
+		}else if ( line.IndexOf("[ニエル") != -1 ) {
 			texture.material = owner.faceIcon [ 21 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[研究者") != -1 ) {
+		}else if ( line.IndexOf("[研究者") != -1 ) {
 			texture.material = owner.faceIcon [ 38 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[元さん") != -1 ) {
+		}else if ( line.IndexOf("[元さん") != -1 ) {
 			texture.material = owner.faceIcon [ 29 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[システム") != -1 ) {
+		}else if ( line.IndexOf("[システム") != -1 ) {
 			texture.material = owner.faceIcon [ 20 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnEnable");
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[battle:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			data.mon_ID = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)) ;
+		}else if ( line.IndexOf("[battle:") != -1 ) {
+			parts = line.Split(":"[0]);
+			data.mon_ID = UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1)) ;
 			if ( data.mon_ID >=400 ){
 				owner.MonsterDataSet ( data.mon_ID - 400 ) ;
 			}else if ( data.mon_ID >=300 ){
@@ -780,7 +780,7 @@ public partial class GameMain : MonoBehaviour {
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[map]") != -1 ) {//消息窗口去除，实行地点切换
+		}else if ( line.IndexOf("[map]") != -1 ) {//消息窗口去除，实行地点切换
 			( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = false ;
 			(  (Animation) (owner.objMsgWindow.GetComponent ( typeof ( Animation ) ))  ) .Stop () ;
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
@@ -793,7 +793,7 @@ public partial class GameMain : MonoBehaviour {
 			
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[ivent]") != -1 ) {
+		}else if ( line.IndexOf("[ivent]") != -1 ) {
 			// [ivent] rewinds to line 0 and clears both stop flags without stepping past itself.
 			// It relies on setText being replaced before the next call.
 			owner.messageCount = 0;
@@ -804,12 +804,12 @@ public partial class GameMain : MonoBehaviour {
 			
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[map:") != -1 ) {
+		}else if ( line.IndexOf("[map:") != -1 ) {
 			( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = false ;
 			(  (Animation) (owner.objMsgWindow.GetComponent ( typeof ( Animation ) ))  ) .Stop () ;
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			owner.messageCount += 1; 
 			rockFlg = true;
 			yield return new WaitForSeconds ( 0.3f );
@@ -819,7 +819,7 @@ public partial class GameMain : MonoBehaviour {
 			
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[home") != -1 ) {
+		}else if ( line.IndexOf("[home") != -1 ) {
 			( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = false ;
 			(  (Animation) (owner.objMsgWindow.GetComponent ( typeof ( Animation ) ))  ) .Stop () ;
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
@@ -827,16 +827,16 @@ public partial class GameMain : MonoBehaviour {
 			owner.StartCoroutine_Auto ( owner.MapBack () ) ;
 			
 			
-		}else if ( spriteName.IndexOf("[0]") != -1 ) {
+		}else if ( line.IndexOf("[0]") != -1 ) {
 			owner.messageCount += 1;
-		}else if ( spriteName.IndexOf("[1]") != -1 ) {
+		}else if ( line.IndexOf("[1]") != -1 ) {
 			owner.messageCount += 1; 
-		}else if ( spriteName.IndexOf("[2]") != -1 ) {
+		}else if ( line.IndexOf("[2]") != -1 ) {
 			owner.messageCount += 1; 
-		}else if ( spriteName.IndexOf("[res-window-close]") != -1 ) {//跳过，用于匹配
+		}else if ( line.IndexOf("[res-window-close]") != -1 ) {//跳过，用于匹配
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[exit]") != -1 ) {
+		}else if ( line.IndexOf("[exit]") != -1 ) {
 			while ( true ){
 				owner.messageCount += 1;
 				if ( setText[owner.messageCount].IndexOf("[res-window-close]") != -1 ){
@@ -844,7 +844,7 @@ public partial class GameMain : MonoBehaviour {
 				}
 			}
 			
-		}else if ( spriteName.IndexOf("[res-window]") != -1 ) {//选项的开始
+		}else if ( line.IndexOf("[res-window]") != -1 ) {//选项的开始
 			owner.iventWait = true;
 			selectStopflg = true;
 			owner.objMainInfo.SetActive(false);//文字消失
@@ -854,7 +854,7 @@ public partial class GameMain : MonoBehaviour {
 			( ( (UISprite) (owner.objMsgWindow.GetComponentInChildren ( typeof ( UISprite ) )) ) .enabled ) = false ;
 			objResWindow.transform.localScale = new Vector3 ( 1 , 1 , 1 ) ;
 			owner.messageCount += 1; 
-		}else if ( spriteName.IndexOf("[res:1]") != -1 ) {
+		}else if ( line.IndexOf("[res:1]") != -1 ) {
 			( ( (Collider) (owner.objMsgWindow.GetComponentInChildren ( typeof ( Collider ) )) ) .enabled ) = false ;
 			owner.messageCount += 1; 
 			if  ( setText[owner.messageCount].IndexOf("none") != -1 ){
@@ -869,7 +869,7 @@ public partial class GameMain : MonoBehaviour {
 			}
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[res:2]") != -1 ) {
+		}else if ( line.IndexOf("[res:2]") != -1 ) {
 			owner.messageCount += 1; 
 			if  ( setText[owner.messageCount].IndexOf("none") != -1 ){
 				( ( (Collider) (Lbl_Res2.GetComponent ( typeof ( Collider ) )) ) .enabled ) = false ;
@@ -881,7 +881,7 @@ public partial class GameMain : MonoBehaviour {
 			}
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[res:3]") != -1 ) {
+		}else if ( line.IndexOf("[res:3]") != -1 ) {
 			owner.messageCount += 1; 
 			if  ( setText[owner.messageCount].IndexOf("none") != -1 ){
 				( ( (Collider) (Lbl_Res3.GetComponent ( typeof ( Collider ) )) ) .enabled ) = false ;
@@ -893,7 +893,7 @@ public partial class GameMain : MonoBehaviour {
 			}
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[close]") != -1 ) {
+		}else if ( line.IndexOf("[close]") != -1 ) {
 			// This lowers the collider only when the window object is inactive. When it is active,
 			// the collider is left as it was.
 			if  ( !owner.objMsgWindow.activeSelf ){
@@ -917,71 +917,71 @@ public partial class GameMain : MonoBehaviour {
 				owner.messageCount = owner.mainMsgCnt;
 			}
 			
-		}else if ( spriteName.IndexOf("[IventCam:") != -1 ) {
-			spriteNames = spriteName.Split(":"[0]);
-			if  ( spriteNames[1].Substring(0,(int)spriteNames[1].Length-1)=="true" ){
+		}else if ( line.IndexOf("[IventCam:") != -1 ) {
+			parts = line.Split(":"[0]);
+			if  ( parts[1].Substring(0,(int)parts[1].Length-1)=="true" ){
 				objIventCamera.SetActive(true);
 			}else{
 				objIventCamera.SetActive(false);
 			}
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[DataCopy:") != -1 ) {
+		}else if ( line.IndexOf("[DataCopy:") != -1 ) {
 			// The parsed number indexes clearboss and is parsed again for each field. The player's
 			// hpMax, at, df and speed are copied in as that entry's stats.
-			spriteNames = spriteName.Split(":"[0]);
-			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].hp = data.hpMax;
-			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].at = data.at;
-			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].df = data.df;
-			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1))].speed = data.speed;
+			parts = line.Split(":"[0]);
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1))].hp = data.hpMax;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1))].at = data.at;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1))].df = data.df;
+			data.clearboss[UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1))].speed = data.speed;
 			owner.messageCount += 1; 
 			yield break;
 			
-		}else if ( spriteName.IndexOf("[bgAnm:") != -1 ) {
+		}else if ( line.IndexOf("[bgAnm:") != -1 ) {
 			
-			spriteNames = spriteName.Split(":"[0]);
-			eventBG.GetComponent<Animation>().Play(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1));
+			parts = line.Split(":"[0]);
+			eventBG.GetComponent<Animation>().Play(parts[1].Substring(0,(int)parts[1].Length-1));
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[bg:") != -1 ) {
+		}else if ( line.IndexOf("[bg:") != -1 ) {
 			
-			spriteNames = spriteName.Split(":"[0]);
+			parts = line.Split(":"[0]);
 			// The old background is destroyed before a new one is made, so only one eventBG
 			// exists. Destroy takes effect at the end of the frame.
 			if ( eventBG ){
 				UnityEngine.Object.Destroy ( eventBG , 0f ) ;
 			}
-			eventBG = (GameObject)UnityEngine.Object.Instantiate ( (GameObject) Resources.Load ( "BG/"+spriteNames[1].Substring(0,(int)spriteNames[1].Length-1) , typeof ( GameObject ) ) ) ;
+			eventBG = (GameObject)UnityEngine.Object.Instantiate ( (GameObject) Resources.Load ( "BG/"+parts[1].Substring(0,(int)parts[1].Length-1) , typeof ( GameObject ) ) ) ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[bgDestroy") != -1 ) {
+		}else if ( line.IndexOf("[bgDestroy") != -1 ) {
 			
 			if ( eventBG ){
 				UnityEngine.Object.Destroy ( eventBG , 0f ) ;
 			}
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[SystemButton:false") != -1 ) {
+		}else if ( line.IndexOf("[SystemButton:false") != -1 ) {
 			owner.objIventBackBtn.SetActive ( false);
 			owner.objIventInfoBtn.SetActive ( false);
 			owner.objIventTweetBtn.SetActive ( false);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[SystemButton:true") != -1 ) {
+		}else if ( line.IndexOf("[SystemButton:true") != -1 ) {
 			owner.objIventBackBtn.SetActive ( true);
 			owner.objIventInfoBtn.SetActive ( true);
 			owner.objIventTweetBtn.SetActive ( true);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[HomeBG:false") != -1 ) {//for home copy
+		}else if ( line.IndexOf("[HomeBG:false") != -1 ) {//for home copy
 			insBG.SetActive(false);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[HomeBG:true") != -1 ) {//for home copy
+		}else if ( line.IndexOf("[HomeBG:true") != -1 ) {//for home copy
 			insBG.SetActive(true);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[window:true") != -1 ) {
+		}else if ( line.IndexOf("[window:true") != -1 ) {
 			msgType.clearText();
 			texture.material = owner.faceIcon [ 20 ];
 			UIPanel.Find (texture.transform).gameObject.SendMessage("OnDisable");
@@ -989,43 +989,43 @@ public partial class GameMain : MonoBehaviour {
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 1 , 1 , 1 ) ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[window:false") != -1 ) {
+		}else if ( line.IndexOf("[window:false") != -1 ) {
 			owner.objMsgWindow.transform.localScale = new Vector3 ( 0.001f , 0.001f , 0.001f ) ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[sex=") != -1 ) {
+		}else if ( line.IndexOf("[sex=") != -1 ) {
 			
-			spriteNames = spriteName.Split("="[0]);
-			data.sex = UnityScript.Lang.UnityBuiltins.parseInt(spriteNames[1].Substring(0,(int)spriteNames[1].Length-1));
+			parts = line.Split("="[0]);
+			data.sex = UnityScript.Lang.UnityBuiltins.parseInt(parts[1].Substring(0,(int)parts[1].Length-1));
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[yourName=") != -1 ) {
+		}else if ( line.IndexOf("[yourName=") != -1 ) {
 			
-			spriteNames = spriteName.Split("="[0]);
-			data.yourName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split("="[0]);
+			data.yourName = parts[1].Substring(0,(int)parts[1].Length-1);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[dragonName=") != -1 ) {
+		}else if ( line.IndexOf("[dragonName=") != -1 ) {
 			
-			spriteNames = spriteName.Split("="[0]);
-			data.dragonName = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split("="[0]);
+			data.dragonName = parts[1].Substring(0,(int)parts[1].Length-1);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[word=") != -1 ) {
+		}else if ( line.IndexOf("[word=") != -1 ) {
 			
-			spriteNames = spriteName.Split("="[0]);
-			data.word = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split("="[0]);
+			data.word = parts[1].Substring(0,(int)parts[1].Length-1);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[infoWindow:false") != -1 ) {
+		}else if ( line.IndexOf("[infoWindow:false") != -1 ) {
 			owner.objMainInfo.SetActive(false);
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[infoWindow:") != -1 ) {
+		}else if ( line.IndexOf("[infoWindow:") != -1 ) {
 			
-			spriteNames = spriteName.Split(":"[0]);
+			parts = line.Split(":"[0]);
 			owner.objMainInfo.SetActive(true);
-			owner.LblMainInfo.text = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			owner.LblMainInfo.text = parts[1].Substring(0,(int)parts[1].Length-1);
 			// Both tweens are reset before playing, so the popup animates again even when it is
 			// already visible.
 			scaleTween = owner.objMainInfo.GetComponent<TweenScale>();
@@ -1036,27 +1036,27 @@ public partial class GameMain : MonoBehaviour {
 			( ( alphaTween as UITweener ) ) .Play(  true );
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[sleep:false") != -1 ) {
+		}else if ( line.IndexOf("[sleep:false") != -1 ) {
 			
 			// [sleep:false] keeps the screen awake. [sleep:true] hands sleep back to the system
 			// setting.
 			Screen.sleepTimeout = SleepTimeout.NeverSleep ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[sleep:true") != -1 ) {
+		}else if ( line.IndexOf("[sleep:true") != -1 ) {
 			
 			Screen.sleepTimeout = SleepTimeout.SystemSetting ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[getitem:") != -1 ) {
+		}else if ( line.IndexOf("[getitem:") != -1 ) {
 			
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			// The id is used both to grant one item and to index itemName for the notice.
-			frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
-			owner.GetItem ( frameIndex , 1 ) ;
+			partIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
+			owner.GetItem ( partIndex , 1 ) ;
 			owner.objMainInfo.SetActive(true);
-			owner.LblMainInfo.text = data.itemName[frameIndex]+"到手了！";
+			owner.LblMainInfo.text = data.itemName[partIndex]+"到手了！";
 			SoundEffect = (AudioClip) Resources.Load ( "Sound/ironGet" , typeof ( AudioClip ) ) ;//提示音
 			owner.StartCoroutine_Auto (owner.PlayAudioClip (SoundEffect, null, owner.transform.position, 1, false, true));
 			scaleTween = owner.objMainInfo.GetComponent < TweenScale > ();
@@ -1067,7 +1067,7 @@ public partial class GameMain : MonoBehaviour {
 			( ( alphaTween as UITweener ) ) .Play(  true );
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[setDragon") != -1 ) {
+		}else if ( line.IndexOf("[setDragon") != -1 ) {
 			// The old dragon is destroyed and DragonChange is expected to assign a new insDragon.
 			// That new object is then reparented under FrameBackground and its Animation cached.
 			UnityEngine.Object.Destroy ( insDragon , 0f ) ;
@@ -1077,32 +1077,32 @@ public partial class GameMain : MonoBehaviour {
 			unkoStopflg = false ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[window:shake") != -1 ) {
+		}else if ( line.IndexOf("[window:shake") != -1 ) {
 			( ( owner.objMsgWindow.GetComponent<Animation>()as Animation )  ) .Play ( "msgWindow_yure" ) ;
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("[button") != -1 ) {//btn0:true
+		}else if ( line.IndexOf("[button") != -1 ) {//btn0:true
 			
-			spriteNames = spriteName.Split(":"[0]);
-			tagValue = spriteNames[1].Substring(0,(int)spriteNames[1].Length-1);
+			parts = line.Split(":"[0]);
+			tagValue = parts[1].Substring(0,(int)parts[1].Length-1);
 			if ( tagValue == "false" ) {
-				tagValue = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
-				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
-				(  (Collider) (owner.objMainButton[frameIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = false ;
+				tagValue = parts[0].Substring((int)parts[0].Length-1,1);
+				partIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
+				(  (Collider) (owner.objMainButton[partIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = false ;
 				// A disabled button is faded to 0.2 alpha over 0.3 s, and an enabled one back to
 				// full.
-				TweenColor.Begin ( ( owner.objMainButton[frameIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 0.2f ) );
+				TweenColor.Begin ( ( owner.objMainButton[partIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 0.2f ) );
 				
 			}else{
-				tagValue = spriteNames[0].Substring((int)spriteNames[0].Length-1,1);
-				frameIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
-				(  (Collider) (owner.objMainButton[frameIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = true ;
-				TweenColor.Begin ( ( owner.objMainButton[frameIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 1 ) );
+				tagValue = parts[0].Substring((int)parts[0].Length-1,1);
+				partIndex = UnityScript.Lang.UnityBuiltins.parseInt(tagValue);
+				(  (Collider) (owner.objMainButton[partIndex].GetComponent ( typeof ( Collider ) ))  ) .enabled = true ;
+				TweenColor.Begin ( ( owner.objMainButton[partIndex].GetComponentInChildren(typeof(UISprite))as UISprite ).gameObject , 0.3f , new Color ( 1 , 1 , 1 , 1 ) );
 			}
 			
 			owner.messageCount += 1; 
 			
-		}else if ( spriteName.IndexOf("//") != -1 ) {
+		}else if ( line.IndexOf("//") != -1 ) {
 			owner.messageCount += 1; 
 			
 		}else {
@@ -1112,63 +1112,63 @@ public partial class GameMain : MonoBehaviour {
 			// by an earlier token is scanned by the later ones, and ordinary words containing
 			// these letters are replaced too. A name or word is not searched again for its own
 			// token, so a value holding it (for example "youko" for you) is inserted once.
-			if  ( spriteName.IndexOf("my") != -1 ){
+			if  ( line.IndexOf("my") != -1 ){
 				while ( true ){
-					frameIndex = spriteName.IndexOf("my");
-					if  ( frameIndex == -1 ){
+					partIndex = line.IndexOf("my");
+					if  ( partIndex == -1 ){
 						break ;
 					}
 					// Splices by position. For example "Hi my!" has "my" at index 3, so it becomes
 					// "Hi " + sexName[sex] + "!". The tail length is Length minus (index + 2).
-					spriteName = spriteName.Substring(0,(int)frameIndex)+data.sexName[data.sex]+spriteName.Substring(frameIndex+2,(int)spriteName.Length-(frameIndex+2));
+					line = line.Substring(0,(int)partIndex)+data.sexName[data.sex]+line.Substring(partIndex+2,(int)line.Length-(partIndex+2));
 				}
 			}
-			if  ( spriteName.IndexOf("word") != -1 ){
-				frameIndex = 0;
+			if  ( line.IndexOf("word") != -1 ){
+				partIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("word", frameIndex);
-					if  ( frameIndex == -1 ){
+					partIndex = line.IndexOf("word", partIndex);
+					if  ( partIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+data.word+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
-					frameIndex += data.word.Length;
+					line = line.Substring(0,(int)partIndex)+data.word+line.Substring(partIndex+4,(int)line.Length-(partIndex+4));
+					partIndex += data.word.Length;
 				}
 			}
-			if  ( spriteName.IndexOf("you") != -1 ){
-				frameIndex = 0;
+			if  ( line.IndexOf("you") != -1 ){
+				partIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("you", frameIndex);
-					if  ( frameIndex == -1 ){
+					partIndex = line.IndexOf("you", partIndex);
+					if  ( partIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+data.yourName+spriteName.Substring(frameIndex+3,(int)spriteName.Length-(frameIndex+3));
-					frameIndex += data.yourName.Length;
+					line = line.Substring(0,(int)partIndex)+data.yourName+line.Substring(partIndex+3,(int)line.Length-(partIndex+3));
+					partIndex += data.yourName.Length;
 				}
 			}
-			if  ( spriteName.IndexOf("dragonName") != -1 ){
-				frameIndex = 0;
+			if  ( line.IndexOf("dragonName") != -1 ){
+				partIndex = 0;
 				while ( true ){
-					frameIndex = spriteName.IndexOf("dragonName", frameIndex);
-					if  ( frameIndex == -1 ){
+					partIndex = line.IndexOf("dragonName", partIndex);
+					if  ( partIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+data.dragonName+spriteName.Substring(frameIndex+10,(int)spriteName.Length-(frameIndex+10));
-					frameIndex += data.dragonName.Length;
+					line = line.Substring(0,(int)partIndex)+data.dragonName+line.Substring(partIndex+10,(int)line.Length-(partIndex+10));
+					partIndex += data.dragonName.Length;
 				}
 			}
-			if  ( spriteName.IndexOf("yobi") != -1 ){
+			if  ( line.IndexOf("yobi") != -1 ){
 				while ( true ){
-					frameIndex = spriteName.IndexOf("yobi");
-					if  ( frameIndex == -1 ){
+					partIndex = line.IndexOf("yobi");
+					if  ( partIndex == -1 ){
 						break ;
 					}
-					spriteName = spriteName.Substring(0,(int)frameIndex)+data.sexYobi[data.sex]+spriteName.Substring(frameIndex+4,(int)spriteName.Length-(frameIndex+4));
+					line = line.Substring(0,(int)partIndex)+data.sexYobi[data.sex]+line.Substring(partIndex+4,(int)line.Length-(partIndex+4));
 				}
 			}
 			
 			// The finished line goes to msgType for display. The caller is held by the iventWait
 			// set below until it clears the flag.
-			msgType.refreshText(spriteName);
+			msgType.refreshText(line);
 			
 			owner.messageCount += 1;
 			// Set after the counter moves, so the next call reads the following line once the
