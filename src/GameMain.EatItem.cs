@@ -57,11 +57,11 @@ public partial class GameMain : MonoBehaviour {
 				Level = (GameMain.data.hpMax + GameMain.data.at + GameMain.data.df + GameMain.data.speed) / 15;
 				PlaySound("Sound/A_OK");
 				Owner.objItemUse.SetActive(true);
-				Column = GameMain.data.item[ItemIndex];
-				if (Column >= 0 && Column <= 4) {
-					RaiseAttribute(Column);
+				ItemId = GameMain.data.item[ItemIndex];
+				if (ItemId >= 0 && ItemId <= 4) {
+					RaiseAttribute(ItemId);
 					PlayEatAnimation();
-				} else if (Column == 5) {
+				} else if (ItemId == 5) {
 					int full = FindFullAttribute();
 					if (full >= 0) {
 						Owner.LblItemUse.text = CrushTexts[full] + GameMain.data.itemName[5] + "粉碎了。";
@@ -84,7 +84,7 @@ public partial class GameMain : MonoBehaviour {
 					}
 					// The item is used up whichever branch above ran.
 					Owner.LostItem(GameMain.data.item[ItemIndex], 1);
-				} else if (Column == 6) {
+				} else if (ItemId == 6) {
 					int full = FindFullAttribute();
 					if (full >= 0) {
 						GameMain.rockFlg = true;
@@ -114,56 +114,56 @@ public partial class GameMain : MonoBehaviour {
 							Owner.LblItemUse.text += "\n道具粉碎了…";
 						}
 					}
-				} else if (Column == 7) {
+				} else if (ItemId == 7) {
 					// Integer Random.Range excludes the maximum, so this adds 1 or 2. Ranges of 5
 					// to 8 give 5 to 7, and 50 to 100 gives 50 to 99.
 					Counter = Random.Range(1, 3);
 					GameMain.data.hpMax = GameMain.data.hpMax + Counter;
 					GameMain.data.hp = GameMain.data.hp + Counter;
 					FinishFood("HP最大值提升了 +" + Counter + " ！！");
-				} else if (Column == 8) {
+				} else if (ItemId == 8) {
 					Counter = Random.Range(50, 100);
 					GameMain.data.hp = GameMain.data.hp + Counter;
 					if (GameMain.data.hpMax < GameMain.data.hp) {
 						GameMain.data.hp = GameMain.data.hpMax;
 					}
 					FinishFood("伤口痊愈了 +" + Counter + " ！");
-				} else if (Column == 9) {
+				} else if (ItemId == 9) {
 					Counter = Random.Range(1, 3);
 					GameMain.data.at = GameMain.data.at + Counter;
 					FinishFood("攻击提升了 +" + Counter + " ！！");
-				} else if (Column == 10) {
+				} else if (ItemId == 10) {
 					Counter = Random.Range(1, 3);
 					GameMain.data.df = GameMain.data.df + Counter;
 					FinishFood("防御提升了 +" + Counter + " ！！");
-				} else if (Column == 11) {
+				} else if (ItemId == 11) {
 					Counter = Random.Range(1, 3);
 					GameMain.data.speed = GameMain.data.speed + Counter;
 					FinishFood("回复提升了 +" + Counter + " ！！");
-				} else if (Column == 12) {
+				} else if (ItemId == 12) {
 					Counter = Random.Range(5, 8);
 					GameMain.data.hpMax = GameMain.data.hpMax + Counter;
 					GameMain.data.hp = GameMain.data.hp + Counter;
 					FinishFood("HP最大值提升了 +" + Counter + " ！！");
-				} else if (Column == 13) {
+				} else if (ItemId == 13) {
 					GameMain.data.hp = GameMain.data.hpMax;
 					FinishFood("伤口完全痊愈了！");
-				} else if (Column == 14) {
+				} else if (ItemId == 14) {
 					Counter = Random.Range(5, 8);
 					GameMain.data.at = GameMain.data.at + Counter;
 					FinishFood("攻击提升了 +" + Counter + " ！！");
-				} else if (Column == 15) {
+				} else if (ItemId == 15) {
 					Counter = Random.Range(5, 8);
 					GameMain.data.df = GameMain.data.df + Counter;
 					FinishFood("防御提升了 +" + Counter + " ！！");
-				} else if (Column == 16) {
+				} else if (ItemId == 16) {
 					Counter = Random.Range(5, 8);
 					GameMain.data.speed = GameMain.data.speed + Counter;
 					FinishFood("回复提升了 +" + Counter + " ！！");
-				} else if (Column >= 17 && Column <= 21) {
+				} else if (ItemId >= 17 && ItemId <= 21) {
 					// Each use steps through line, line + 10, line + 20 and back to line. Any body
 					// outside that line starts again at its base.
-					int line = BodyLines[Column - 17];
+					int line = BodyLines[ItemId - 17];
 					Owner.Abilityp(false, GameMain.data.nowBodyID);
 					if (GameMain.data.nowBodyID == line) {
 						GameMain.data.nowBodyID = line + 10;
@@ -179,7 +179,7 @@ public partial class GameMain : MonoBehaviour {
 						yield return change.Current;
 					}
 					RespawnDragon();
-				} else if (Column == 22) {
+				} else if (ItemId == 22) {
 					Index = 0;
 					while (Index < GameMain.data.zokusei.Length) {
 						// Each attribute drops by 20 and is floored at 0, e.g. 15 becomes 0.
@@ -190,16 +190,16 @@ public partial class GameMain : MonoBehaviour {
 						Index++;
 					}
 					FinishFood("全部属性值降低了20！");
-				} else if (Column == 23) {
+				} else if (ItemId == 23) {
 					Owner.LblItemUse.text = "这个道具看起来不能吃";
-				} else if (Column == 24 || Column == 30 || Column == 31) {
+				} else if (ItemId == 24 || ItemId == 30 || ItemId == 31) {
 					Owner.Abilityp(false, GameMain.data.nowBodyID);
-					if (Column == 24) {
+					if (ItemId == 24) {
 						// The base body is 0 to 5 and the tier offset is 0, 10 or 20, since the
 						// int Random.Range excludes its upper bound.
 						GameMain.data.nowBodyID = Random.Range(0, 6);
 						GameMain.data.nowBodyID = GameMain.data.nowBodyID + Random.Range(0, 3) * 10;
-					} else if (Column == 30) {
+					} else if (ItemId == 30) {
 						GameMain.data.nowBodyID = 6;
 					} else {
 						GameMain.data.nowBodyID = 16;
@@ -212,10 +212,10 @@ public partial class GameMain : MonoBehaviour {
 					}
 					RespawnDragon();
 					// Item 31 changes the body without being used up.
-					if (Column != 31) {
+					if (ItemId != 31) {
 						Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 					}
-				} else if (Column == 25) {
+				} else if (ItemId == 25) {
 					Slot = Random.Range(1, 3);
 					GameMain.data.hp = GameMain.data.hp + Slot;
 					if (GameMain.data.hpMax < GameMain.data.hp) {
@@ -238,7 +238,7 @@ public partial class GameMain : MonoBehaviour {
 						Owner.LostItem(GameMain.data.item[ItemIndex], 1);
 					}
 					PlayEatAnimation();
-				} else if (Column == 27 || Column == 28 || Column == 29) {
+				} else if (ItemId == 27 || ItemId == 28 || ItemId == 29) {
 					Owner.LblItemUse.text = "这个道具看起来不能吃";
 				}
 

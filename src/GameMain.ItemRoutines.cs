@@ -377,7 +377,7 @@ public partial class GameMain : MonoBehaviour
             internal TweenAlpha AlphaTween;
             internal GameObject Target;
             internal int Level;
-            internal int Column;
+            internal int ItemId;
             internal int ItemIndex;
             internal GameMain Owner;
         }
