@@ -26,10 +26,10 @@ public partial class GameMain : MonoBehaviour
                     FirstInt = default(int);
                     SkillRow = default(int);
                     SkillColumn = default(int);
-                    FourthInt = default(int);
+                    HitRange = default(int);
                     SkillCode = default(int);
-                    SixthInt = default(int);
-                    SeventhInt = default(int);
+                    DefenderElementValue = default(int);
+                    Roll = default(int);
                     DamageDivisor = default(byte);
                     ReflectFlg = default(int);
                     FirstText = null;
@@ -162,12 +162,12 @@ public partial class GameMain : MonoBehaviour
                             // Hit range is 64 minus how much faster the defender is. A faster
                             // attacker pushes it past 64, and the clamp below brings it back to
                             // 64.
-                            FourthInt = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
+                            HitRange = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
                             // While the attacker is in illusion, the hit range drops to 1. The
                             // roll below then misses half the time.
                             if (GameMain.data.illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             // ReflectFlg holds the defender's reflect flag. When it is set, the
                             // claw rebounds on the attacker and no hit roll is used.
@@ -183,10 +183,10 @@ public partial class GameMain : MonoBehaviour
                             ThirdText = GameMain.data.mon_name;
                             SecondText = GameMain.data.dragonName;
                             FirstInt = GameMain.data.mon_at + GameMain.data.mon_addAt - (GameMain.data.df + GameMain.data.addDf);
-                            FourthInt = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
+                            HitRange = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
                             if (GameMain.data.mon_illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             ReflectFlg = GameMain.data.atRetFlg;
                             ElementRate = 1;
@@ -207,18 +207,18 @@ public partial class GameMain : MonoBehaviour
                         if (AttackerElement == 4 && DefenderElement == 3) { ElementRate = 1.15f; }
                         // The hit range is clamped to 1..64, so the miss chance runs from 1 in 65
                         // up to 1 in 2.
-                        if (FourthInt > 64)
+                        if (HitRange > 64)
                         {
-                            FourthInt = 64;
+                            HitRange = 64;
                         }
-                        if (FourthInt < 1)
+                        if (HitRange < 1)
                         {
-                            FourthInt = 1;
+                            HitRange = 1;
                         }
                         // The int overload of Random.Range excludes its upper bound, so this
-                        // yields 0..FourthInt. Only 0 is a miss, which gives a miss chance of
-                        // 1/(FourthInt+1).
-                        SeventhInt = Random.Range(0, FourthInt + 1);
+                        // yields 0..HitRange. Only 0 is a miss, which gives a miss chance of
+                        // 1/(HitRange+1).
+                        Roll = Random.Range(0, HitRange + 1);
                         // Integer division by DamageDivisor happens before the elemental float
                         // multiply. For example: attack 50 against defence 20 gives 30; with
                         // DamageDivisor 2 that is 15; at ×1.2 it becomes 18.
@@ -257,7 +257,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.StartCoroutine_Auto(Owner.Battle_Dam_Mon_Play(FirstInt));
                             }
                         }
-                        else if (SeventhInt >= 1)
+                        else if (Roll >= 1)
                         {
                             // ElementRate set above 1 by the element table produces the advantage text,
                             // and below 1 the disadvantage text. At exactly 1 the log shows the
@@ -309,10 +309,10 @@ public partial class GameMain : MonoBehaviour
                             // defence pushed negative still reduces damage. Claw damage uses
                             // defence as it stands.
                             FirstInt = GameMain.data.at + GameMain.data.addAt - Mathf.Abs(GameMain.data.mon_df + GameMain.data.mon_addDf);
-                            // SixthInt is the target's full attribute value, not reduced to its
+                            // DefenderElementValue is the target's full attribute value, not reduced to its
                             // units digit. That is why the checks below list x, x+10 and x+20
                             // together.
-                            SixthInt = GameMain.data.mon_Zokusei;
+                            DefenderElementValue = GameMain.data.mon_Zokusei;
                             // SkillCode keeps the whole code, and the branches below choose
                             // on it.
                             SkillCode = GameMain.data.equipWaza[Magic];
@@ -324,7 +324,7 @@ public partial class GameMain : MonoBehaviour
                             SkillRow = UnityBuiltins.parseInt(GameMain.data.mon_equipWaza[Magic] / 10);
                             SkillColumn = GameMain.data.mon_equipWaza[Magic] % 10;
                             FirstInt = GameMain.data.mon_at + GameMain.data.mon_addAt - Mathf.Abs(GameMain.data.df + GameMain.data.addDf);
-                            SixthInt = GameMain.data.nowBodyID;
+                            DefenderElementValue = GameMain.data.nowBodyID;
                             SkillCode = GameMain.data.mon_equipWaza[Magic];
                         }
                         // Special damage gets a wider random bonus than the claw: 0 up to
@@ -337,9 +337,9 @@ public partial class GameMain : MonoBehaviour
                             FirstInt = 1;
                         }
                         FirstInt /= DamageDivisor;
-                        // SeventhInt is a 0..9 roll used as a percentage by the status skills. For
+                        // Roll is a 0..9 roll used as a percentage by the status skills. For
                         // example, "< 8" succeeds 80% of the time and "< 9" 90%.
-                        SeventhInt = Random.Range(0, 10);
+                        Roll = Random.Range(0, 10);
                         Owner.Lbl_BattleMsg.text = ThirdText + "使用了" + GameMain.data.MagicName[SkillRow][SkillColumn] + "！\n";
                         Owner.objwazaName.SetActive(true);
                         Owner.objwazaName.GetComponent<UILabel>().text = "-" + GameMain.data.MagicName[SkillRow][SkillColumn] + "-";
@@ -348,17 +348,16 @@ public partial class GameMain : MonoBehaviour
                         Fader = (TweenAlpha)Owner.objwazaName.GetComponent(typeof(TweenAlpha));
                         Fader.Reset();
                         Fader.Play(true);
-                        EleventhInt = SkillCode;
                         // Codes 0 and 10 are strong against attribute 2 and weak against attribute
                         // 1, where damage is halved. Otherwise they use the mid multiplier.
-                        if (EleventhInt == 0 || EleventhInt == 10)
+                        if (SkillCode == 0 || SkillCode == 10)
                         {
-                            if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                            if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                            else if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -385,14 +384,14 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 30 || EleventhInt == 40)
+                        else if (SkillCode == 30 || SkillCode == 40)
                         {
-                            if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                            if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                            else if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -419,14 +418,14 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 50)
+                        else if (SkillCode == 50)
                         {
-                            if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                            if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaHighSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                            else if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -453,14 +452,14 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 60 || EleventhInt == 70)
+                        else if (SkillCode == 60 || SkillCode == 70)
                         {
-                            if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                            if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                            else if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -487,14 +486,14 @@ public partial class GameMain : MonoBehaviour
                                 TargetObject.transform.localPosition = new Vector3(0f, 0f, 0f);
                             }
                         }
-                        else if (EleventhInt == 80)
+                        else if (SkillCode == 80)
                         {
-                            if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                            if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaHighSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                            else if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -521,9 +520,9 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 101)
+                        else if (SkillCode == 101)
                         {
-                            if (SixthInt == 4 || SixthInt == 14 || SixthInt == 24)
+                            if (DefenderElementValue == 4 || DefenderElementValue == 14 || DefenderElementValue == 24)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
@@ -550,7 +549,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 150 || EleventhInt == 160)
+                        else if (SkillCode == 150 || SkillCode == 160)
                         {
                             // Codes 150 and 160 deal the attacker's full attack. There is no
                             // defence, element, random bonus or DamageDivisor halving, and the banner
@@ -574,19 +573,19 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                         }
-                        else if (EleventhInt == 1)
+                        else if (SkillCode == 1)
                         {
                             // Burn succeeds when the 0..9 roll is below 9 (90%). Its length
                             // depends on the target's attribute: 5 for attribute 2, 1..3
                             // otherwise.
-                            if (SeventhInt < 9)
+                            if (Roll < 9)
                             {
-                                if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                                if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                                 {
                                     FirstText = "负了严重的烧伤\n";
                                     FirstInt = 5;
                                 }
-                                else if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                                else if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                                 {
                                     FirstText = "负了轻微的烧伤\n";
                                     // The int Random.Range excludes its maximum, so
@@ -622,7 +621,7 @@ public partial class GameMain : MonoBehaviour
                                 GameMain.data.burnCnt = FirstInt;
                             }
                         }
-                        else if (EleventhInt == 11)
+                        else if (SkillCode == 11)
                         {
                             // Only a roll of 9 out of 0..9 seals the attack, so the seal lands 10%
                             // of the time and lasts 3.
@@ -652,14 +651,14 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += "可是没能封印 " + SecondText + "点攻击\n";
                             }
                         }
-                        else if (EleventhInt == 20)
+                        else if (SkillCode == 20)
                         {
-                            if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                            if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                            else if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -691,14 +690,14 @@ public partial class GameMain : MonoBehaviour
                             {
                                 // The lava follow-up burn needs a roll below 8 (80%), one step
                                 // lower than code 1's 90%.
-                                if (SeventhInt < 8)
+                                if (Roll < 8)
                                 {
-                                    if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                                    if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                                     {
                                         FirstText = "负了严重的烧伤\n";
                                         FirstInt = 5;
                                     }
-                                    else if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                                    else if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                                     {
                                         FirstText = "负了轻微的烧伤\n";
                                         FirstInt = Random.Range(1, 2);
@@ -725,7 +724,7 @@ public partial class GameMain : MonoBehaviour
                                 }
                             }
                         }
-                        else if (EleventhInt == 21)
+                        else if (SkillCode == 21)
                         {
                             if (IsUser)
                             {
@@ -748,19 +747,19 @@ public partial class GameMain : MonoBehaviour
                             Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
                             Owner.Lbl_BattleMsg.text += ThirdText + "的攻击力提升了" + FirstInt + "点\n";
                         }
-                        else if (EleventhInt == 31)
+                        else if (SkillCode == 31)
                         {
                             // Sleep lands 80% of the time. Attribute 0 sleeps 5, attribute 2
                             // sleeps 1, and others sleep 2..3. The sleep sound plays only when the
                             // sleep lands.
-                            if (SeventhInt < 8)
+                            if (Roll < 8)
                             {
-                                if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                                if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                                 {
                                     FirstText = "被诱入了沉沉梦境\n";
                                     FirstInt = 5;
                                 }
-                                else if (SixthInt == 2 || SixthInt == 12 || SixthInt == 22)
+                                else if (DefenderElementValue == 2 || DefenderElementValue == 12 || DefenderElementValue == 22)
                                 {
                                     FirstText = "被诱入了浅浅梦境\n";
                                     FirstInt = Random.Range(1, 2);
@@ -793,7 +792,7 @@ public partial class GameMain : MonoBehaviour
                                 GameMain.data.sleepCnt = FirstInt;
                             }
                         }
-                        else if (EleventhInt == 51)
+                        else if (SkillCode == 51)
                         {
                             if (IsUser)
                             {
@@ -815,7 +814,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
                             Owner.Lbl_BattleMsg.text += ThirdText + "的防御提升了" + FirstInt + "点\n";
                         }
-                        else if (EleventhInt == 61)
+                        else if (SkillCode == 61)
                         {
                             // Lands on rolls 0..8, which is 90%.
                             if (Random.Range(0, 10) <= 8)
@@ -856,7 +855,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += "可是 " + SecondText + "耐住了\n";
                             }
                         }
-                        else if (EleventhInt == 41)
+                        else if (SkillCode == 41)
                         {
                             if (IsUser)
                             {
@@ -878,7 +877,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
                             Owner.Lbl_BattleMsg.text += ThirdText + "摆出了反射攻击的体势\n";
                         }
-                        else if (EleventhInt == 52)
+                        else if (SkillCode == 52)
                         {
                             // Random.Range(0, 5) > 2 succeeds on 3 or 4 only, which is 40%.
                             if (Random.Range(0, 5) > 2)
@@ -902,10 +901,10 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += "可是没能封印 " + SecondText + "的特技\n";
                             }
                         }
-                        else if (EleventhInt == 42)
+                        else if (SkillCode == 42)
                         {
                             // Stun lasts 3 and lands 60% of the time on the shared 0..9 roll.
-                            if (SeventhInt < 6)
+                            if (Roll < 6)
                             {
                                 FirstInt = 3;
                                 FirstText = "动弹不得了\n";
@@ -925,7 +924,7 @@ public partial class GameMain : MonoBehaviour
                                 GameMain.data.stanCnt = FirstInt;
                             }
                         }
-                        else if (EleventhInt == 62)
+                        else if (SkillCode == 62)
                         {
                             if (Random.Range(0, 5) > 2)
                             {
@@ -948,17 +947,17 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += "可是没能封印 " + SecondText + "的防御\n";
                             }
                         }
-                        else if (EleventhInt == 71)
+                        else if (SkillCode == 71)
                         {
                             // A low-power hit. Attribute 1 takes the boosted low multiplier and
                             // attribute 0 takes half. The follow-up stun below lands 70% of the
                             // time.
-                            if (SixthInt == 1 || SixthInt == 11 || SixthInt == 21)
+                            if (DefenderElementValue == 1 || DefenderElementValue == 11 || DefenderElementValue == 21)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaLowSP);
                                 FirstText = "效果拔群！！ ";
                             }
-                            else if (SixthInt == 0 || SixthInt == 10 || SixthInt == 20)
+                            else if (DefenderElementValue == 0 || DefenderElementValue == 10 || DefenderElementValue == 20)
                             {
                                 FirstInt /= 2;
                                 FirstText = "效果不佳！！ ";
@@ -986,7 +985,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             if (GameMain.data.hp > 0 && GameMain.data.mon_hp > 0 && GameMain.data.setCom != 6)
                             {
-                                if (SeventhInt < 7)
+                                if (Roll < 7)
                                 {
                                     FirstInt = 3;
                                     FirstText = "动弹不得了\n";
@@ -1007,12 +1006,12 @@ public partial class GameMain : MonoBehaviour
                                 }
                             }
                         }
-                        else if (EleventhInt == 81)
+                        else if (SkillCode == 81)
                         {
                             // Halves the target's current HP using integer division, so a target
                             // at 1 HP loses 0. The text is shown only while both sides are still
                             // standing.
-                            if (SeventhInt < 7)
+                            if (Roll < 7)
                             {
                                 if (IsUser)
                                 {
@@ -1043,7 +1042,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += SecondText + FirstText;
                             }
                         }
-                        else if (EleventhInt == 91)
+                        else if (SkillCode == 91)
                         {
                             // Clears every status counter on the user's own side. Stat boosts,
                             // reflect, flight and regeneration are left in place.
@@ -1078,7 +1077,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
                             Owner.Lbl_BattleMsg.text += ThirdText + "的异常状态恢复了\n";
                         }
-                        else if (EleventhInt == 90)
+                        else if (SkillCode == 90)
                         {
                             if (IsUser)
                             {
@@ -1101,7 +1100,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += ThirdText + "的治愈能力提高了\n";
                         }
-                        else if (EleventhInt == 110)
+                        else if (SkillCode == 110)
                         {
                             if (IsUser)
                             {
@@ -1141,7 +1140,7 @@ public partial class GameMain : MonoBehaviour
                             Owner.Lbl_BattleMsg.text += SecondText + "的特殊效果被打消了\n";
                             // The damage that follows uses FirstInt as computed before the
                             // branches. Attribute 4 takes the boosted mid multiplier.
-                            if (SixthInt == 4 || SixthInt == 14 || SixthInt == 24)
+                            if (DefenderElementValue == 4 || DefenderElementValue == 14 || DefenderElementValue == 24)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
@@ -1168,7 +1167,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Battle_Dam_Play(FirstInt);
                             }
                         }
-                        else if (EleventhInt == 111)
+                        else if (SkillCode == 111)
                         {
                             if (IsUser)
                             {
@@ -1199,11 +1198,11 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += ThirdText + "的HP回复了" + FirstInt + "点 ";
                         }
-                        else if (EleventhInt == 120 || EleventhInt == 130)
+                        else if (SkillCode == 120 || SkillCode == 130)
                         {
                             // Attribute 3 takes boosted damage and is always poisoned for 5. Other
                             // targets are poisoned for 3 on an 80% roll.
-                            if (SixthInt == 3 || SixthInt == 13 || SixthInt == 23)
+                            if (DefenderElementValue == 3 || DefenderElementValue == 13 || DefenderElementValue == 23)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaLowSP);
                                 FirstText = "效果拔群！！ ";
@@ -1231,12 +1230,12 @@ public partial class GameMain : MonoBehaviour
                             }
                             if (GameMain.data.hp > 0 && GameMain.data.mon_hp > 0 && GameMain.data.setCom != 6)
                             {
-                                if (SixthInt == 3 || SixthInt == 13 || SixthInt == 23)
+                                if (DefenderElementValue == 3 || DefenderElementValue == 13 || DefenderElementValue == 23)
                                 {
                                     FirstInt = 5;
                                     FirstText = "中毒了\n";
                                 }
-                                else if (SeventhInt < 8)
+                                else if (Roll < 8)
                                 {
                                     FirstInt = 3;
                                     FirstText = "中毒了\n";
@@ -1257,9 +1256,9 @@ public partial class GameMain : MonoBehaviour
                                 }
                             }
                         }
-                        else if (EleventhInt == 140)
+                        else if (SkillCode == 140)
                         {
-                            if (SixthInt == 3 || SixthInt == 13 || SixthInt == 23)
+                            if (DefenderElementValue == 3 || DefenderElementValue == 13 || DefenderElementValue == 23)
                             {
                                 FirstInt = (int)(FirstInt * Owner.wazaMidSP);
                                 FirstText = "效果拔群！！ ";
@@ -1287,12 +1286,12 @@ public partial class GameMain : MonoBehaviour
                             }
                             if (GameMain.data.hp > 0 && GameMain.data.mon_hp > 0 && GameMain.data.setCom != 6)
                             {
-                                if (SixthInt == 3 || SixthInt == 13 || SixthInt == 23)
+                                if (DefenderElementValue == 3 || DefenderElementValue == 13 || DefenderElementValue == 23)
                                 {
                                     FirstInt = 5;
                                     FirstText = "中毒了\n";
                                 }
-                                else if (SeventhInt < 8)
+                                else if (Roll < 8)
                                 {
                                     // Same as the fang, except the non-attribute-3 poison lasts 4.
                                     FirstInt = 4;
@@ -1314,11 +1313,11 @@ public partial class GameMain : MonoBehaviour
                                 }
                             }
                         }
-                        else if (EleventhInt == 121)
+                        else if (SkillCode == 121)
                         {
                             // Darkness sets the target's illusion counter to 5 on an 80% roll.
                             // While it lasts, the target's hit range is forced to 1.
-                            if (SeventhInt < 8)
+                            if (Roll < 8)
                             {
                                 FirstInt = 5;
                                 FirstText = "被黑暗包裹了\n";
@@ -1345,12 +1344,12 @@ public partial class GameMain : MonoBehaviour
                             GameMain.SoundEffect = (AudioClip)Resources.Load("Sound/down", typeof(AudioClip));
                             Owner.StartCoroutine_Auto(Owner.PlayAudioClip(GameMain.SoundEffect, null, Owner.transform.position, 1f, false, true));
                         }
-                        else if (EleventhInt == 141)
+                        else if (SkillCode == 141)
                         {
                             // Drains the base special damage (not element-scaled) on a 90% roll.
                             // The user's heal is capped at max HP plus bonus, but the target's
                             // loss is not reduced to match.
-                            if (SeventhInt < 9)
+                            if (Roll < 9)
                             {
                                 Owner.Lbl_BattleMsg.text += SecondText + "吸走了" + FirstInt + "点HP\n";
                                 if (IsUser)
@@ -1394,9 +1393,9 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += SecondText + "忍住了！\n";
                             }
                         }
-                        else if (EleventhInt == 100)
+                        else if (SkillCode == 100)
                         {
-                            if (SeventhInt < 9)
+                            if (Roll < 9)
                             {
                                 Owner.Lbl_BattleMsg.text += SecondText + "吸走了" + FirstInt + "点HP\n";
                                 if (IsUser)
@@ -1440,7 +1439,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += SecondText + "忍住了！\n";
                             }
                         }
-                        else if (EleventhInt == 151)
+                        else if (SkillCode == 151)
                         {
                             if (IsUser)
                             {
@@ -1474,7 +1473,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                         }
-                        else if (EleventhInt == 161 || EleventhInt == 170)
+                        else if (SkillCode == 161 || SkillCode == 170)
                         {
                             if (IsUser)
                             {
@@ -1493,7 +1492,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += ThirdText + "飞上了高空\n";
                         }
-                        else if (EleventhInt == 171)
+                        else if (SkillCode == 171)
                         {
                             if (IsUser)
                             {
@@ -1524,7 +1523,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                         }
-                        else if (EleventhInt == 190)
+                        else if (SkillCode == 190)
                         {
                             if (IsUser)
                             {
@@ -1545,7 +1544,7 @@ public partial class GameMain : MonoBehaviour
                             }
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                         }
-                        else if (EleventhInt == 191)
+                        else if (SkillCode == 191)
                         {
                             if (IsUser)
                             {
@@ -1570,7 +1569,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.Lbl_BattleMsg.text += SecondText + FirstText;
                             }
                         }
-                        else if (EleventhInt == 200)
+                        else if (SkillCode == 200)
                         {
                             if (IsUser)
                             {
@@ -1649,10 +1648,10 @@ public partial class GameMain : MonoBehaviour
                             ThirdText = GameMain.data.dragonName;
                             SecondText = GameMain.data.mon_name;
                             FirstInt = GameMain.data.at + GameMain.data.addAt - (GameMain.data.mon_df + GameMain.data.mon_addDf);
-                            FourthInt = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
+                            HitRange = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
                             if (GameMain.data.illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             ReflectFlg = GameMain.data.mon_atRetFlg;
                             ElementRate = 1;
@@ -1664,10 +1663,10 @@ public partial class GameMain : MonoBehaviour
                             ThirdText = GameMain.data.mon_name;
                             SecondText = GameMain.data.dragonName;
                             FirstInt = GameMain.data.mon_at + GameMain.data.mon_addAt - (GameMain.data.df + GameMain.data.addDf);
-                            FourthInt = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
+                            HitRange = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
                             if (GameMain.data.mon_illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             ReflectFlg = GameMain.data.atRetFlg;
                             ElementRate = 1;
@@ -1682,15 +1681,15 @@ public partial class GameMain : MonoBehaviour
                         if (AttackerElement == 1 && DefenderElement == 2) { ElementRate = 0.9f; }
                         // The weak hit uses the same hit range and element table as the claw, but
                         // without the 3/4 pairing.
-                        if (FourthInt > 64)
+                        if (HitRange > 64)
                         {
-                            FourthInt = 64;
+                            HitRange = 64;
                         }
-                        if (FourthInt < 1)
+                        if (HitRange < 1)
                         {
-                            FourthInt = 1;
+                            HitRange = 1;
                         }
-                        SeventhInt = Random.Range(0, FourthInt + 1);
+                        Roll = Random.Range(0, HitRange + 1);
                         // Here the random bonus is added before dividing by DamageDivisor and by 3.
                         // For example, 30 raw damage plus 0..11, with DamageDivisor 1 and ElementRate 1,
                         // gives 10..13.
@@ -1720,7 +1719,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.StartCoroutine_Auto(Owner.Battle_Dam_Mon_Play(FirstInt));
                             }
                         }
-                        else if (SeventhInt >= 1)
+                        else if (Roll >= 1)
                         {
                             if (ElementRate > 1)
                             {
@@ -1770,10 +1769,10 @@ public partial class GameMain : MonoBehaviour
                             // defence. No element modifier applies. For example, attack 50 against
                             // defence 40 gives 90 − 40 = 50.
                             FirstInt = (int)((GameMain.data.at + GameMain.data.addAt) * 1.8f - (GameMain.data.mon_df + GameMain.data.mon_addDf));
-                            FourthInt = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
+                            HitRange = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
                             if (GameMain.data.illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             ReflectFlg = GameMain.data.mon_atRetFlg;
                         }
@@ -1782,22 +1781,22 @@ public partial class GameMain : MonoBehaviour
                             ThirdText = GameMain.data.mon_name;
                             SecondText = GameMain.data.dragonName;
                             FirstInt = (int)((GameMain.data.mon_at + GameMain.data.mon_addAt) * 1.8f - (GameMain.data.df + GameMain.data.addDf));
-                            FourthInt = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
+                            HitRange = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
                             if (GameMain.data.mon_illusionCnt != 0)
                             {
-                                FourthInt = 1;
+                                HitRange = 1;
                             }
                             ReflectFlg = GameMain.data.atRetFlg;
                         }
-                        if (FourthInt > 64)
+                        if (HitRange > 64)
                         {
-                            FourthInt = 64;
+                            HitRange = 64;
                         }
-                        if (FourthInt < 1)
+                        if (HitRange < 1)
                         {
-                            FourthInt = 1;
+                            HitRange = 1;
                         }
-                        SeventhInt = Random.Range(0, FourthInt + 1);
+                        Roll = Random.Range(0, HitRange + 1);
                         FirstInt += Random.Range(0, UnityBuiltins.parseInt(FirstInt / 10 + 9));
                         if (FirstInt <= 0)
                         {
@@ -1826,7 +1825,7 @@ public partial class GameMain : MonoBehaviour
                                 Owner.StartCoroutine_Auto(Owner.Battle_Dam_Mon_Play(FirstInt));
                             }
                         }
-                        else if (SeventhInt >= 1)
+                        else if (Roll >= 1)
                         {
                             Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "的伤害";
                             if (IsUser)
@@ -1853,7 +1852,7 @@ public partial class GameMain : MonoBehaviour
                     // Only special-skill code 131 carries on into the repeated-hit sequence below.
                     // Every other action ends here. The player's HP is clamped to 0 before the
                     // display refresh; the opponent's HP is not clamped at this point.
-                    if (Number != 2 || EleventhInt != 131)
+                    if (Number != 2 || SkillCode != 131)
                     {
                         if (GameMain.data.hp < 0)
                         {
@@ -1867,34 +1866,34 @@ public partial class GameMain : MonoBehaviour
                 }
                 // Repeated-hit section. It runs first on the fall-through above and then once more
                 // for each 0.2 s resume.
-                SeventhInt = Random.Range(0, 10);
+                Roll = Random.Range(0, 10);
                 if (IsUser)
                 {
                     // The hit range is recomputed on every hit from current speeds and illusion,
                     // with the same 1..64 clamp as the claw.
-                    FourthInt = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
+                    HitRange = 64 - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed - (GameMain.data.speed + GameMain.data.addSpeed));
                     if (GameMain.data.illusionCnt != 0)
                     {
-                        FourthInt = 1;
+                        HitRange = 1;
                     }
                 }
                 else
                 {
-                    FourthInt = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
+                    HitRange = 64 - (GameMain.data.speed + GameMain.data.addSpeed - (GameMain.data.mon_speed + GameMain.data.mon_addSpeed));
                     if (GameMain.data.mon_illusionCnt != 0)
                     {
-                        FourthInt = 1;
+                        HitRange = 1;
                     }
                 }
-                if (FourthInt > 64)
+                if (HitRange > 64)
                 {
-                    FourthInt = 64;
+                    HitRange = 64;
                 }
-                if (FourthInt < 1)
+                if (HitRange < 1)
                 {
-                    FourthInt = 1;
+                    HitRange = 1;
                 }
-                SeventhInt = Random.Range(0, FourthInt + 1);
+                Roll = Random.Range(0, HitRange + 1);
                 // Each hit is a third of the previous hit's damage plus 0..5, floored at 1, so the
                 // hits shrink. For example, 30 becomes 10..15, and 12 then becomes 4..9.
                 FirstInt = FirstInt / 3 + Random.Range(0, 6);
@@ -1902,7 +1901,7 @@ public partial class GameMain : MonoBehaviour
                 {
                     FirstInt = 1;
                 }
-                if (SeventhInt >= 1)
+                if (Roll >= 1)
                 {
                     Owner.Lbl_BattleMsg.text += SecondText + "受到了" + FirstInt + "点伤害";
                     if (IsUser)

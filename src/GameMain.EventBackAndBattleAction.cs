@@ -86,13 +86,13 @@ public partial class GameMain : MonoBehaviour
 
 			internal int SkillColumn;
 
-			internal int FourthInt;
+			internal int HitRange;
 
 			internal int SkillCode;
 
-			internal int SixthInt;
+			internal int DefenderElementValue;
 
-			internal int SeventhInt;
+			internal int Roll;
 
 			internal byte DamageDivisor;
 
@@ -115,8 +115,6 @@ public partial class GameMain : MonoBehaviour
 			internal GameObject TargetObject;
 
 			internal TweenAlpha Fader;
-
-			internal int EleventhInt;
 
 			internal bool IsUser;
 
